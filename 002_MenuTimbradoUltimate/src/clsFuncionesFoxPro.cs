@@ -1,0 +1,139 @@
+using System;
+using System.Data;
+using System.Windows.Forms;
+using System.Data.Odbc;
+
+namespace MenuTimbradoUltimate
+{
+    class clsFuncionesFoxPro
+    {
+        /// Establece la conexión a base de datos
+        /// <summary>
+        /// <param name="sRutaEmpresa">parámetro para recibir la ruta de la empresa</param> 
+        /// </summary>
+        public  OdbcConnection doConexionFoxPro(string sRutaEmpresa)
+        {
+            try
+            {
+                OdbcConnection cn = new OdbcConnection();
+                cn.ConnectionString = "Driver={Microsoft Visual FoxPro Driver};SourceType=DBF;" + "SourceDB=" + sRutaEmpresa + @";Exclusive=No;";
+                cn.Open();
+                return cn;
+            }
+            catch
+            {
+                MessageBox.Show("Ocurrio un error al establecer la conexión a base de datos", "Alerta", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return null;
+            }
+        }
+
+        //<--------- Construccion de consulta para obtener un entero------------->
+        public int getSelectQueryInteger(string recibeTabla, string recibeCampos, string recibeWhere, string adminRuta)
+        {
+            OdbcConnection conex = doConexionFoxPro(adminRuta);
+            OdbcCommand query = new OdbcCommand("Select " + recibeCampos + " from " + recibeTabla + " where " + recibeWhere, conex);
+            OdbcDataReader reader = query.ExecuteReader();
+            int resultado = 0;
+            try
+            {
+                if (reader.Read())
+                {
+                    if (reader.HasRows)
+                        resultado = reader.GetInt32(0);
+                }
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message);
+            }
+            reader.Close();
+            conex.Close();
+            return resultado;
+        }
+
+        //<--------- Construccion de consulta para obtener un double------------->
+        public double getSelectQueryDouble(string recibeTabla, string recibeCampos, string recibeWhere, string adminRuta)
+        {
+            OdbcConnection conex = doConexionFoxPro(adminRuta);
+            OdbcCommand query = new OdbcCommand(
+                "Select " + recibeCampos + " from " + recibeTabla + " where " + recibeWhere, conex);
+            OdbcDataReader reader = query.ExecuteReader();
+            double resultado = 0;
+            try
+            {
+                if (reader.Read())
+                {
+                    if (reader.HasRows)
+                        resultado = reader.GetDouble(0);
+                }
+            }
+
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message);
+            }
+            reader.Close();
+            conex.Close();
+            return resultado;
+        }
+
+       
+        //<--------- Construccion de consulta para obtener un valor string---------->
+        public string getSelectQueryString(string recibeTabla, string recibeCampos, string recibeWhere, string adminRuta)
+        {
+            OdbcConnection conex = doConexionFoxPro(adminRuta);
+            OdbcCommand query = new OdbcCommand(
+                "Select " + recibeCampos + " from " + recibeTabla + " where " + recibeWhere, conex);
+            OdbcDataReader reader = query.ExecuteReader();
+            string resultado = "";
+            try
+            {
+                if (reader.Read())
+                {
+                    if (reader.HasRows)
+                        resultado = reader.GetString(0);
+                }
+            }
+
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message);
+            }
+            reader.Close();
+            conex.Close();
+            return resultado;
+        }
+
+        //<------------ Construccion de consulta para obtener tablas DataTable -------->
+        public DataTable getSelectQueryTabla(string recibeTabla, string recibeCampos, string recibeWhere, string adminRuta)
+        {
+            OdbcConnection conex = doConexionFoxPro(adminRuta);
+            DataTable serviceInfo = new DataTable();
+            string Query = "Select " + recibeCampos + " from " + recibeTabla + " where " + recibeWhere; ;
+            OdbcCommand Command = new OdbcCommand(Query, conex);
+            OdbcDataReader Reader = Command.ExecuteReader();
+
+            //Tenemos que llenar la tabla cn los registros.
+            try
+            {
+                if (Reader.HasRows)
+                    serviceInfo.Load(Reader);
+                else
+                    serviceInfo = null;
+                Reader.Close();
+                conex.Close();
+                return serviceInfo;
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message);
+                Reader.Close();
+                conex.Close();
+                serviceInfo = null;
+                return serviceInfo;
+            }
+        }
+
+
+    }
+}
