@@ -85,7 +85,7 @@ namespace CancelarRecibosNominaMetro
         private DataTable getSelectQueryDataTable(string recibeTabla, string recibeCampos, string recibeWhere, SqlConnection recibeConexion)
         {
             System.Data.DataTable dtTable = new System.Data.DataTable();
-            string sql = "SELECT " + recibeCampos + " FROM " + recibeTabla + " WHERE " + recibeWhere;
+            string sql = "SELECT " + recibeCampos + " FROM " + recibeTabla + (recibeWhere.Trim() == "" ? "" : " WHERE " + recibeWhere);
             try
             {
                 Command = new SqlCommand(sql, recibeConexion);

@@ -3,13 +3,11 @@ using System.ComponentModel;
 using System.Data;
 using System.Threading;
 using System.Windows.Forms;
-using SDK_TIMBRADO.Modelo;
 using System.IO;
 using System.Xml;
 using System.Data.SqlClient;
 using System.Management;
 using System.Runtime.InteropServices;
-using FiscalPRender;
 
 namespace CancelarRecibosNominaMetro
 {

@@ -1,6 +1,5 @@
 using ConvertGARRELIN;
 using MetroFramework;
-using Microsoft.Reporting.WinForms;
 using Microsoft.Win32;
 using System;
 using System.Collections.Generic;
