@@ -75,7 +75,7 @@ namespace CancelarRecibosNominaMetro
         {
             System.Text.StringBuilder query = new System.Text.StringBuilder();
             query.AppendLine("/*Creacion base de datos*/");
-            query.AppendLine("IF NOT EXISTS (SELECT  name FROM    nmdreg_aya.sys.databases WHERE   name = N'" + (BASEDATOS ?? "").Replace("'", "''") + "') ");
+            query.AppendLine("IF NOT EXISTS (SELECT  name FROM    master.sys.databases WHERE   name = N'" + (BASEDATOS ?? "").Replace("'", "''") + "') ");
             query.AppendLine("BEGIN");
             query.AppendLine("  CREATE DATABASE [" + (BASEDATOS ?? "").Replace("]", "]]") + "] COLLATE Modern_Spanish_CI_AS");
             query.AppendLine("END");
