@@ -67,8 +67,7 @@ static class Lexer
                 while (true)
                 {
                     if (i >= n)
-                        throw c == '\'' ? new SqlErr(105, $"Unclosed quotation mark after the character string '{sb}'.", 15)
-                                        : new SqlErr(105, $"Unclosed quotation mark after the character string '{sb}'.", 15);
+                        throw new SqlErr(105, $"Unclosed quotation mark after the character string '{sb}'.", 15);
                     if (s[i] == close) { if (i + 1 < n && s[i + 1] == close) { sb.Append(close); i += 2; continue; } i++; break; }
                     sb.Append(s[i++]);
                 }
@@ -112,10 +111,10 @@ static class Parser
 {
     public static readonly HashSet<string> StartKw = new(StringComparer.OrdinalIgnoreCase) {
         "SELECT","INSERT","UPDATE","DELETE","TRUNCATE","CREATE","ALTER","DROP","IF","ELSE","BEGIN","END","DECLARE",
-        "SET","USE","EXEC","EXECUTE","PRINT","RETURN","OPEN","CLOSE","COMMIT","ROLLBACK","RAISERROR","GRANT" };
+        "SET","USE","EXEC","EXECUTE" };
     public static readonly HashSet<string> Reserved = new(StringComparer.OrdinalIgnoreCase) {
         "SELECT","INSERT","UPDATE","DELETE","TRUNCATE","CREATE","ALTER","DROP","IF","ELSE","BEGIN","END","DECLARE","SET",
-        "USE","EXEC","EXECUTE","PRINT","RETURN","OPEN","CLOSE","COMMIT","ROLLBACK","FROM","WHERE","AND","OR","NOT","INTO",
+        "USE","EXEC","EXECUTE","FROM","WHERE","AND","OR","NOT","INTO",
         "VALUES","ORDER","GROUP","BY","HAVING","ON","JOIN","AS","IN","LIKE","BETWEEN","IS","TABLE","UNION","NULL","TOP",
         "DISTINCT","PROCEDURE","PROC","VIEW","DATABASE","INNER","LEFT","RIGHT","OUTER","CASE","WHEN","THEN","WITH","EXISTS" };
     static readonly HashSet<string> Dangling = new(StringComparer.OrdinalIgnoreCase) {
@@ -156,7 +155,7 @@ static class Parser
                 if ((u == "SELECT" || u == "EXEC" || u == "EXECUTE") && first == "INSERT" && !seenValues) { seenValues = true; continue; }
                 if (u == "SET" && (first == "UPDATE" || first == "ALTER") && !seenSet) { seenSet = true; continue; }
                 if (u == "DROP" && first == "ALTER") continue;
-                if (u == "IF" && (prev.W("TABLE") || prev.W("PROCEDURE") || prev.W("PROC") || prev.W("VIEW") || prev.W("DATABASE") || prev.W("INDEX"))) continue;
+                if (u == "IF" && (prev.W("PROCEDURE") || prev.W("PROC"))) continue;
                 return i;
             }
         }
@@ -169,8 +168,6 @@ static class Parser
         if (x.O(";")) { i++; return null; }
         if (x.W("BEGIN"))
         {
-            if (i + 1 < t.Count && (t[i + 1].W("TRAN") || t[i + 1].W("TRANSACTION")))
-            { i = ScanEnd(t, i); return new Stmt { Kind = "NOOP" }; }
             i++; var b = new Stmt { Kind = "BLOCK", Body = new() };
             while (i < t.Count && !t[i].W("END")) { var s = One(t, ref i, false, text); if (s != null) b.Body.Add(s); }
             if (i >= t.Count) throw SqlErr.Near(t[^1]);
@@ -355,7 +352,6 @@ sealed class TypeI
 static class Cvt
 {
     public static readonly CultureInfo Inv = CultureInfo.InvariantCulture;
-    public static string DateFormat = "mdy";   // the executing session's (set under the engine lock)
     const string Canon = "yyyy-MM-dd HH:mm:ss.fff";
 
     static SqlErr Conv(object v, TypeI t) => new SqlErr(245, $"Conversion failed when converting the varchar value '{v}' to data type {t.Base}.");
@@ -422,8 +418,7 @@ static class Cvt
             case 'x':
                 return v is string s6 ? Encoding.UTF8.GetBytes(s6) : v;
             default:
-                string str = v switch { long l5 => l5.ToString(Inv), double d5 => d5.ToString("G15", Inv), byte[] b5 => "0x" + Convert.ToHexString(b5), _ => v.ToString() };
-                return t.Size > 0 && str.Length > t.Size && t.Base is "char" or "varchar" or "nchar" or "nvarchar" && v is not string ? str.Substring(0, t.Size) : str;
+                return v switch { long l5 => l5.ToString(Inv), double d5 => d5.ToString("G15", Inv), byte[] b5 => "0x" + System.Convert.ToHexString(b5), _ => v.ToString() };
         }
     }
 
@@ -444,7 +439,7 @@ static class Cvt
             else
             {
                 y = int.Parse(c); if (c.Length <= 2) y += y < 50 ? 2000 : 1900;
-                if (DateFormat == "dmy") { d = int.Parse(a); mo = int.Parse(b); } else { mo = int.Parse(a); d = int.Parse(b); }
+                mo = int.Parse(a); d = int.Parse(b);   // us_english: mdy
             }
         }
         else if ((m = CompactRx.Match(s)).Success) { g = m.Groups; tg = 4; y = int.Parse(g[1].Value); mo = int.Parse(g[2].Value); d = int.Parse(g[3].Value); }
@@ -457,6 +452,12 @@ static class Cvt
         if (mo < 1 || mo > 12 || d < 1 || d > DateTime.DaysInMonth(Math.Clamp(y, 1, 9999), mo) || y < 1753 || y > 9999 || h > 23 || mi > 59 || se > 59)
             throw new SqlErr(242, "The conversion of a varchar data type to a datetime data type resulted in an out-of-range value.");
         return new DateTime(y, mo, d, h, mi, se).AddMilliseconds(Math.Round(ms));
+    }
+
+    public static DateTime? ParseDateSafe(string s)
+    {
+        if (!s.Any(char.IsDigit) || s.Trim().All(char.IsDigit) && s.Trim().Length != 8) return null;
+        try { return ParseDate(s); } catch (SqlErr) { return null; }
     }
 
     public static bool IsCanonDate(string s) => s.Length == 23 && s[4] == '-' && s[7] == '-' && s[10] == ' ' && s[13] == ':' && s[19] == '.' && char.IsDigit(s[0]);
