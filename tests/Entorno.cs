@@ -160,8 +160,12 @@ namespace Tests
                 else if (manejador != null)
                 {
                     atendidas.Add(form);
-                    manejador(form);
-                    form.Close();
+                    // Outside the tick, so that message boxes the handler opens are answered too.
+                    form.BeginInvoke((Action)(() =>
+                    {
+                        manejador(form);
+                        form.Close();
+                    }));
                 }
             }
         }

@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Data;
 using System.Data.SqlClient;
 using System.Drawing;
+using System.Globalization;
 using System.IO;
 using System.Diagnostics;
 using System.Linq;
@@ -129,7 +130,7 @@ namespace MenuTimbradoUltimate
                 SaveFileDialog dialogo = new SaveFileDialog();
                 dialogo.Title = "Guardar Reporte.";
                 dialogo.Filter = "Archivos Excel(.xlsx)|*.xlsx";
-                dialogo.FileName = "Menu-Timbrado " + DateTime.Now.ToString("dd-mm-yyyy-hh-mm-ss") + ".xlsx";
+                dialogo.FileName = "Menu-Timbrado " + DateTime.Now.ToString("dd-MM-yyyy-hh-mm-ss") + ".xlsx";
                 dialogo.InitialDirectory = ruta;
                 if (dialogo.ShowDialog() == DialogResult.OK)
                 {
@@ -152,11 +153,11 @@ namespace MenuTimbradoUltimate
         {
             dgvReporte.Rows.Clear();
             // Every search is limited to the company id read from the INI file.
-            string db = "MenuTimbrado",
+            string campos = "NombreArchivo, FechaRegistro, Estatus, Mensaje, Comprobante, Referencia",
 
                 tabla = "HTimbrado",
 
-                whr = " WHERE ID_Empresa = " + idEmpresa;
+                whr = " ID_Empresa = " + idEmpresa;
             if (rbArchivo.Checked)
             {
                 if (txtArchivo.Text == String.Empty)
@@ -191,9 +192,8 @@ namespace MenuTimbradoUltimate
                 }
                 // CONVERT style 111 turns FechaRegistro into yyyy/mm/dd text, so BETWEEN compares
                 // strings and both bounds must be formatted the same way. Time is dropped, so both
-                // end days are included in full. formatoFecha here is the value read at load or by
-                // the previous search, because it is only refreshed further down.
-                whr = whr + " AND CONVERT(VARCHAR,FechaRegistro,111) BETWEEN '" + dtpInicio.Value.Date.ToString(formatoFecha) + "' AND '" + dtpFinal.Value.Date.ToString(formatoFecha) + "'";
+                // end days are included in full.
+                whr = whr + " AND CONVERT(VARCHAR,FechaRegistro,111) BETWEEN '" + dtpInicio.Value.Date.ToString("yyyy/MM/dd", CultureInfo.InvariantCulture) + "' AND '" + dtpFinal.Value.Date.ToString("yyyy/MM/dd", CultureInfo.InvariantCulture) + "'";
             }
 
             Cursor = Cursors.WaitCursor;
@@ -204,7 +204,7 @@ namespace MenuTimbradoUltimate
                 // The date format is fetched on this connection because it is reported by the
                 // server.
                 formatoFecha = objFunciones.getFormatoFechaSql(conexion);
-                dtRegistros = objFunciones.getSelectQueryDataTable(db, tabla, whr, conexion);
+                dtRegistros = objFunciones.getSelectQueryDataTable(tabla, campos, whr, conexion);
 
                 // A null or empty result leaves the grid empty, and the total then shows 0.
                 if (dtRegistros != null)

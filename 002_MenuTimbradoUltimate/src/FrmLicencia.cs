@@ -69,7 +69,7 @@ namespace MenuTimbradoUltimate
             licenciaValida = false;
             key = "YOUR_LICENSE_KEY";
             InitializeComponent();
-            rfcEmpresa = objFox.getSelectQueryString("RFCEMISOR", "configuracion", "", objIni.IniReadValue("Ubicacion", "pathempresa")).Trim();
+            rfcEmpresa = objFox.getSelectQueryString("configuracion", "RFCEMISOR", "", objIni.IniReadValue("Ubicacion", "pathempresa")).Trim();
         }
 
         private void btnAceptar_Click(object sender, EventArgs e)
@@ -117,7 +117,7 @@ namespace MenuTimbradoUltimate
                     DateTime value = Convert.ToDateTime(this.fechaLicencia);
                     // Read on every attempt because the two-argument constructor never sets
                     // rfcEmpresa.
-                    string text3 = objFox.getSelectQueryString("RFCEMISOR", "configuracion", "", objIni.IniReadValue("Ubicacion", "pathempresa")).Trim();
+                    string text3 = objFox.getSelectQueryString("configuracion", "RFCEMISOR", "", objIni.IniReadValue("Ubicacion", "pathempresa")).Trim();
 
                     // TipoLicenciaLocal: 2 = matching and not expired, 1 = matching but expired, 0
                     // = wrong product or tax id. Only 2 activates.

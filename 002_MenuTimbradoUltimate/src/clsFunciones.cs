@@ -111,7 +111,7 @@ namespace MenuTimbradoUltimate
         public DataTable getSelectQueryDataTable(string recibeTabla, string recibeCampos, string recibeWhere, SqlConnection recibeConexion)
         {
             DataTable tabla = new DataTable();
-            string cadenaSQL = " SELECT " + recibeCampos + " FROM " + recibeTabla + " WITH(NOLOCK) WHERE " + recibeWhere;
+            string cadenaSQL = " SELECT " + recibeCampos + " FROM " + recibeTabla + " WITH(NOLOCK)" + (recibeWhere.Equals("") ? "" : " WHERE " + recibeWhere);
             SqlCommand command = new SqlCommand(cadenaSQL, recibeConexion);
             SqlDataReader dr = command.ExecuteReader();
             try
@@ -262,7 +262,7 @@ namespace MenuTimbradoUltimate
             {
                 foreach (DataRow iRow in dtLicencias.Rows)
                 {
-                    desencriptado = clsStringCipher.Decrypt(iRow[1].ToString().Trim(), key);
+                    desencriptado = clsStringCipher.Decrypt(iRow[0].ToString().Trim(), key);
                     ArrlicFetchCF = desencriptado.Split('|');
                     if (ArrlicFetchCF.Length.Equals(8))
                     {

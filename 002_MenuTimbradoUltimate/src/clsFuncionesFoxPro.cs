@@ -31,7 +31,7 @@ namespace MenuTimbradoUltimate
         public int getSelectQueryInteger(string recibeTabla, string recibeCampos, string recibeWhere, string adminRuta)
         {
             OdbcConnection conex = doConexionFoxPro(adminRuta);
-            OdbcCommand query = new OdbcCommand("Select " + recibeCampos + " from " + recibeTabla + " where " + recibeWhere, conex);
+            OdbcCommand query = new OdbcCommand("Select " + recibeCampos + " from " + recibeTabla + (recibeWhere.Equals("") ? "" : " where " + recibeWhere), conex);
             OdbcDataReader reader = query.ExecuteReader();
             int resultado = 0;
             try
@@ -56,7 +56,7 @@ namespace MenuTimbradoUltimate
         {
             OdbcConnection conex = doConexionFoxPro(adminRuta);
             OdbcCommand query = new OdbcCommand(
-                "Select " + recibeCampos + " from " + recibeTabla + " where " + recibeWhere, conex);
+                "Select " + recibeCampos + " from " + recibeTabla + (recibeWhere.Equals("") ? "" : " where " + recibeWhere), conex);
             OdbcDataReader reader = query.ExecuteReader();
             double resultado = 0;
             try
@@ -83,7 +83,7 @@ namespace MenuTimbradoUltimate
         {
             OdbcConnection conex = doConexionFoxPro(adminRuta);
             OdbcCommand query = new OdbcCommand(
-                "Select " + recibeCampos + " from " + recibeTabla + " where " + recibeWhere, conex);
+                "Select " + recibeCampos + " from " + recibeTabla + (recibeWhere.Equals("") ? "" : " where " + recibeWhere), conex);
             OdbcDataReader reader = query.ExecuteReader();
             string resultado = "";
             try
@@ -109,7 +109,7 @@ namespace MenuTimbradoUltimate
         {
             OdbcConnection conex = doConexionFoxPro(adminRuta);
             DataTable serviceInfo = new DataTable();
-            string Query = "Select " + recibeCampos + " from " + recibeTabla + " where " + recibeWhere; ;
+            string Query = "Select " + recibeCampos + " from " + recibeTabla + (recibeWhere.Equals("") ? "" : " where " + recibeWhere); ;
             OdbcCommand Command = new OdbcCommand(Query, conex);
             OdbcDataReader Reader = Command.ExecuteReader();
 

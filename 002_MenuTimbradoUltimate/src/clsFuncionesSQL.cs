@@ -76,7 +76,7 @@ namespace MenuTimbradoUltimate
             port = objIni.IniReadValue("servidor", "port");
             BD = objIni.IniReadValue("servidor", "BD");
 
-            cadenaConexion = @"server=" + ipServer + ";database=" + port + ";uid=sa;password=" + BD;
+            cadenaConexion = @"server=" + ipServer + ";database=master;uid=sa;password=" + BD;
 
             return cadenaConexion;
         }
