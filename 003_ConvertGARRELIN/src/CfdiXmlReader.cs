@@ -139,9 +139,9 @@ namespace ConvertGARRELIN
 		/// </summary>
 		public void Validador(string ruta, int tipo, string valor1, string valor2) {
 			xDoc.Load(ruta);
-			// GetElementsByTagName matches the qualified name exactly as written, prefix included.
-			// A root written with a prefix would not be found by this bare name.
-			XmlNodeList xml_comprobante = xDoc.GetElementsByTagName("Comprobante");
+			// GetElementsByTagName matches the qualified name exactly as written, prefix included,
+			// so the root is looked up with the cfdi: prefix the files carry.
+			XmlNodeList xml_comprobante = xDoc.GetElementsByTagName("cfdi:Comprobante");
 			foreach (XmlElement NodoComprobante in xml_comprobante) {
 				if (NodoComprobante.HasAttribute("version")) {
 					if (tipo == 1) { 
@@ -164,7 +164,7 @@ namespace ConvertGARRELIN
 		public bool verificarXML(string ruta){
 			try{
 				xDoc.Load(ruta);
-				XmlNodeList xml_comprobante = xDoc.GetElementsByTagName("Comprobante");
+				XmlNodeList xml_comprobante = xDoc.GetElementsByTagName("cfdi:Comprobante");
 				
 				foreach (XmlElement x_comprobante in xml_comprobante) {
 					// GetAttribute returns an empty string, not null, for a missing attribute, so
@@ -191,15 +191,15 @@ namespace ConvertGARRELIN
             try
             {
                 xDoc.Load(ruta);
-                comprobante = xDoc.GetElementsByTagName("Comprobante");
+                comprobante = xDoc.GetElementsByTagName("cfdi:Comprobante");
 
                 foreach (XmlElement x_comprobante in comprobante)
                 {
-                    // A lowercase version attribute sets the flag, and the check below then clears
-                    // it when the older nomina namespace is declared on the same element. Those
-                    // older files therefore reach NOMINA only when the setting is "NOMINA". A file
-                    // with only an uppercase Version attribute leaves the flag false.
-                    if (x_comprobante.HasAttribute("version"))
+                    // A version attribute (lowercase in 3.2, Version in 3.3) sets the flag, and the
+                    // check below then clears it when the older nomina namespace is declared on the
+                    // same element. Those older files therefore reach NOMINA only when the setting
+                    // is "NOMINA".
+                    if (x_comprobante.HasAttribute("version") || x_comprobante.HasAttribute("Version"))
                     {
                         isTimbrado = true;
                     }
@@ -349,9 +349,7 @@ namespace ConvertGARRELIN
 				TipoJornada = NodoReceptornomina.GetAttribute("TipoJornada");
 				Sindicalizado = NodoReceptornomina.GetAttribute("Sindicalizado");
 				TipoContrato = NodoReceptornomina.GetAttribute("TipoContrato");
-				// This reads the attribute name spelled with ü. NOMINA12_Ver3 reads the plain
-				// spelling, so each path fills Antiguedad only for files that use its own
-				// spelling.
+				// This reads the attribute name spelled with ü, as nomina 1.2 writes it.
 				Antiguedad = NodoReceptornomina.GetAttribute("Antigüedad");
 				FechaInicioRelLaboral = NodoReceptornomina.GetAttribute("FechaInicioRelLaboral");
 				NumSeguridadSocial = NodoReceptornomina.GetAttribute("NumSeguridadSocial");
@@ -445,7 +443,7 @@ namespace ConvertGARRELIN
 			fileNameShort = Path.GetFileName(ruta);
 			// Searches the loaded document again instead of using comprobante, although both come
 			// from the same load made by LeerXMl.
-			XmlNodeList xml_comprobante = xDoc.GetElementsByTagName("Comprobante");
+			XmlNodeList xml_comprobante = xDoc.GetElementsByTagName("cfdi:Comprobante");
 			foreach (XmlElement NodoComprobante in xml_comprobante)
 			{
 				tipoDeComprobante = NodoComprobante.GetAttribute("TipoDeComprobante");				
@@ -542,8 +540,7 @@ namespace ConvertGARRELIN
 				TipoJornada = NodoReceptornomina.GetAttribute("TipoJornada");
 				Sindicalizado = NodoReceptornomina.GetAttribute("Sindicalizado");
 				TipoContrato = NodoReceptornomina.GetAttribute("TipoContrato");
-				// Unlike NOMINA12, this reads the plain Antiguedad spelling without the ü.
-				Antiguedad = NodoReceptornomina.GetAttribute("Antiguedad");
+				Antiguedad = NodoReceptornomina.GetAttribute("Antigüedad");
 				FechaInicioRelLaboral = NodoReceptornomina.GetAttribute("FechaInicioRelLaboral");
 				NumSeguridadSocial = NodoReceptornomina.GetAttribute("NumSeguridadSocial");
 				Curp = NodoReceptornomina.GetAttribute("Curp");
@@ -629,7 +626,7 @@ namespace ConvertGARRELIN
 			fileNameShort = Path.GetFileName(ruta);
 			// When the document holds no Comprobante, the guard below skips everything and only
 			// the file name fields change.
-			XmlNodeList xml_comprobante = xDoc.GetElementsByTagName("Comprobante");
+			XmlNodeList xml_comprobante = xDoc.GetElementsByTagName("cfdi:Comprobante");
 			if (xml_comprobante.Count > 0) {
                 foreach (XmlElement NodoComprobante in xml_comprobante)
                 {

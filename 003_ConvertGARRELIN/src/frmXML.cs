@@ -83,7 +83,7 @@ namespace ConvertGARRELIN
 
             // Row 0 of this result holds the settings: column 0 is the XML folder and column 6 is
             // the logo file. With no row, nothing is loaded and the grid stays as it was.
-            DataSet ds = ObjMetodos_Conexion.Query_SelectRutaXML("{?=call QueryData_XMLRuta(" + 1 + ")}", 1);
+            DataSet ds = ObjMetodos_Conexion.Query_SelectRutaXML("QueryData_XMLRuta", 1);
             if (ds.Tables[0].Rows.Count != 0)
             {
                 // With no logo file on disk the option is turned off for good, so reports can't
@@ -116,7 +116,8 @@ namespace ConvertGARRELIN
                     {
                         var Xmldet = new CfdiXmlReader();
 
-                        Xmldet.LeerXMl(ds.Tables[0].Rows[0][0].ToString() + @"\" + file);
+                        // The file's Name, which is what file.ToString() gives on .NET and not on Mono.
+                        Xmldet.LeerXMl(ds.Tables[0].Rows[0][0].ToString() + @"\" + file.Name);
 
                         // Files whose reader gives no issuer name are left out of both the grid
                         // and xml.
@@ -130,7 +131,7 @@ namespace ConvertGARRELIN
                                 // The e-mail is looked up by RFC for each file. When no row comes
                                 // back, "Sin Correo" is stored instead, and tsbCorreo_Click checks
                                 // for that exact text.
-                                ds2 = ObjMetodos_Conexion.Query_getCorreo("{?=call getDataSelectedField(" + 2 + ",?)}", Xmldet.nRFC);
+                                ds2 = ObjMetodos_Conexion.Query_getCorreo("getDataSelectedField", Xmldet.nRFC);
                                 if (ds2.Tables[0].Rows.Count != 0)
                                 {
                                     dt2.Rows.Add(false, Xmldet.nNombre, Xmldet.nRFC, Xmldet.Puesto, DateTime.Parse(Xmldet.fecha), ds2.Tables[0].Rows[0][0].ToString(), i);
@@ -150,7 +151,7 @@ namespace ConvertGARRELIN
                             {
                                 if (campo == 2 && Xmldet.nRFC.IndexOf(busqueda, StringComparison.OrdinalIgnoreCase) >= 0)//RFC
                                 {
-                                    ds2 = ObjMetodos_Conexion.Query_getCorreo("{?=call getDataSelectedField(" + 2 + ",?)}", Xmldet.nRFC);
+                                    ds2 = ObjMetodos_Conexion.Query_getCorreo("getDataSelectedField", Xmldet.nRFC);
                                     if (ds2.Tables[0].Rows.Count != 0)
                                     {
                                         dt2.Rows.Add(false, Xmldet.nNombre, Xmldet.nRFC, Xmldet.Puesto, DateTime.Parse(Xmldet.fecha), ds2.Tables[0].Rows[0][0].ToString(), i);
@@ -171,9 +172,10 @@ namespace ConvertGARRELIN
                                 {
 
                                     // Both ends of the range are inclusive.
-                                    if (campo == 3 && DateTime.Parse(Xmldet.fecha) >= DateTime.Parse(busqueda) && DateTime.Parse(Xmldet.fecha) <= DateTime.Parse(busqueda2))//fecha
+                                    // The upper bound is the midnight after the last day.
+                                    if (campo == 3 && DateTime.Parse(Xmldet.fecha) >= DateTime.Parse(busqueda) && DateTime.Parse(Xmldet.fecha) < DateTime.Parse(busqueda2).AddDays(1))//fecha
                                     {
-                                        ds2 = ObjMetodos_Conexion.Query_getCorreo("{?=call getDataSelectedField(" + 2 + ",?)}", Xmldet.nRFC);
+                                        ds2 = ObjMetodos_Conexion.Query_getCorreo("getDataSelectedField", Xmldet.nRFC);
                                         if (ds2.Tables[0].Rows.Count != 0)
                                         {
                                             dt2.Rows.Add(false, Xmldet.nNombre, Xmldet.nRFC, Xmldet.Puesto, DateTime.Parse(Xmldet.fecha), ds2.Tables[0].Rows[0][0].ToString(), i);
@@ -194,7 +196,7 @@ namespace ConvertGARRELIN
 
                                         if (campo == 4)
                                         {
-                                            ds2 = ObjMetodos_Conexion.Query_getCorreo("{?=call getDataSelectedField(" + 2 + ",?)}", Xmldet.nRFC);
+                                            ds2 = ObjMetodos_Conexion.Query_getCorreo("getDataSelectedField", Xmldet.nRFC);
                                             if (ds2.Tables[0].Rows.Count != 0)
                                             {
                                                 dt2.Rows.Add(false, Xmldet.nNombre, Xmldet.nRFC, Xmldet.Puesto, DateTime.Parse(Xmldet.fecha), ds2.Tables[0].Rows[0][0].ToString(), i);
@@ -280,7 +282,7 @@ namespace ConvertGARRELIN
                             // RowFilter date literals between # signs are read as month/day/year
                             // whatever the culture, so the dates are reformatted rather than
                             // passed as the picker text.
-                            string busqueda = "Fecha >= #" + Convert.ToDateTime(dtpFechaInicio.Text).ToString("MM/dd/yyyy") + "# AND Fecha <=  #" + Convert.ToDateTime(dtpFechaFinal.Text).ToString("MM/dd/yyyy") + "#";
+                            string busqueda = "Fecha >= #" + Convert.ToDateTime(dtpFechaInicio.Text).ToString("MM/dd/yyyy") + "# AND Fecha <  #" + Convert.ToDateTime(dtpFechaFinal.Text).AddDays(1).ToString("MM/dd/yyyy") + "#";
                             dt2.DefaultView.RowFilter = busqueda;
                         }
                     }
@@ -834,7 +836,7 @@ namespace ConvertGARRELIN
             this.dtpFechaInicio.Checked = false;
             this.dtpFechaInicio.CustomFormat = "";
             this.dtpFechaInicio.Font = new Font("Microsoft Sans Serif", 12F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
-            this.dtpFechaInicio.Format = DateTimePickerFormat.Custom;
+            this.dtpFechaInicio.Format = DateTimePickerFormat.Short;
             this.dtpFechaInicio.Location = new Point(475, 72);
             this.dtpFechaInicio.Name = "dtpFechaInicio";
             this.dtpFechaInicio.ShowCheckBox = true;
