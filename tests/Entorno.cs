@@ -59,16 +59,21 @@ namespace Tests
             return carpeta;
         }
 
-        /// <summary>Runs the action on an STA thread with a WinForms synchronization context.</summary>
+        static Control hiloUi;
+
+        /// <summary>
+        /// Runs the action on the one STA UI thread of the run (Mono's WinForms synchronization
+        /// context posts through a control of the first UI thread, so every test uses that thread),
+        /// then disposes the forms it left open.
+        /// </summary>
         public static void Ui(Action accion)
         {
+            lock (candado)
+                if (hiloUi == null)
+                    IniciarHiloUi();
             Exception error = null;
-            var hilo = new Thread(() =>
+            hiloUi.Invoke((Action)(() =>
             {
-                SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
-                var reloj = new System.Windows.Forms.Timer { Interval = 50 };
-                reloj.Tick += (s, e) => AtenderVentanas();
-                reloj.Start();
                 try
                 {
                     accion();
@@ -79,7 +84,6 @@ namespace Tests
                 }
                 finally
                 {
-                    reloj.Dispose();
                     foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
                         form.Dispose();
                     lock (candado)
@@ -88,12 +92,28 @@ namespace Tests
                         atendidas.Clear();
                     }
                 }
-            });
-            hilo.SetApartmentState(ApartmentState.STA);
-            hilo.Start();
-            hilo.Join();
+            }));
             if (error != null)
                 ExceptionDispatchInfo.Capture(error).Throw();
+        }
+
+        static void IniciarHiloUi()
+        {
+            var listo = new ManualResetEvent(false);
+            var hilo = new Thread(() =>
+            {
+                SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+                hiloUi = new Control();
+                IntPtr manija = hiloUi.Handle;
+                var reloj = new System.Windows.Forms.Timer { Interval = 50 };
+                reloj.Tick += (s, e) => AtenderVentanas();
+                reloj.Start();
+                listo.Set();
+                Application.Run();
+            }) { IsBackground = true };
+            hilo.SetApartmentState(ApartmentState.STA);
+            hilo.Start();
+            listo.WaitOne();
         }
 
         /// <summary>Calls alMostrar when a form of type T is shown modally, then closes it.</summary>

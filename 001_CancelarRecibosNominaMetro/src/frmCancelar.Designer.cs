@@ -359,7 +359,7 @@ namespace CancelarRecibosNominaMetro
             this.btnPausa.ActiveControl = null;
             this.btnPausa.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right;
             this.btnPausa.BackColor = System.Drawing.Color.FromArgb(242, 169, 63);
-            this.btnPausa.Location = new System.Drawing.Point(650, 581);
+            this.btnPausa.Location = new System.Drawing.Point(609, 581);
             this.btnPausa.Name = "btnPausa";
             this.btnPausa.Size = new System.Drawing.Size(35, 35);
             this.btnPausa.TabIndex = 263;
@@ -378,7 +378,7 @@ namespace CancelarRecibosNominaMetro
             this.btnPlay.ActiveControl = null;
             this.btnPlay.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right;
             this.btnPlay.BackColor = System.Drawing.Color.FromArgb(111, 190, 70);
-            this.btnPlay.Location = new System.Drawing.Point(609, 581);
+            this.btnPlay.Location = new System.Drawing.Point(568, 581);
             this.btnPlay.Name = "btnPlay";
             this.btnPlay.Size = new System.Drawing.Size(35, 35);
             this.btnPlay.TabIndex = 257;
@@ -463,7 +463,7 @@ namespace CancelarRecibosNominaMetro
             this.pbProcesoCancelado.Location = new System.Drawing.Point(13, 581);
             this.pbProcesoCancelado.Name = "pbProcesoCancelado";
             this.pbProcesoCancelado.ProgressBarStyle = System.Windows.Forms.ProgressBarStyle.Blocks;
-            this.pbProcesoCancelado.Size = new System.Drawing.Size(590, 35);
+            this.pbProcesoCancelado.Size = new System.Drawing.Size(549, 35);
             this.pbProcesoCancelado.Style = MetroFramework.MetroColorStyle.Green;
             this.pbProcesoCancelado.TabIndex = 254;
             this.pbProcesoCancelado.Tag = "";

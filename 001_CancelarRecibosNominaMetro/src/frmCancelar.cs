@@ -76,7 +76,7 @@ namespace CancelarRecibosNominaMetro
         /// </summary>
         private void btnImportar_Click(object sender, EventArgs e)
         {
-            leerArchivosXML(@"where IdEmpresa = " + idEmpresa.ToString());
+            leerArchivosXML(@"IdEmpresa = " + idEmpresa.ToString());
 
             if (dgvXML.Rows.Count > 0)
                 lblNumero.Text = dgvXML.Rows.Count.ToString();
@@ -205,7 +205,7 @@ namespace CancelarRecibosNominaMetro
                 {
                     var xmlDoc = new XmlDocument();
 
-                    xmlDoc.Load(dir + "\\" + f);
+                    xmlDoc.Load(f.FullName);
 
                     // Tag names include their prefixes ("cfdi:", "nomina12:", "tfd:"), so matching
                     // depends on the documents using exactly these prefixes, not on the namespace
@@ -274,9 +274,9 @@ namespace CancelarRecibosNominaMetro
 
                         foreach (XmlElement item in XmlNomina)
                         {
-                            if (item.SelectSingleNode("nomina12:Receptor/@Nombre") != null)
+                            if (XmlComprobante[0].SelectSingleNode("*[name()='cfdi:Receptor']/@Nombre") != null)
                             {
-                                nombre = item.SelectSingleNode("nomina12:Receptor/@Nombre").InnerText;
+                                nombre = XmlComprobante[0].SelectSingleNode("*[name()='cfdi:Receptor']/@Nombre").InnerText;
                             }
                             else
                             {
@@ -284,11 +284,11 @@ namespace CancelarRecibosNominaMetro
                             }
 
 
-                            // The RFCReceptor column is filled from the Receptor's Curp attribute.
+                            // The RFCReceptor column is filled from cfdi:Receptor's Rfc attribute.
                             // The same value goes to fCancelaUUID40 as the receiver argument.
-                            if (item.SelectSingleNode("nomina12:Receptor/@Curp") != null)
+                            if (XmlComprobante[0].SelectSingleNode("*[name()='cfdi:Receptor']/@Rfc") != null)
                             {
-                                rfc = item.SelectSingleNode("nomina12:Receptor/@Curp").InnerText;
+                                rfc = XmlComprobante[0].SelectSingleNode("*[name()='cfdi:Receptor']/@Rfc").InnerText;
                             }
                             else
                             {
@@ -330,7 +330,7 @@ namespace CancelarRecibosNominaMetro
                         // Stores the DirectoryInfo, which becomes its path text in the string
                         // column.
                         dr["Ruta"] = dir;
-                        dr["Archivo"] = f.ToString();
+                        dr["Archivo"] = f.Name;
                         dr["Cancelados"] = "";
                         dr["RFCReceptor"] = rfc;
 
@@ -672,7 +672,7 @@ namespace CancelarRecibosNominaMetro
                                         }
                                         else
                                         {
-                                            cambiofolder(dgvXML.Rows[row1.Index].Cells["cArchivo"].Value.ToString().Trim(), @"where IdEmpresa = " + idEmpresa + "");
+                                            cambiofolder(dgvXML.Rows[row1.Index].Cells["cArchivo"].Value.ToString().Trim(), @"IdEmpresa = " + idEmpresa + "");
                                             dgvXML.Invoke((MethodInvoker)delegate {
                                                 dgvXML.Rows[row1.Index].Cells[5].Value = "Cancelado Correctamente";
                                             });
@@ -761,7 +761,7 @@ namespace CancelarRecibosNominaMetro
                 archivosCancelar = "";
 
                 conexion = objConexionSQL.doConexionSQL();
-                dtConfiguracion = objFunciones.getSelectQueryBusquedaGrid("CancelarRecibosNominaConfig", "*", string.Format("where IdEmpresa ={0}", idEmpresa), conexion);
+                dtConfiguracion = objFunciones.getSelectQueryBusquedaGrid("CancelarRecibosNominaConfig", "*", string.Format("IdEmpresa ={0}", idEmpresa), conexion);
                 objConexionSQL.doCerrarConexionSQL(conexion);
 
                 if (dtConfiguracion != null && dtConfiguracion.Rows.Count > 0)
@@ -896,7 +896,7 @@ namespace CancelarRecibosNominaMetro
                             // The XML is moved out of the source folder only after the SDK
                             // returned 0, so a failed receipt stays in place and is listed again
                             // on the next load.
-                            cambiofolder(renglon.Cells["cArchivo"].Value.ToString().Trim(), @"where IdEmpresa = " + idEmpresa + "");
+                            cambiofolder(renglon.Cells["cArchivo"].Value.ToString().Trim(), @"IdEmpresa = " + idEmpresa + "");
                             dgvXML.Invoke((MethodInvoker)delegate { renglon.Cells[5].Value = "Cancelado Correctamente"; });
                             exitososXML = exitososXML + 1;
 
@@ -911,6 +911,11 @@ namespace CancelarRecibosNominaMetro
                         // more rows than dtRecibosNomina.
                         pbProcesoCancelado.Invoke(new MethodInvoker(() => pbProcesoCancelado.Value = XMLProcesados));
                         lblProcesados.Invoke(new MethodInvoker(() => lblProcesados.Text = string.Format("Total Procesados: {0}", XMLProcesados)));
+
+                        // Pause clears ProcesoCorriendo: the loop waits here, after the receipt,
+                        // until Play sets it again or Stop is pressed.
+                        while (!Properties.Settings.Default.ProcesoCorriendo && !stop)
+                            Thread.Sleep(100);
 
                         // stop is checked only after a row is fully handled, so pressing Stop lets
                         // the current cancellation and file move finish before the loop exits.
@@ -1235,7 +1240,7 @@ namespace CancelarRecibosNominaMetro
         private void m_oWorkerA_DoWork(object sender, DoWorkEventArgs e)
         {
             this.m_oWorkerA.ReportProgress(1);
-            leerArchivosXML(@"where IdEmpresa = " + idEmpresa.ToString());
+            leerArchivosXML(@"IdEmpresa = " + idEmpresa.ToString());
             this.m_oWorkerA.ReportProgress(100);
         }
 
@@ -1289,6 +1294,14 @@ namespace CancelarRecibosNominaMetro
         /// </summary>
         private void btnPlay_Click(object sender, EventArgs e)
         {
+            // A batch held by Pause is resumed instead of starting a second thread.
+            if (thread != null && thread.IsAlive && btnStop.Enabled)
+            {
+                Properties.Settings.Default.ProcesoCorriendo = true;
+                Properties.Settings.Default.Save();
+                btnPlay.Enabled = false;
+                return;
+            }
             FormarTablaErroresSDK();
 
 
@@ -1349,8 +1362,8 @@ namespace CancelarRecibosNominaMetro
         }
 
         /// <summary>
-        /// Only clears the persisted flag and re-enables Play. The worker loop does not read this
-        /// state.
+        /// Clears the persisted flag, which holds the worker after its current receipt, and
+        /// re-enables Play, which resumes the batch.
         /// </summary>
         private void btnPausa_Click(object sender, EventArgs e)
         {

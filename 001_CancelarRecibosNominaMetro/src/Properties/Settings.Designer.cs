@@ -7,7 +7,7 @@ using System.Configuration;
 using System.Diagnostics;
 
 [GeneratedCode("Microsoft.VisualStudio.Editors.SettingsDesigner.SettingsSingleFileGenerator", "16.7.0.0")]
-internal sealed class Settings : global::System.Configuration.ApplicationSettingsBase
+internal sealed partial class Settings : global::System.Configuration.ApplicationSettingsBase
 {
     private static Settings defaultInstance;
 
