@@ -56,7 +56,7 @@ namespace CancelarRecibosNominaMetro
             clsFuncionesConexionFoxPro objConecta = new clsFuncionesConexionFoxPro();
             OdbcConnection connLocal = objConecta.doConexionFoxPro(adminRuta);
             DataTable res = new DataTable();
-            String xSql = "SELECT " + recibeCampos + " FROM " + recibeTabla + " WHERE " + recibeWhere;
+            String xSql = "SELECT " + recibeCampos + " FROM " + recibeTabla + (recibeWhere.Trim() == "" ? "" : " WHERE " + recibeWhere);
             OdbcCommand selectLocal = new OdbcCommand(xSql, connLocal);
             OdbcDataReader recordsLocal = selectLocal.ExecuteReader();
             try
@@ -83,7 +83,7 @@ namespace CancelarRecibosNominaMetro
             clsFuncionesConexionFoxPro objConecta = new clsFuncionesConexionFoxPro();
             OdbcConnection connLocal = objConecta.doConexionFoxPro(adminRuta);
             string res = "";
-            string xSql = "SELECT " + recibeCampos + " FROM " + recibeTabla + " WHERE " + recibeWhere;
+            string xSql = "SELECT " + recibeCampos + " FROM " + recibeTabla + (recibeWhere.Trim() == "" ? "" : " WHERE " + recibeWhere);
             OdbcCommand selectLocal = new OdbcCommand(xSql, connLocal);
             OdbcDataReader recordsLocal = selectLocal.ExecuteReader();
             try

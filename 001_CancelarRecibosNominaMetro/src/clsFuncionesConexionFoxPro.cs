@@ -64,7 +64,7 @@ namespace CancelarRecibosNominaMetro
             clsFuncionesConexionFoxPro cfconfoxpro = new clsFuncionesConexionFoxPro();
             OdbcConnection conn = cfconfoxpro.doConexionFoxPro(adminRuta);
             DataTable dtValla = new DataTable();
-            String querySelect = "Select " + recibeCampos + " from " + recibeTabla + " where " + recibeWhere;
+            String querySelect = "Select " + recibeCampos + " from " + recibeTabla + (recibeWhere.Trim() == "" ? "" : " where " + recibeWhere);
             OdbcCommand command = new OdbcCommand(querySelect, conn);
             OdbcDataReader myreader = command.ExecuteReader();
 

@@ -195,9 +195,9 @@ namespace CancelarRecibosNominaMetro
             }
             rbUUID.Checked = true;
 
-            // When the saved filter is "desde archivo", the grid is filled from the saved
-            // spreadsheet as the form opens.
-            if (Properties.Settings.Default.filtrarReciboN.Trim().Equals("desde archivo"))
+            // When the saved filter is "REC_NOMINA" (frmConfiguracion's file filter), the grid is
+            // filled from the saved spreadsheet as the form opens.
+            if (Properties.Settings.Default.filtrarReciboN.Trim().Equals("REC_NOMINA"))
             {
                 LeerArchivoExcel();
                 lblNumero.Text = dgvUUID.Rows.Count.ToString();
@@ -324,7 +324,7 @@ namespace CancelarRecibosNominaMetro
             {
                 var oDoc = new XmlDocument();
                 var identificador = "";
-                oDoc.Load(di + "\\" + file);
+                oDoc.Load(file.FullName);
                 var elemList = oDoc.GetElementsByTagName("ConceptoD");
                 if (elemList[0] != null)
                 {
@@ -440,7 +440,7 @@ namespace CancelarRecibosNominaMetro
                 conexion = objConexionSQL.doConexionSQL(dBNomina);
                 // The argument must already be a quoted, escaped list, as built by
                 // LeerArchivoExcel.
-                dtRecibosNomina = objFunciones.getSelectQueryBusquedaGrid("CFDi_Timbrado", "Archivo as XML, FechaTimbrado as Fecha, UUID, ClaveCatorceanal, Cancelado", "([UUID] In(" + UUIDEmpleadoBuscar  + "))", conexion);
+                dtRecibosNomina = objFunciones.getSelectQueryBusquedaGrid("CFDi_Timbrado", "[ArchivoXML] as Archivo, FechaTimbrado as Fecha, UUID, ClaveCatorceanal, Cancelado", "([UUID] In(" + UUIDEmpleadoBuscar  + "))", conexion);
 
                 if (dtRecibosNomina != null && dtRecibosNomina.Rows.Count > 0)
                 {
@@ -508,6 +508,14 @@ namespace CancelarRecibosNominaMetro
         /// </summary>
         private void btnPlay_Click(object sender, EventArgs e)
         {
+            // A batch held by Pause is resumed instead of starting a second thread.
+            if (thread != null && thread.IsAlive && btnStop.Enabled)
+            {
+                Properties.Settings.Default.ProcesoCorriendo = true;
+                Properties.Settings.Default.Save();
+                btnPlay.Enabled = false;
+                return;
+            }
             FormarTablaErroresSDK();
             motivoCancelacion = cbMotivoCancelacion.SelectedValue.ToString();
 
@@ -564,6 +572,23 @@ namespace CancelarRecibosNominaMetro
         }
 
         /// <summary>
+        /// Clears the persisted flag, which holds the worker after its current receipt, and
+        /// re-enables Play, which resumes the batch.
+        /// </summary>
+        private void btnPausa_Click(object sender, EventArgs e)
+        {
+            Properties.Settings.Default.ProcesoCorriendo = false;
+            Properties.Settings.Default.Save();
+            btnPlay.Enabled = true;
+            Reinicio = false;
+        }
+
+        private void btnMinimizar_Click(object sender, EventArgs e)
+        {
+            WindowState = FormWindowState.Minimized;
+        }
+
+        /// <summary>
         /// Reloads the concept and catorcena key from configuration before each run. Cancelling
         /// needs a non-empty grid, a positive concept and a non-blank key.
         /// </summary>
@@ -573,7 +598,6 @@ namespace CancelarRecibosNominaMetro
             {
                 tituloMensajeError = "";
                 mensajeError = "";
-                motivoCancelacion = "";
                 UUIDRemplaza = "";
                 UUID = "";
                 RFCReceptor = "";
@@ -720,7 +744,7 @@ namespace CancelarRecibosNominaMetro
                             var cCampos = new StringBuilder();
                             var cValores = new StringBuilder();
 
-                            cInsert.AppendLine(" INSERT INTO [CFDI_Cancelacion] (");
+                            cInsert.AppendLine(" [CFDI_Cancelacion] ");
                             cCampos.AppendLine(" [Archivo],");
                             cCampos.AppendLine(" [RFCEmisor],");
                             cCampos.AppendLine(" [FechaTimbrado],");
@@ -732,7 +756,7 @@ namespace CancelarRecibosNominaMetro
                             cCampos.AppendLine(" [IDConceptoN],");
                             cCampos.AppendLine(" [EstatusCancelacion],");
                             cCampos.AppendLine(" [UUIDReemplaza],");
-                            cCampos.AppendLine(" [ClaveCatorceanal] ) VALUES (");
+                            cCampos.AppendLine(" [ClaveCatorceanal] ");
 
                             cValores.AppendLine(string.Format(" '{0}', ", EscaparSql(renglon.Cells["Archivo"].Value)));
                             cValores.AppendLine("'" + EscaparSql(empresa) + "', ");
@@ -748,7 +772,7 @@ namespace CancelarRecibosNominaMetro
                             cValores.AppendLine(" '0', ");
                             cValores.AppendLine(" '0', ");
                             cValores.AppendLine(" '', ");
-                            cValores.AppendLine(string.Format(" '{0}' ) ", EscaparSql(renglon.Cells["ClaveCatorceanal"].Value)));
+                            cValores.AppendLine(string.Format(" '{0}' ", EscaparSql(renglon.Cells["ClaveCatorceanal"].Value)));
 
                             objFunciones.setInsertQuery(cInsert.ToString(), cCampos.ToString(), cValores.ToString(), conexion);
                             // The stamped row is deleted only after the cancellation row has been
@@ -761,7 +785,7 @@ namespace CancelarRecibosNominaMetro
 
                             // In spreadsheet mode the grid is reloaded from the workbook after
                             // each success.
-                            if (Properties.Settings.Default.filtrarReciboN.Trim().Equals("desde archivo"))
+                            if (Properties.Settings.Default.filtrarReciboN.Trim().Equals("REC_NOMINA"))
                             {
                                 dgvUUID.Rows.Clear();
                                 LeerArchivoExcel();
@@ -774,6 +798,11 @@ namespace CancelarRecibosNominaMetro
                         XMLProcesados++;
                         pbProcesoCancelado.Invoke(new MethodInvoker(delegate { pbProcesoCancelado.Value = XMLProcesados; }));
                         lblProcesados.Invoke(new MethodInvoker(delegate { lblProcesados.Text = string.Format("Archivos Procesados: {0}", XMLProcesados); }));
+
+                        // Pause clears ProcesoCorriendo: the loop waits here, after the receipt,
+                        // until Play sets it again or Stop is pressed.
+                        while (!Properties.Settings.Default.ProcesoCorriendo && !stop)
+                            Thread.Sleep(100);
 
                         // Stop is checked only after a receipt has been fully handled. The one in
                         // progress always finishes.
@@ -1236,7 +1265,7 @@ namespace CancelarRecibosNominaMetro
             btnPausa.ActiveControl = null;
             btnPausa.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
             btnPausa.BackColor = Color.FromArgb(242, 169, 63);
-            btnPausa.Location = new Point(650, 525);
+            btnPausa.Location = new Point(609, 525);
             btnPausa.Name = "btnPausa";
             btnPausa.Size = new Size(35, 35);
             btnPausa.TabIndex = 275;
@@ -1248,13 +1277,14 @@ namespace CancelarRecibosNominaMetro
             btnPausa.UseCustomBackColor = true;
             btnPausa.UseSelectable = true;
             btnPausa.UseTileImage = true;
+            btnPausa.Click += btnPausa_Click;
             // 
             // btnPlay
             // 
             btnPlay.ActiveControl = null;
             btnPlay.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
             btnPlay.BackColor = Color.FromArgb(111, 190, 70);
-            btnPlay.Location = new Point(609, 525);
+            btnPlay.Location = new Point(568, 525);
             btnPlay.Name = "btnPlay";
             btnPlay.Size = new Size(35, 35);
             btnPlay.TabIndex = 274;
@@ -1319,7 +1349,7 @@ namespace CancelarRecibosNominaMetro
             pbProcesoCancelado.Location = new Point(13, 525);
             pbProcesoCancelado.Name = "pbProcesoCancelado";
             pbProcesoCancelado.ProgressBarStyle = ProgressBarStyle.Blocks;
-            pbProcesoCancelado.Size = new Size(590, 35);
+            pbProcesoCancelado.Size = new Size(549, 35);
             pbProcesoCancelado.Style = MetroFramework.MetroColorStyle.Green;
             pbProcesoCancelado.TabIndex = 272;
             pbProcesoCancelado.Tag = "";
@@ -1488,6 +1518,7 @@ namespace CancelarRecibosNominaMetro
             btnMinimizar.UseCustomBackColor = true;
             btnMinimizar.UseCustomForeColor = true;
             btnMinimizar.UseSelectable = true;
+            btnMinimizar.Click += btnMinimizar_Click;
             // 
             // pbLogo
             // 
@@ -1627,7 +1658,7 @@ namespace CancelarRecibosNominaMetro
             // cClaveCatorcena
             // 
             cClaveCatorcena.AutoSizeMode = DataGridViewAutoSizeColumnMode.DisplayedCells;
-            cClaveCatorcena.DataPropertyName = "idMotivoCancelacion";
+            cClaveCatorcena.DataPropertyName = "ClaveCatorceanal";
             cClaveCatorcena.HeaderText = "Catorcena";
             cClaveCatorcena.Name = "ClaveCatorceanal";
             cClaveCatorcena.ReadOnly = true;

@@ -117,12 +117,12 @@ namespace CancelarRecibosNominaMetro
                         conexion = objConexionSQL.doConexionSQL();
                         // Whether a row for this company exists decides between an insert and an
                         // update, so each company keeps at most one configuration row.
-                        existe = objFunciones.exitenRegistros("frmConfiguracion", "tblConfiguracion", "idRuta=" + idEmpresa.ToString(), this.conexion);
+                        existe = objFunciones.exitenRegistros("frmConfiguracion", "idRuta", "idRuta=" + idEmpresa.ToString(), this.conexion);
                         if (!existe)
                         {
-                            // Values are positional and must follow the table's column order, the
-                            // same order as the insert in btnAceptar_Click.
-                            objFunciones.setInsertQuery("frmConfiguracion", "tblConfiguracion", idEmpresa.ToString() + ",'" + EscaparSQL(cbConcepto.Text) + "','" + EscaparSQL(txtOrigen.Text) + "','" + EscaparSQL(txtDestino.Text) + "','" + EscaparSQL(rutaEmpresa) + "','" + EscaparSQL(txtSellos.Text) + "'," + cbConcepto.SelectedValue.ToString() + ",'" + EscaparSQL(cbConcepto.Text) + "'," + cbSistemas.SelectedValue.ToString() + ",'" + EscaparSQL(cbBD.SelectedValue.ToString()) + "','" + rbBD.Checked.ToString() + "','" + rbXML.Checked.ToString() + "')", this.conexion);
+                            // Values are positional and follow the column list, the same order as
+                            // the insert in btnAceptar_Click.
+                            objFunciones.setInsertQuery("frmConfiguracion", "idRuta, Nombre, Origen, Destino, RutaBDNomina, Sellos, idConcepto, Concepto, idSistema, BaseDatosSQL, FiltarPorBD, FiltarPorXML", idEmpresa.ToString() + ",'" + EscaparSQL(cbConcepto.Text) + "','" + EscaparSQL(txtOrigen.Text) + "','" + EscaparSQL(txtDestino.Text) + "','" + EscaparSQL(rutaEmpresa) + "','" + EscaparSQL(txtSellos.Text) + "'," + cbConcepto.SelectedValue.ToString() + ",'" + EscaparSQL(cbConcepto.Text) + "'," + cbSistemas.SelectedValue.ToString() + ",'" + EscaparSQL(cbBD.SelectedValue.ToString()) + "','" + rbBD.Checked.ToString() + "','" + rbXML.Checked.ToString() + "'", this.conexion);
                         }
                         else
                         {
@@ -210,7 +210,7 @@ namespace CancelarRecibosNominaMetro
                 cbSistemas.DataSource = dtSistemas;
                 cbSistemas.DisplayMember = "Sistema";
                 cbSistemas.ValueMember = "idSistema";
-                existe = objFunciones.exitenRegistros("frmConfiguracion", "tblConfiguracion", "idRuta=" + idEmpresa.ToString(), this.conexion);
+                existe = objFunciones.exitenRegistros("frmConfiguracion", "idRuta", "idRuta=" + idEmpresa.ToString(), this.conexion);
                 if (existe)
                 {
                     // The same idRuta filter is reused for every read of this company's
@@ -232,7 +232,7 @@ namespace CancelarRecibosNominaMetro
                         // nothing is selected.
                         cbBD.SelectedValue = objFunciones.getSelectQueryString("frmConfiguracion", "BaseDatosSQL", rutaSistememaNominas, this.conexion);
                     }
-                    dtEmpresa = objFox.getSelectQueryTabla("Cve_Concepto", "Nom04", "", this.rutaEmpresa);
+                    dtEmpresa = objFox.getSelectQueryTabla("Nom04", "codigo, Descrip", "", this.rutaEmpresa);
                     if (dtEmpresa != null)
                     {
                         cbConcepto.DataSource = dtEmpresa;
@@ -253,7 +253,7 @@ namespace CancelarRecibosNominaMetro
                     // used to open the concept table.
                     rutaEmpresa = objFox.getSelectQueryString("tblRutas", "rutaBD", "idRuta=" + idEmpresa.ToString(), rutaDB).TrimEnd();
                     empresa = objFox.getSelectQueryString("tblRutas", "Nombre", "idRuta=" + idEmpresa.ToString(), rutaDB).TrimEnd();
-                    dtEmpresa = objFox.getSelectQueryTabla("Cve_Concepto", "Nom04", "", this.rutaEmpresa);
+                    dtEmpresa = objFox.getSelectQueryTabla("Nom04", "codigo, Descrip", "", this.rutaEmpresa);
                     if (dtEmpresa != null)
                     {
                         cbConcepto.DataSource = dtEmpresa;
@@ -363,7 +363,7 @@ namespace CancelarRecibosNominaMetro
                 dtConceptos = new DataTable();
                 // The concept list is read from the company's payroll path. It is bound only when
                 // the read returns a table.
-                dtConceptos = objFox.getSelectQueryTabla("Cve_Concepto", "Nom04", "", this.rutaEmpresa);
+                dtConceptos = objFox.getSelectQueryTabla("Nom04", "codigo, Descrip", "", this.rutaEmpresa);
                 if (dtConceptos != null)
                 {
                     cbConcepto.DataSource = dtConceptos;
@@ -526,13 +526,13 @@ namespace CancelarRecibosNominaMetro
                     try
                     {
                         conexion = objConexionSQL.doConexionSQL();
-                        existe = objFunciones.exitenRegistros("frmConfiguracion", "tblConfiguracion", "idRuta=" + idEmpresa.ToString(), this.conexion);
+                        existe = objFunciones.exitenRegistros("frmConfiguracion", "idRuta", "idRuta=" + idEmpresa.ToString(), this.conexion);
                         if (!existe)
                         {
-                            // Values are positional and must follow the table's column order:
+                            // Values are positional and follow the column list:
                             // idRuta, name, origin, target, payroll path, seals, concept id,
                             // concept, system id, database, then the BD and XML flags.
-                            objFunciones.setInsertQuery("frmConfiguracion", "tblConfiguracion", idEmpresa.ToString() + ",'" + EscaparSQL(txtEmpresa.Text) + "','" + EscaparSQL(txtOrigen.Text) + "','" + EscaparSQL(txtDestino.Text) + "','" + EscaparSQL(rutaEmpresa) + "','" + EscaparSQL(txtSellos.Text) + "'," + cbConcepto.SelectedValue.ToString() + ",'" + EscaparSQL(cbConcepto.Text) + "'," + cbSistemas.SelectedValue.ToString() + ",'" + EscaparSQL(cbBD.SelectedValue.ToString()) + "','" + rbBD.Checked.ToString() + "','" + rbXML.Checked.ToString() + "')", this.conexion);
+                            objFunciones.setInsertQuery("frmConfiguracion", "idRuta, Nombre, Origen, Destino, RutaBDNomina, Sellos, idConcepto, Concepto, idSistema, BaseDatosSQL, FiltarPorBD, FiltarPorXML", idEmpresa.ToString() + ",'" + EscaparSQL(txtEmpresa.Text) + "','" + EscaparSQL(txtOrigen.Text) + "','" + EscaparSQL(txtDestino.Text) + "','" + EscaparSQL(rutaEmpresa) + "','" + EscaparSQL(txtSellos.Text) + "'," + cbConcepto.SelectedValue.ToString() + ",'" + EscaparSQL(cbConcepto.Text) + "'," + cbSistemas.SelectedValue.ToString() + ",'" + EscaparSQL(cbBD.SelectedValue.ToString()) + "','" + rbBD.Checked.ToString() + "','" + rbXML.Checked.ToString() + "'", this.conexion);
                         }
                         else
                         {

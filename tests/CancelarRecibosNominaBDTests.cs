@@ -1,0 +1,254 @@
+using System;
+using System.Data;
+using System.Data.Odbc;
+using System.Data.SqlClient;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using CancelarRecibosNominaMetro;
+using OfficeOpenXml;
+using Xunit;
+using Ajustes = CancelarRecibosNominaMetro.Properties.Settings;
+
+namespace Tests
+{
+    /// <summary>001's company configuration (frmConfiguracion) and the cancellation of receipts
+    /// listed in the payroll database (frmCancelarBD), opened behind the licence.</summary>
+    public class CancelarRecibosNominaBDTests
+    {
+        const string Principal = "SIONNomina", Nomina = "NominaCFDi";
+        const string U1 = "0A1B2C3D-0000-4000-8000-000000000001", U2 = "0A1B2C3D-0000-4000-8000-000000000002",
+            U3 = "0A1B2C3D-1111-4000-8000-000000000003", Malo = "NO-ES-UN-UUID";
+
+        public CancelarRecibosNominaBDTests()
+        {
+            new clsFuncionesConexionSQL().GuardarArchivoAcceso(Entorno.ServidorSql, Principal, "sa", "sa");
+            Environment.SetEnvironmentVariable("MGW_SDK_PATH", Entorno.CarpetaNueva("sdk"));
+            Ajustes.Default.filtrarReciboN = "SIN_REC";
+            Ajustes.Default.rutaArchivoE = "";
+            Sql(Nomina, "DELETE FROM CFDi_Timbrado; DELETE FROM CFDI_Cancelacion");
+        }
+
+        static object Sql(string bd, string sql, params object[] valores)
+        {
+            using (var conexion = Entorno.Conexion(bd))
+            {
+                var comando = new SqlCommand(sql, conexion);
+                for (int i = 0; i < valores.Length; i++)
+                    comando.Parameters.AddWithValue("@p" + i, valores[i]);
+                return comando.ExecuteScalar();
+            }
+        }
+
+        static string[] Columna(string bd, string sql, params object[] valores)
+        {
+            var tabla = new DataTable();
+            using (var conexion = Entorno.Conexion(bd))
+            {
+                var comando = new SqlCommand(sql, conexion);
+                for (int i = 0; i < valores.Length; i++)
+                    comando.Parameters.AddWithValue("@p" + i, valores[i]);
+                new SqlDataAdapter(comando).Fill(tabla);
+            }
+            return tabla.Rows.Cast<DataRow>().Select(r => string.Join("|", r.ItemArray)).ToArray();
+        }
+
+        /// <summary>Tables of a FoxPro company folder, through the FoxPro driver stand-in.</summary>
+        static void Fox(string carpeta, params string[] sentencias)
+        {
+            using (var conexion = new OdbcConnection("Driver={Microsoft Visual FoxPro Driver};SourceDB=" + carpeta))
+            {
+                conexion.Open();
+                foreach (string sentencia in sentencias)
+                    new OdbcCommand(sentencia, conexion).ExecuteNonQuery();
+            }
+        }
+
+        /// <summary>A company of the stamping system: its folder (with Archivos\Xml, ending in a
+        /// separator as the screen expects) and its CFDi_Parametros row.</summary>
+        static string Empresa(int id, out string cancelados)
+        {
+            string carpeta = Entorno.CarpetaNueva("empresa") + Path.DirectorySeparatorChar;
+            Directory.CreateDirectory(Path.Combine(carpeta, "Archivos", "Xml"));
+            cancelados = Entorno.CarpetaNueva("cancelados");
+            Sql(Principal, "DELETE FROM CFDi_Parametros WHERE IDEmpresa = @p0; INSERT INTO CFDi_Parametros (IDEmpresa, Concepto, ClaveCatorceanal, Tipo, BaseDatos, Empresa, FormatoFecha, Archivo) VALUES (@p0, 9, 'clave-sellos', 2, @p1, 'AAA010101AAA', '2', @p2)", id, Nomina, cancelados);
+            return carpeta;
+        }
+
+        static void Timbrado(string archivo, string uuid, string catorcena)
+        {
+            Sql(Nomina, "INSERT INTO CFDi_Timbrado (ArchivoXML, FechaTimbrado, UUID, ClaveCatorceanal, Cancelado) VALUES (@p0, @p1, @p2, @p3, '0')", archivo, new DateTime(2026, 1, 15, 10, 30, 0), uuid, catorcena);
+        }
+
+        static string[] Uuids(DataGridView grid)
+        {
+            return grid.Rows.Cast<DataGridViewRow>().Select(r => Convert.ToString(r.Cells["UUID"].Value)).ToArray();
+        }
+
+        static string[] Buscar(frmCancelarBD forma, string opcion, string texto)
+        {
+            Entorno.Campo<RadioButton>(forma, opcion).PerformClick();
+            Entorno.Campo<TextBox>(forma, "txtBuscar").Text = texto;
+            Entorno.Campo<Button>(forma, "btnBuscar").PerformClick();
+            return Uuids(Entorno.Campo<DataGridView>(forma, "dgvUUID"));
+        }
+
+        [Fact]
+        public void FoxPro_getSelectQueryTabla_DevuelveLasFilasDeLaTablaDeLaCarpeta()
+        {
+            string carpeta = Entorno.CarpetaNueva("fox");
+            Fox(carpeta, "CREATE TABLE Nom04 (codigo INTEGER, Descrip TEXT)", "INSERT INTO Nom04 VALUES (5, 'ISR')", "INSERT INTO Nom04 VALUES (9, 'CANCELACION')");
+
+            DataTable tabla = new clsFuncionesConexionFoxPro().getSelectQueryTabla("Nom04", "codigo, Descrip", "", carpeta);
+
+            Assert.Equal(new[] { "5|ISR", "9|CANCELACION" }, tabla.Rows.Cast<DataRow>().Select(r => string.Join("|", r.ItemArray)));
+        }
+
+        [Fact]
+        public void Configuracion_CargaLaEmpresaDeFoxPro_GuardaYLaUsanLasPantallas()
+        {
+            const int id = 601;
+            string carpeta = Entorno.CarpetaNueva("fox-empresa"), nominaFox = Entorno.CarpetaNueva("fox-nomina");
+            string origen = Entorno.CarpetaNueva("origen"), destino = Entorno.CarpetaNueva("destino");
+            Fox(carpeta, "CREATE TABLE tblRutas (idRuta INTEGER, rutaBD TEXT, Nombre TEXT)", "INSERT INTO tblRutas VALUES (" + id + ", '" + nominaFox + "  ', 'EMPRESA DEMO  ')");
+            Fox(nominaFox, "CREATE TABLE Nom04 (codigo INTEGER, Descrip TEXT)", "INSERT INTO Nom04 VALUES (5, 'ISR')", "INSERT INTO Nom04 VALUES (9, 'CANCELACION NOMINA')");
+            Sql(Principal, "DELETE FROM frmConfiguracion WHERE idRuta = @p0; DELETE FROM sisNomina01; INSERT INTO sisNomina01 (NombreDB, Ejercicio) VALUES (@p1, @p2)", id, Nomina, DateTime.Now.Year.ToString());
+            Empresa(id, out _);
+            Timbrado("r1.xml", U1, "2026-01");
+            Timbrado("r2.xml", U2, "2026-01");
+            Timbrado("r3.xml", U3, "2026-02");
+            string excel = Path.Combine(carpeta, "uuids.xlsx");
+            using (var paquete = new ExcelPackage(new FileInfo(excel)))
+            {
+                var hoja = paquete.Workbook.Worksheets.Add("UUIDs");
+                hoja.Cells[1, 1].Value = "UUID";
+                hoja.Cells[2, 1].Value = U1;
+                hoja.Cells[3, 1].Value = U3;
+                paquete.Save();
+            }
+            string uuidXml = "0A1B2C3D-2222-4000-8000-0000000000AA";
+            File.WriteAllText(Path.Combine(origen, "recibo.XML"), "<?xml version=\"1.0\" encoding=\"UTF-8\"?><cfdi:Comprobante xmlns:cfdi=\"http://www.sat.gob.mx/cfd/3\" xmlns:nomina12=\"http://www.sat.gob.mx/nomina12\" xmlns:tfd=\"http://www.sat.gob.mx/TimbreFiscalDigital\" Version=\"3.3\" Serie=\"N\" Folio=\"1\" Total=\"1500.00\" Sello=\"abc\"><cfdi:Emisor Rfc=\"AAA010101AAA\"/><cfdi:Receptor Rfc=\"PEJJ800101AAA\" Nombre=\"JUAN PEREZ\"/><cfdi:Complemento><nomina12:Nomina Version=\"1.2\"/><tfd:TimbreFiscalDigital Version=\"1.1\" UUID=\"" + uuidXml + "\"/></cfdi:Complemento></cfdi:Comprobante>");
+
+            Entorno.Ui(() =>
+            {
+                var forma = new frmConfiguracion(id, carpeta);
+                forma.Show();
+                var concepto = Entorno.Campo<ComboBox>(forma, "cbConcepto");
+                Assert.Equal("EMPRESA DEMO", Entorno.Campo<TextBox>(forma, "txtEmpresa").Text);
+                Assert.Equal(new[] { "ISR", "CANCELACION NOMINA" }, concepto.Items.Cast<DataRowView>().Select(r => r["Descrip"].ToString()));
+
+                Entorno.Campo<RadioButton>(forma, "rbXML").Checked = true;
+                Entorno.Campo<TextBox>(forma, "txtOrigen").Text = origen;
+                Entorno.Campo<TextBox>(forma, "txtDestino").Text = destino;
+                Entorno.Campo<TextBox>(forma, "txtSellos").Text = "clave-sellos";
+                concepto.SelectedIndex = 1;
+                Entorno.Campo<CheckBox>(forma, "mcbFiltradoArchivoE").Checked = true;
+                Entorno.Campo<TextBox>(forma, "mtbRutaArchivo").Text = excel;
+                Entorno.Campo<Button>(forma, "btnAceptar").PerformClick();
+                Assert.Equal(new[] { "EMPRESA DEMO|" + origen + "|" + destino + "|" + nominaFox + "|clave-sellos|9|CANCELACION NOMINA|" + Nomina + "|False|True" },
+                    Columna(Principal, "SELECT Nombre, Origen, Destino, RutaBDNomina, Sellos, idConcepto, Concepto, BaseDatosSQL, FiltarPorBD, FiltarPorXML FROM frmConfiguracion WHERE idRuta = @p0", id));
+
+                forma = new frmConfiguracion(id, carpeta);
+                forma.Show();
+                Assert.True(Entorno.Campo<RadioButton>(forma, "rbXML").Checked);
+                Assert.Equal(origen, Entorno.Campo<TextBox>(forma, "txtOrigen").Text);
+                Assert.Equal("CANCELACION NOMINA", Entorno.Campo<ComboBox>(forma, "cbConcepto").Text);
+                Assert.True(Entorno.Campo<CheckBox>(forma, "mcbFiltradoArchivoE").Checked);
+                Assert.Equal(excel, Entorno.Campo<TextBox>(forma, "mtbRutaArchivo").Text);
+
+                // the saved file filter: frmCancelarBD lists the workbook's UUIDs as it opens
+                var bd = new frmCancelarBD(carpeta, id);
+                bd.Show();
+                Assert.Equal(new[] { U1, U3 }, Uuids(Entorno.Campo<DataGridView>(bd, "dgvUUID")));
+
+                // the saved folders and key: frmCancelar lists the origin folder and cancels into the target
+                var xml = new frmCancelar(carpeta, id);
+                xml.Show();
+                var grid = Entorno.Campo<DataGridView>(xml, "dgvXML");
+                Entorno.Campo<Button>(xml, "btnCargarXML").PerformClick();
+                Entorno.Esperar(() => grid.Rows.Count == 1);
+                Entorno.Campo<ComboBox>(xml, "cbMotivoCancelacion").SelectedValue = "02";
+                Entorno.Campo<Button>(xml, "btnPlay").PerformClick();
+                Entorno.Esperar(() => !Entorno.Campo<System.Threading.Thread>(xml, "thread").IsAlive);
+            });
+            Assert.True(File.Exists(Path.Combine(destino, DateTime.Now.Year.ToString(), DateTime.Now.Month.ToString(), "recibo.XML")));
+            Assert.StartsWith(uuidXml + "\t", File.ReadAllText(Path.Combine(carpeta, "CancelacionesSDK.txt")));
+        }
+
+        [Fact]
+        public void CancelarBD_Buscar_PorUUIDPorParteDeUUIDYPorCatorcena()
+        {
+            string carpeta = Empresa(602, out _);
+            Timbrado("r1.xml", U1, "2026-01");
+            Timbrado("r2.xml", U2, "2026-01");
+            Timbrado("r3.xml", U3, "2026-02");
+
+            Entorno.Ui(() =>
+            {
+                var forma = new frmCancelarBD(carpeta, 602);
+                forma.Show();
+                Assert.Equal(new[] { U2 }, Buscar(forma, "rbUUID", U2));
+                Assert.Equal(new[] { U1, U2 }, Buscar(forma, "rbUUID", "-0000-4000"));
+                Assert.Equal(new[] { U3 }, Buscar(forma, "rbCatorcena", "2026-02"));
+            });
+        }
+
+        [Fact]
+        public void CancelarBD_Play_CancelaRegistraBorraYMueve_ElRechazadoQuedaEnCeroYSeLista()
+        {
+            string carpeta = Empresa(603, out string cancelados);
+            Timbrado("r1.xml", U1, "2026-01");
+            Timbrado("malo.xml", Malo, "2026-01");
+            Timbrado("r2.xml", U2, "2026-01");
+            string xml = Path.Combine(carpeta, "Archivos", "Xml", "r1.xml");
+            File.WriteAllText(xml, "<Recibo><ConceptoD>REC001abc</ConceptoD></Recibo>");
+            DataTable errores = null;
+            Entorno.AlMostrar<FrmMensaje>(m => errores = ((DataTable)m.dgvErrores.DataSource).Copy());
+
+            Entorno.Ui(() =>
+            {
+                var forma = new frmCancelarBD(carpeta, 603);
+                forma.Show();
+                Assert.Equal(3, Buscar(forma, "rbUUID", "").Length);
+                Entorno.Campo<ComboBox>(forma, "cbMotivoCancelacion").SelectedValue = "02";
+                Entorno.Campo<Button>(forma, "btnPlay").PerformClick();
+                Entorno.Esperar(() => errores != null);
+                var grid = Entorno.Campo<DataGridView>(forma, "dgvUUID");
+                Assert.Equal(new[] { "1", "0", "1" }, grid.Rows.Cast<DataGridViewRow>().Select(r => Convert.ToString(r.Cells["Cancelado"].Value)));
+            });
+            Assert.Equal(new[] { "malo.xml - " + Malo }, errores.Rows.Cast<DataRow>().Select(r => r["Archivo"].ToString()));
+            Assert.Equal(new[] { Malo }, Columna(Nomina, "SELECT UUID FROM CFDi_Timbrado"));
+            Assert.Equal(new[] { "r1.xml|AAA010101AAA|" + U1 + "|2026-01", "r2.xml|AAA010101AAA|" + U2 + "|2026-01" },
+                Columna(Nomina, "SELECT Archivo, RFCEmisor, UUID, ClaveCatorceanal FROM CFDI_Cancelacion"));
+            Assert.Equal(new[] { U1 + "\t02", U2 + "\t02" }, File.ReadAllLines(Path.Combine(carpeta, "CancelacionesSDK.txt")).Select(l => l.Substring(0, 39)));
+            Assert.False(File.Exists(xml));
+            Assert.True(File.Exists(Path.Combine(cancelados, DateTime.Now.Year.ToString(), DateTime.Now.Month.ToString(), "Cancelados", "REC001.xml")));
+        }
+
+        [Fact]
+        public void CancelarBD_Pausa_DetieneElLoteTrasUnRecibo_YPlayLoReanuda()
+        {
+            string carpeta = Empresa(604, out _);
+            Timbrado("r1.xml", U1, "2026-01");
+            Timbrado("r2.xml", U2, "2026-01");
+
+            Entorno.Ui(() =>
+            {
+                var forma = new frmCancelarBD(carpeta, 604);
+                forma.Show();
+                Buscar(forma, "rbUUID", "");
+                Entorno.Campo<ComboBox>(forma, "cbMotivoCancelacion").SelectedValue = "02";
+                var play = Entorno.Campo<Button>(forma, "btnPlay");
+                play.PerformClick();
+                Entorno.Campo<Button>(forma, "btnPausa").PerformClick();
+                Entorno.Esperar(() => Entorno.Campo<Label>(forma, "lblExitosos").Text == "1");
+                DateTime hasta = DateTime.Now.AddSeconds(1);
+                Entorno.Esperar(() => DateTime.Now > hasta);
+                Assert.Equal(1, Sql(Nomina, "SELECT COUNT(*) FROM CFDI_Cancelacion"));
+                play.PerformClick();
+                Entorno.Esperar(() => !Entorno.Campo<System.Threading.Thread>(forma, "thread").IsAlive);
+            });
+            Assert.Equal(2, Sql(Nomina, "SELECT COUNT(*) FROM CFDI_Cancelacion"));
+        }
+    }
+}
