@@ -25,7 +25,6 @@ namespace Tests
     {
         public static readonly string Raiz = BuscarRaiz();
         public static readonly List<string> Mensajes = new List<string>();
-        public static DialogResult RespuestaMensaje = DialogResult.OK;
         static readonly Dictionary<Type, Action<Form>> manejadores = new Dictionary<Type, Action<Form>>();
         static readonly HashSet<Form> atendidas = new HashSet<Form>();
         static readonly object candado = new object();
@@ -175,7 +174,7 @@ namespace Tests
                     atendidas.Add(form);
                     lock (candado)
                         Mensajes.Add(Convert.ToString(form.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(form)));
-                    form.DialogResult = RespuestaMensaje;
+                    form.DialogResult = DialogResult.OK;
                 }
                 else if (manejador != null)
                 {

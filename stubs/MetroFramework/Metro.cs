@@ -25,16 +25,6 @@ namespace MetroFramework
             return MessageBox.Show(owner, message, title, buttons, icon);
         }
 
-        public static DialogResult Show(IWin32Window owner, string message, string title, MessageBoxButtons buttons)
-        {
-            return MessageBox.Show(owner, message, title, buttons);
-        }
-
-        public static DialogResult Show(IWin32Window owner, string message, string title)
-        {
-            return MessageBox.Show(owner, message, title);
-        }
-
         public static DialogResult Show(IWin32Window owner, string message)
         {
             return MessageBox.Show(owner, message);
@@ -53,8 +43,6 @@ namespace MetroFramework.Forms
         public MetroThemeStyle Theme { get; set; }
         public MetroFormShadowType ShadowType { get; set; }
         public bool Resizable { get; set; }
-        public bool Movable { get; set; }
-        public bool DisplayHeader { get; set; }
     }
 }
 
@@ -68,8 +56,6 @@ namespace MetroFramework.Controls
         public MetroThemeStyle Theme { get; set; }
         public bool UseCustomBackColor { get; set; }
         public bool UseCustomForeColor { get; set; }
-        public bool UseStyleColors { get; set; }
-        public bool WrapToLine { get; set; }
     }
 
     public class MetroButton : Button
@@ -103,11 +89,9 @@ namespace MetroFramework.Controls
         public MetroThemeStyle Theme { get; set; }
         public bool UseCustomBackColor { get; set; }
         public bool UseCustomForeColor { get; set; }
-        public bool HorizontalScrollbar { get; set; }
         public bool HorizontalScrollbarBarColor { get; set; }
         public bool HorizontalScrollbarHighlightOnWheel { get; set; }
         public int HorizontalScrollbarSize { get; set; }
-        public bool VerticalScrollbar { get; set; }
         public bool VerticalScrollbarBarColor { get; set; }
         public bool VerticalScrollbarHighlightOnWheel { get; set; }
         public int VerticalScrollbarSize { get; set; }
@@ -169,9 +153,6 @@ namespace MetroFramework.Controls
         public Color WaterMarkColor { get; set; }
         public Font WaterMarkFont { get; set; }
         public string PromptText { get; set; }
-        public bool ShowButton { get; set; }
-        public bool ShowClearButton { get; set; }
-        public bool DisplayIcon { get; set; }
     }
 
     public class MetroGrid : DataGridView
