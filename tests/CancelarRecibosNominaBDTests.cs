@@ -80,6 +80,21 @@ namespace Tests
             Sql(Nomina, "INSERT INTO CFDi_Timbrado (ArchivoXML, FechaTimbrado, UUID, ClaveCatorceanal, Cancelado) VALUES (@p0, @p1, @p2, @p3, '0')", archivo, new DateTime(2026, 1, 15, 10, 30, 0), uuid, catorcena);
         }
 
+        /// <summary>A workbook as "filter by file" reads it: UUID in A1, one UUID per row below.</summary>
+        static string Libro(string carpeta, params string[] uuids)
+        {
+            string excel = Path.Combine(carpeta, "uuids.xlsx");
+            using (var paquete = new ExcelPackage(new FileInfo(excel)))
+            {
+                var hoja = paquete.Workbook.Worksheets.Add("UUIDs");
+                hoja.Cells[1, 1].Value = "UUID";
+                for (int i = 0; i < uuids.Length; i++)
+                    hoja.Cells[i + 2, 1].Value = uuids[i];
+                paquete.Save();
+            }
+            return excel;
+        }
+
         static string[] Uuids(DataGridView grid)
         {
             return grid.Rows.Cast<DataGridViewRow>().Select(r => Convert.ToString(r.Cells["UUID"].Value)).ToArray();
@@ -117,15 +132,7 @@ namespace Tests
             Timbrado("r1.xml", U1, "2026-01");
             Timbrado("r2.xml", U2, "2026-01");
             Timbrado("r3.xml", U3, "2026-02");
-            string excel = Path.Combine(carpeta, "uuids.xlsx");
-            using (var paquete = new ExcelPackage(new FileInfo(excel)))
-            {
-                var hoja = paquete.Workbook.Worksheets.Add("UUIDs");
-                hoja.Cells[1, 1].Value = "UUID";
-                hoja.Cells[2, 1].Value = U1;
-                hoja.Cells[3, 1].Value = U3;
-                paquete.Save();
-            }
+            string excel = Libro(carpeta, U1, U3);
             string uuidXml = "0A1B2C3D-2222-4000-8000-0000000000AA";
             File.WriteAllText(Path.Combine(origen, "recibo.XML"), "<?xml version=\"1.0\" encoding=\"UTF-8\"?><cfdi:Comprobante xmlns:cfdi=\"http://www.sat.gob.mx/cfd/3\" xmlns:nomina12=\"http://www.sat.gob.mx/nomina12\" xmlns:tfd=\"http://www.sat.gob.mx/TimbreFiscalDigital\" Version=\"3.3\" Serie=\"N\" Folio=\"1\" Total=\"1500.00\" Sello=\"abc\"><cfdi:Emisor Rfc=\"AAA010101AAA\"/><cfdi:Receptor Rfc=\"PEJJ800101AAA\" Nombre=\"JUAN PEREZ\"/><cfdi:Complemento><nomina12:Nomina Version=\"1.2\"/><tfd:TimbreFiscalDigital Version=\"1.1\" UUID=\"" + uuidXml + "\"/></cfdi:Complemento></cfdi:Comprobante>");
 
@@ -220,9 +227,36 @@ namespace Tests
             Assert.Equal(new[] { Malo }, Columna(Nomina, "SELECT UUID FROM CFDi_Timbrado"));
             Assert.Equal(new[] { "r1.xml|AAA010101AAA|" + U1 + "|2026-01", "r2.xml|AAA010101AAA|" + U2 + "|2026-01" },
                 Columna(Nomina, "SELECT Archivo, RFCEmisor, UUID, ClaveCatorceanal FROM CFDI_Cancelacion"));
+            // the log keeps the motivo sent and the moment of the cancellation, not the stamping date
+            Assert.Equal(new[] { "02", "02" }, Columna(Nomina, "SELECT IDTipoCancelacion FROM CFDI_Cancelacion WHERE FechaCancelacion >= @p0", DateTime.Today));
             Assert.Equal(new[] { U1 + "\t02", U2 + "\t02" }, File.ReadAllLines(Path.Combine(carpeta, "CancelacionesSDK.txt")).Select(l => l.Substring(0, 39)));
             Assert.False(File.Exists(xml));
             Assert.True(File.Exists(Path.Combine(cancelados, DateTime.Now.Year.ToString(), DateTime.Now.Month.ToString(), "Cancelados", "REC001.xml")));
+        }
+
+        [Fact]
+        public void CancelarBD_PlayConFiltroPorArchivo_CancelaTodosLosListados_YRecargaLaLista()
+        {
+            string carpeta = Empresa(605, out _);
+            Timbrado("r1.xml", U1, "2026-01");
+            Timbrado("r2.xml", U2, "2026-01");
+            Ajustes.Default.filtrarReciboN = "REC_NOMINA";
+            Ajustes.Default.rutaArchivoE = Libro(carpeta, U1, U2);
+
+            Entorno.Ui(() =>
+            {
+                var forma = new frmCancelarBD(carpeta, 605);
+                forma.Show();
+                var grid = Entorno.Campo<DataGridView>(forma, "dgvUUID");
+                Assert.Equal(new[] { U1, U2 }, Uuids(grid));
+                Entorno.Campo<ComboBox>(forma, "cbMotivoCancelacion").SelectedValue = "02";
+                Entorno.Campo<Button>(forma, "btnPlay").PerformClick();
+                Entorno.Esperar(() => !Entorno.Campo<System.Threading.Thread>(forma, "thread").IsAlive);
+                Assert.Empty(Uuids(grid));
+                Assert.True(Entorno.Campo<Button>(forma, "btnPlay").Enabled);
+            });
+            Assert.Equal(new[] { U1, U2 }, Columna(Nomina, "SELECT UUID FROM CFDI_Cancelacion ORDER BY UUID"));
+            Assert.Empty(Columna(Nomina, "SELECT UUID FROM CFDi_Timbrado"));
         }
 
         [Fact]

@@ -211,11 +211,11 @@ namespace CancelarRecibosNominaMetro
                     // depends on the documents using exactly these prefixes, not on the namespace
                     // URI.
                     XmlNodeList XmlComprobante = xmlDoc.GetElementsByTagName("cfdi:Comprobante");
-                    XmlNodeList XmlComplemento = ((XmlElement)XmlComprobante[0]).GetElementsByTagName("cfdi:Complemento");
-                    XmlNodeList XmlNomina = ((XmlElement)XmlComprobante[0]).GetElementsByTagName("nomina12:Nomina");
 
                     if (XmlComprobante[0] != null)
                     {
+                        XmlNodeList XmlComplemento = ((XmlElement)XmlComprobante[0]).GetElementsByTagName("cfdi:Complemento");
+                        XmlNodeList XmlNomina = ((XmlElement)XmlComprobante[0]).GetElementsByTagName("nomina12:Nomina");
                         foreach (XmlElement item in XmlComprobante)
                         {
                             if (item.SelectSingleNode("@Sello") != null)
@@ -267,74 +267,73 @@ namespace CancelarRecibosNominaMetro
                         }
 
 
-                    }
-
-                    if (XmlNomina[0] != null)
-                    {
-
-                        foreach (XmlElement item in XmlNomina)
+                        if (XmlNomina[0] != null)
                         {
-                            if (XmlComprobante[0].SelectSingleNode("*[name()='cfdi:Receptor']/@Nombre") != null)
+
+                            foreach (XmlElement item in XmlNomina)
                             {
-                                nombre = XmlComprobante[0].SelectSingleNode("*[name()='cfdi:Receptor']/@Nombre").InnerText;
-                            }
-                            else
-                            {
-                                nombre = "";
-                            }
+                                if (XmlComprobante[0].SelectSingleNode("*[name()='cfdi:Receptor']/@Nombre") != null)
+                                {
+                                    nombre = XmlComprobante[0].SelectSingleNode("*[name()='cfdi:Receptor']/@Nombre").InnerText;
+                                }
+                                else
+                                {
+                                    nombre = "";
+                                }
 
 
-                            // The RFCReceptor column is filled from cfdi:Receptor's Rfc attribute.
-                            // The same value goes to fCancelaUUID40 as the receiver argument.
-                            if (XmlComprobante[0].SelectSingleNode("*[name()='cfdi:Receptor']/@Rfc") != null)
-                            {
-                                rfc = XmlComprobante[0].SelectSingleNode("*[name()='cfdi:Receptor']/@Rfc").InnerText;
-                            }
-                            else
-                            {
-                                rfc = "";
-                            }
+                                // The RFCReceptor column is filled from cfdi:Receptor's Rfc attribute.
+                                // The same value goes to fCancelaUUID40 as the receiver argument.
+                                if (XmlComprobante[0].SelectSingleNode("*[name()='cfdi:Receptor']/@Rfc") != null)
+                                {
+                                    rfc = XmlComprobante[0].SelectSingleNode("*[name()='cfdi:Receptor']/@Rfc").InnerText;
+                                }
+                                else
+                                {
+                                    rfc = "";
+                                }
 
 
+                            }
                         }
-                    }
 
 
-                    if (XmlComplemento[0] != null)
-                    {
-                        XmlNodeList XmlTFD = ((XmlElement)XmlComplemento[0]).GetElementsByTagName("tfd:TimbreFiscalDigital");
-
-                        foreach (XmlElement item in XmlTFD)
+                        if (XmlComplemento[0] != null)
                         {
-                            if (item.SelectSingleNode("@UUID") != null)
-                            {
-                                uuid = item.SelectSingleNode("@UUID").InnerText;
-                            }
-                            else
-                            {
-                                uuid = "";
-                            }
+                            XmlNodeList XmlTFD = ((XmlElement)XmlComplemento[0]).GetElementsByTagName("tfd:TimbreFiscalDigital");
 
+                            foreach (XmlElement item in XmlTFD)
+                            {
+                                if (item.SelectSingleNode("@UUID") != null)
+                                {
+                                    uuid = item.SelectSingleNode("@UUID").InnerText;
+                                }
+                                else
+                                {
+                                    uuid = "";
+                                }
+
+                            }
                         }
-                    }
 
-                    // Variables persist across files, so a field missing from this file keeps its
-                    // value from the previous file unless the else branch reset it. The UUID is
-                    // reset only when a TimbreFiscalDigital node exists.
-                    if (XmlNomina[0] != null && XmlComprobante[0] != null && XmlComplemento[0] != null)
-                    {
-                        DataRow dr = dtRecibosNomina.NewRow();
-                        dr["Nombre"] = nombre;
-                        dr["Sueldo"] = sueldo;
-                        dr["UUID"] = uuid;
-                        // Stores the DirectoryInfo, which becomes its path text in the string
-                        // column.
-                        dr["Ruta"] = dir;
-                        dr["Archivo"] = f.Name;
-                        dr["Cancelados"] = "";
-                        dr["RFCReceptor"] = rfc;
+                        // Variables persist across files, so a field missing from this file keeps its
+                        // value from the previous file unless the else branch reset it. The UUID is
+                        // reset only when a TimbreFiscalDigital node exists.
+                        if (XmlNomina[0] != null && XmlComprobante[0] != null && XmlComplemento[0] != null)
+                        {
+                            DataRow dr = dtRecibosNomina.NewRow();
+                            dr["Nombre"] = nombre;
+                            dr["Sueldo"] = sueldo;
+                            dr["UUID"] = uuid;
+                            // Stores the DirectoryInfo, which becomes its path text in the string
+                            // column.
+                            dr["Ruta"] = dir;
+                            dr["Archivo"] = f.Name;
+                            dr["Cancelados"] = "";
+                            dr["RFCReceptor"] = rfc;
 
-                        dtRecibosNomina.Rows.Add(dr);
+                            dtRecibosNomina.Rows.Add(dr);
+                        }
                     }
 
                 }

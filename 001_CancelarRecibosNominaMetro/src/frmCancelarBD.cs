@@ -760,12 +760,12 @@ namespace CancelarRecibosNominaMetro
 
                             cValores.AppendLine(string.Format(" '{0}', ", EscaparSql(renglon.Cells["Archivo"].Value)));
                             cValores.AppendLine("'" + EscaparSql(empresa) + "', ");
-                            // Both the stamping date and the cancellation date come from the
-                            // hidden Fecha column, at cell index 1. They are written using the
-                            // configured formatoFecha plus a 24-hour time.
+                            // The stamping date comes from the hidden Fecha column, at cell index
+                            // 1; the cancellation date is now. Both are written using the
+                            // configured formatoFecha plus a 24-hour time, next to the motivo sent.
                             cValores.AppendLine("'" + Convert.ToDateTime(renglon.Cells[1].Value).ToString(formatoFecha + " HH:mm:ss") + "', ");
-                            cValores.AppendLine("'" + Convert.ToDateTime(renglon.Cells[1].Value).ToString(formatoFecha + " HH:mm:ss") + "', ");
-                            cValores.AppendLine(" '01', ");
+                            cValores.AppendLine("'" + DateTime.Now.ToString(formatoFecha + " HH:mm:ss") + "', ");
+                            cValores.AppendLine(string.Format(" '{0}', ", EscaparSql(motivoCancelacion)));
                             cValores.AppendLine(" '0', ");
                             cValores.AppendLine(" '0', ");
                             cValores.AppendLine(string.Format(" '{0}', ", EscaparSql(renglon.Cells["UUID"].Value)));
@@ -782,15 +782,6 @@ namespace CancelarRecibosNominaMetro
                             // cambiarNombre moves every XML in the company folder whose ConceptoD
                             // is non-empty, not only the file for this UUID.
                             cambiarNombre("", "[IDEmpresa] = " + idEmpresa);
-
-                            // In spreadsheet mode the grid is reloaded from the workbook after
-                            // each success.
-                            if (Properties.Settings.Default.filtrarReciboN.Trim().Equals("REC_NOMINA"))
-                            {
-                                dgvUUID.Rows.Clear();
-                                LeerArchivoExcel();
-                                lblNumero.Text = dgvUUID.Rows.Count.ToString();
-                            }
 
                             objConexionSQL.doCerrarConexionSQL(conexion);
                             lblExitosos.Invoke(new MethodInvoker(delegate { lblExitosos.Text = exitososXML.ToString(); }));
@@ -810,6 +801,18 @@ namespace CancelarRecibosNominaMetro
                         {
                             break;
                         }
+                    }
+
+                    // In spreadsheet mode the grid is reloaded from the workbook once the loop
+                    // ends, if a receipt was cancelled.
+                    if (exitososXML > 0 && Properties.Settings.Default.filtrarReciboN.Trim().Equals("REC_NOMINA"))
+                    {
+                        dgvUUID.Invoke(new MethodInvoker(delegate
+                        {
+                            dgvUUID.Rows.Clear();
+                            LeerArchivoExcel();
+                            lblNumero.Text = dgvUUID.Rows.Count.ToString();
+                        }));
                     }
 
                     hora = DateTime.Now.ToString("dd/MM/yyyy hh:mm:ss tt");

@@ -124,8 +124,14 @@ namespace MetroFramework.Controls
         public bool UseCustomBackColor { get; set; }
     }
 
+    /// <summary>A combo that only lets the user pick from its list.</summary>
     public class MetroComboBox : ComboBox
     {
+        public MetroComboBox()
+        {
+            DropDownStyle = ComboBoxStyle.DropDownList;
+        }
+
         public MetroComboBoxSize FontSize { get; set; }
         public MetroColorStyle Style { get; set; }
         public MetroThemeStyle Theme { get; set; }
