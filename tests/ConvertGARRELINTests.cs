@@ -194,8 +194,11 @@ namespace Tests
         }
 
         [Fact]
-        public void Enviar_MandaCadaReciboConCorreoConSuXmlAdjunto()
+        public void Enviar_MandaCadaReciboConCorreoConSuXmlAdjunto_SaltaElCorreoEnBlanco()
         {
+            Recibo("abel.xml", "ABEL CRUZ", "CUAA700404GH4", "Chofer", "2024-03-15T10:00:00");
+            using (SqlConnection cn = Entorno.Conexion("XmlXpress"))
+                new SqlCommand("INSERT INTO XPC_XPress_Correo (RFC, Correo) VALUES ('CUAA700404GH4', '')", cn).ExecuteNonQuery();
             Entorno.Ui(() =>
             {
                 Abrir();
@@ -203,7 +206,7 @@ namespace Tests
                 Entorno.Campo<CheckBox>(frm, "cbCheckAll").Checked = true;
                 Clic("btnEnviar");
             });
-            Assert.Contains("Se enviaron 2 correos.", Entorno.Mensajes);
+            Assert.Equal("Se enviaron 2 correos.", Assert.Single(Entorno.Mensajes));
             Assert.Equal(new[] { "ana@empresa.example", "beto@empresa.example" }, correos.Select(c => c.Split(new[] { "To: " }, StringSplitOptions.None)[1].Split('\r')[0]).OrderBy(c => c));
             string beto = correos.Single(c => c.Contains("To: beto@"));
             string adjunto = beto.Split(new[] { "filename=beto.xml\r\n\r\n" }, StringSplitOptions.None)[1].Split('-')[0];

@@ -75,8 +75,8 @@ namespace ConvertGARRELIN
 
         /// <summary>
         /// Sends each receipt, with its XML attached, to its address through the account of the
-        /// settings row. Receipts marked "Sin Correo" are skipped. The first failure stops the
-        /// sending; the count says how many went out.
+        /// settings row. Receipts marked "Sin Correo" or with a blank address are skipped. The
+        /// first failure stops the sending; the count says how many went out.
         /// </summary>
         public void enviarCorreo()
         {
@@ -90,7 +90,7 @@ namespace ConvertGARRELIN
                 smt.DeliveryMethod = SmtpDeliveryMethod.Network;
                 foreach (CfdiXmlReader xml in xmls)
                 {
-                    if (xml.correo == "Sin Correo")
+                    if (xml.correo == "Sin Correo" || xml.correo.Trim() == "")
                         continue;
                     using (MailMessage msg = new MailMessage())
                     {
