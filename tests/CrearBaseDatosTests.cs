@@ -24,5 +24,21 @@ namespace Tests
                 Assert.Equal(1, Escalar("NominaNueva", "SELECT COUNT(*) FROM ayacipheruser WHERE Logusuario = 'AYA'"));
             }
         }
+
+        [Fact]
+        public void ConPuntoYComaEnLaContrasenaCreaLaBase()
+        {
+            var crear = new ClsCrearBD();
+            crear.CrearBaseDatos("cla;ve", "sa", Entorno.ServidorSql, "NominaClave");
+            Assert.Equal("", crear.mensajeError);
+            Assert.Equal(1, Escalar("NominaClave", "SELECT COUNT(*) FROM ayacipheruser WHERE Logusuario = 'AYA'"));
+        }
+
+        [Fact]
+        public void LaConexionMasterEntraConElUsuarioYLaContrasenaDados()
+        {
+            using (SqlConnection conexion = new clsFuncionesConexionSQL().doConexionSQLMaster("clave", "usuario", "master", Entorno.ServidorSql))
+                Assert.Equal("usuario", new SqlConnectionStringBuilder(conexion.ConnectionString).UserID);
+        }
     }
 }

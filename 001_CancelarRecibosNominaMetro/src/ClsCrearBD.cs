@@ -27,14 +27,16 @@ namespace CancelarRecibosNominaMetro
         {
             try
             {
-                QueryCrearTodo(pass, usuario, servidor, "master", CREATE_BASEDATOS(basedatos));
-                QueryCrearTodo(pass, usuario, servidor, basedatos, CREATE_Tabla_configuracion());
-                QueryCrearTodo(pass, usuario, servidor, basedatos, CREATE_Tabla_formato());
-                QueryCrearTodo(pass, usuario, servidor, basedatos, CREATE_Tabla_usuarios());
+                // A failed step stops the rest, so mensajeError keeps that failure.
+                if (!QueryCrearTodo(pass, usuario, servidor, "master", CREATE_BASEDATOS(basedatos))) return;
+                if (!QueryCrearTodo(pass, usuario, servidor, basedatos, CREATE_Tabla_configuracion())) return;
+                if (!QueryCrearTodo(pass, usuario, servidor, basedatos, CREATE_Tabla_formato())) return;
+                if (!QueryCrearTodo(pass, usuario, servidor, basedatos, CREATE_Tabla_usuarios())) return;
                 QueryCrearTodo(pass, usuario, servidor, basedatos, INSERT_TABLE_AYAPermisos());
             }
             catch (System.Exception ex)
             {
+                mensajeError = ex.Message;
             }
         }
 
@@ -46,7 +48,7 @@ namespace CancelarRecibosNominaMetro
                 SQLConexion = new System.Data.SqlClient.SqlConnection();
                 dtBases = new System.Data.DataTable();
                 sqlQuery = query;
-                parametrosConexion = "Data Source=" + instancia + ";Initial Catalog=" + basedatos + ";Persist Security Info=True;User ID=" + usuario + ";Password=" + password;
+                parametrosConexion = new System.Data.SqlClient.SqlConnectionStringBuilder { DataSource = instancia, InitialCatalog = basedatos, PersistSecurityInfo = true, UserID = usuario, Password = password }.ConnectionString;
                 SQLConexion.ConnectionString = parametrosConexion;
                 Command = null;
                 Reader = null;

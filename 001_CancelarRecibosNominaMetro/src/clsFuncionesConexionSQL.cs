@@ -69,7 +69,7 @@ namespace CancelarRecibosNominaMetro
         public SqlConnection doConexionSQLMaster(String pass, String usuario, String bd, String servidor)
         {
             SqlConnection conn = new SqlConnection();
-            String sConec = "Persist Security Info=False;User ID=" + pass + ";Password=" + usuario + ";Initial Catalog=" + bd + ";Data Source=" + servidor;
+            String sConec = new SqlConnectionStringBuilder { PersistSecurityInfo = false, UserID = usuario, Password = pass, InitialCatalog = bd, DataSource = servidor }.ConnectionString;
             if (sConec.CompareTo("") != 0)
             {
                 try
@@ -102,42 +102,42 @@ namespace CancelarRecibosNominaMetro
             try
             {
                 var sWorkingDirectory = Path.GetDirectoryName(Application.ExecutablePath);//Aqui obtengo mi directorio de trabajo de mi App
-                StreamReader file = new StreamReader(sWorkingDirectory + "\\DBConfigs.config", System.Text.Encoding.Default);//esta es la ruta del archivo
+                using StreamReader file = new StreamReader(sWorkingDirectory + "\\DBConfigs.config", System.Text.Encoding.Default);//esta es la ruta del archivo
                 Int32 indMarcador, indInicio, indFin;
                 String sLinea = "", sParametro = "", sServidorSQL = "", sUsuario = "", sContrasenia = "";
                 while (!file.EndOfStream)
                 {
                     sLinea = file.ReadLine();
                     indMarcador = sLinea.IndexOf("=");
-                    sParametro = sLinea.Substring(0, indMarcador);
+                    sParametro = sLinea.Substring(0, Math.Max(indMarcador, 0));
                     if (sParametro.CompareTo("server") == 0)
                     {
                         indInicio = sLinea.IndexOf("(");
-                        indFin = sLinea.IndexOf(")");
+                        indFin = sLinea.LastIndexOf(")");
                         sServidorSQL = sLinea.Substring(indInicio + 1, indFin - indInicio - 1);
                     }
                     if (sParametro.CompareTo("database") == 0)
                     {
                         indInicio = sLinea.IndexOf("(");
-                        indFin = sLinea.IndexOf(")");
+                        indFin = sLinea.LastIndexOf(")");
                         sBDConexion = sLinea.Substring(indInicio + 1, indFin - indInicio - 1);
                     }
 
                     if (sParametro.CompareTo("user") == 0)
                     {
                         indInicio = sLinea.IndexOf("(");
-                        indFin = sLinea.IndexOf(")");
+                        indFin = sLinea.LastIndexOf(")");
                         sUsuario = sLinea.Substring(indInicio + 1, indFin - indInicio - 1);
                     }
                     if (sParametro.CompareTo("password") == 0)
                     {
                         indInicio = sLinea.IndexOf("(");
-                        indFin = sLinea.IndexOf(")");
+                        indFin = sLinea.LastIndexOf(")");
                         sContrasenia = sLinea.Substring(indInicio + 1, indFin - indInicio - 1);
                     }
                 }
                 file.Close();
-                sConec = "Persist Security Info=False;User ID=" + sUsuario + ";Password=" + sContrasenia + ";Initial Catalog=" + sBDConexion + ";Data Source=" + sServidorSQL;
+                sConec = new SqlConnectionStringBuilder { PersistSecurityInfo = false, UserID = sUsuario, Password = sContrasenia, InitialCatalog = sBDConexion, DataSource = sServidorSQL }.ConnectionString;
 
             }
             catch (IOException ex)
@@ -240,43 +240,43 @@ namespace CancelarRecibosNominaMetro
             try
             {
                 var sWorkingDirectory = Path.GetDirectoryName(Application.ExecutablePath);//Aqui obtengo mi directorio de trabajo de mi App
-                StreamReader file = new StreamReader(sWorkingDirectory + "\\DBConfigs.config", System.Text.Encoding.Default);//esta es la ruta del archivo
+                using StreamReader file = new StreamReader(sWorkingDirectory + "\\DBConfigs.config", System.Text.Encoding.Default);//esta es la ruta del archivo
                 Int32 indMarcador, indInicio, indFin;
                 String sLinea = "", sParametro = "", sServidorSQL = "", sUsuario = "", sContrasenia = "";
                 while (!file.EndOfStream)
                 {
                     sLinea = file.ReadLine();
                     indMarcador = sLinea.IndexOf("=");
-                    sParametro = sLinea.Substring(0, indMarcador);
+                    sParametro = sLinea.Substring(0, Math.Max(indMarcador, 0));
                     if (sParametro.CompareTo("server") == 0)
                     {
                         indInicio = sLinea.IndexOf("(");
-                        indFin = sLinea.IndexOf(")");
+                        indFin = sLinea.LastIndexOf(")");
                         sServidorSQL = sLinea.Substring(indInicio + 1, indFin - indInicio - 1);
                     }
                     if (sParametro.CompareTo("database") == 0)
                     {
                         indInicio = sLinea.IndexOf("(");
-                        indFin = sLinea.IndexOf(")");
+                        indFin = sLinea.LastIndexOf(")");
                         sBDConexion = sLinea.Substring(indInicio + 1, indFin - indInicio - 1);
                     }
 
                     if (sParametro.CompareTo("user") == 0)
                     {
                         indInicio = sLinea.IndexOf("(");
-                        indFin = sLinea.IndexOf(")");
+                        indFin = sLinea.LastIndexOf(")");
                         sUsuario = sLinea.Substring(indInicio + 1, indFin - indInicio - 1);
                     }
                     if (sParametro.CompareTo("password") == 0)
                     {
                         indInicio = sLinea.IndexOf("(");
-                        indFin = sLinea.IndexOf(")");
+                        indFin = sLinea.LastIndexOf(")");
                         sContrasenia = sLinea.Substring(indInicio + 1, indFin - indInicio - 1);
                     }
 
                 }
                 file.Close();
-                sConec = "Persist Security Info=False;User ID=" + sUsuario + ";Password=" + sContrasenia + ";Initial Catalog=" + dB + ";Data Source=" + sServidorSQL;
+                sConec = new SqlConnectionStringBuilder { PersistSecurityInfo = false, UserID = sUsuario, Password = sContrasenia, InitialCatalog = dB, DataSource = sServidorSQL }.ConnectionString;
 
             }
             catch (IOException)
@@ -295,18 +295,18 @@ namespace CancelarRecibosNominaMetro
             try
             {
                 var sWorkingDirectory = Path.GetDirectoryName(Application.ExecutablePath);//Aqui obtengo mi directorio de trabajo de mi App
-                StreamReader file = new StreamReader(sWorkingDirectory + "\\DBConfigs.config", System.Text.Encoding.Default);//esta es la ruta del archivo
+                using StreamReader file = new StreamReader(sWorkingDirectory + "\\DBConfigs.config", System.Text.Encoding.Default);//esta es la ruta del archivo
                 Int32 indMarcador, indInicio, indFin;
                 String sLinea = "", sParametro = "", sBD = "";
                 while (!file.EndOfStream)
                 {
                     sLinea = file.ReadLine();
                     indMarcador = sLinea.IndexOf("=");
-                    sParametro = sLinea.Substring(0, indMarcador);
+                    sParametro = sLinea.Substring(0, Math.Max(indMarcador, 0));
                     if (sParametro.CompareTo("database") == 0)
                     {
                         indInicio = sLinea.IndexOf("(");
-                        indFin = sLinea.IndexOf(")");
+                        indFin = sLinea.LastIndexOf(")");
                         sBD = sLinea.Substring(indInicio + 1, indFin - indInicio - 1);
                     }
                 }
@@ -353,37 +353,37 @@ namespace CancelarRecibosNominaMetro
             try
             {
                 var sWorkingDirectory = Path.GetDirectoryName(Application.ExecutablePath);//Aqui obtengo mi directorio de trabajo de mi App
-                StreamReader file = new StreamReader(sWorkingDirectory + "\\DBConfigs.config", System.Text.Encoding.Default);//esta es la ruta del archivo
+                using StreamReader file = new StreamReader(sWorkingDirectory + "\\DBConfigs.config", System.Text.Encoding.Default);//esta es la ruta del archivo
                 Int32 indMarcador, indInicio, indFin;
                 String sLinea = "", sParametro = "", sServidorSQL = "", sUsuario = "", sContrasenia = "";
                 while (!file.EndOfStream)
                 {
                     sLinea = file.ReadLine();
                     indMarcador = sLinea.IndexOf("=");
-                    sParametro = sLinea.Substring(0, indMarcador);
+                    sParametro = sLinea.Substring(0, Math.Max(indMarcador, 0));
                     if (sParametro.CompareTo("server") == 0)
                     {
                         indInicio = sLinea.IndexOf("(");
-                        indFin = sLinea.IndexOf(")");
+                        indFin = sLinea.LastIndexOf(")");
                         sServidorSQL = sLinea.Substring(indInicio + 1, indFin - indInicio - 1);
                     }
                     if (sParametro.CompareTo("database") == 0)
                     {
                         indInicio = sLinea.IndexOf("(");
-                        indFin = sLinea.IndexOf(")");
+                        indFin = sLinea.LastIndexOf(")");
                         sBDConexion = sLinea.Substring(indInicio + 1, indFin - indInicio - 1);
                     }
 
                     if (sParametro.CompareTo("user") == 0)
                     {
                         indInicio = sLinea.IndexOf("(");
-                        indFin = sLinea.IndexOf(")");
+                        indFin = sLinea.LastIndexOf(")");
                         sUsuario = sLinea.Substring(indInicio + 1, indFin - indInicio - 1);
                     }
                     if (sParametro.CompareTo("password") == 0)
                     {
                         indInicio = sLinea.IndexOf("(");
-                        indFin = sLinea.IndexOf(")");
+                        indFin = sLinea.LastIndexOf(")");
                         sContrasenia = sLinea.Substring(indInicio + 1, indFin - indInicio - 1);
                     }
 
