@@ -4,6 +4,7 @@ using System.Data.Odbc;
 using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using CancelarRecibosNominaMetro;
 using OfficeOpenXml;
@@ -283,6 +284,54 @@ namespace Tests
                 Entorno.Esperar(() => !Entorno.Campo<System.Threading.Thread>(forma, "thread").IsAlive);
             });
             Assert.Equal(2, Sql(Nomina, "SELECT COUNT(*) FROM CFDI_Cancelacion"));
+        }
+
+        [DllImport("libc", SetLastError = true)]
+        static extern int readlink(string ruta, byte[] destino, int tamano);
+
+        /// <summary>Files of the folder this process holds open.</summary>
+        static int Abiertos(string carpeta)
+        {
+            var destino = new byte[4096];
+            return Directory.GetFiles("/proc/self/fd").Count(fd =>
+            {
+                int n = readlink(fd, destino, destino.Length);
+                return n > 0 && System.Text.Encoding.UTF8.GetString(destino, 0, n).StartsWith(carpeta);
+            });
+        }
+
+        [Fact]
+        public void FoxPro_LeerUnEnteroCierraSuConexion_YUnaCarpetaQueNoAbreNoTumbaLaLectura()
+        {
+            string carpeta = Entorno.CarpetaNueva("fox-entero");
+            Fox(carpeta, "CREATE TABLE Nom04 (codigo INTEGER, Descrip TEXT)", "INSERT INTO Nom04 VALUES (5, 'ISR')");
+
+            Assert.Equal(5, new clsFuncionesConexionFoxPro().getSelectQueryInteger("Nom04", "codigo", "codigo = 5", carpeta));
+            Assert.Equal(6, new clsConexionFox().getSelectQueryInteger("Nom04", "codigo", "codigo = 5", carpeta));
+            Assert.Equal(0, Abiertos(carpeta));
+
+            string noExiste = Path.Combine(carpeta, "no-existe");
+            Entorno.Ui(() =>
+            {
+                Assert.Null(new clsFuncionesConexionFoxPro().getSelectQueryTabla("Nom04", "codigo, Descrip", "", noExiste));
+                Assert.Equal(0, new clsFuncionesConexionFoxPro().getSelectQueryInteger("Nom04", "codigo", "codigo = 5", noExiste));
+            });
+        }
+
+        [Fact]
+        public void Configuracion_ConLaCarpetaDeLaEmpresaQueNoAbre_AvisaYListaLasBasesDelAnio()
+        {
+            Sql(Principal, "DELETE FROM frmConfiguracion WHERE idRuta = 606; DELETE FROM sisNomina01; INSERT INTO sisNomina01 (NombreDB, Ejercicio) VALUES (@p0, @p1)", Nomina, DateTime.Now.Year.ToString());
+            string noExiste = Path.Combine(Entorno.CarpetaNueva("fox-empresa"), "no-existe");
+
+            Entorno.Ui(() =>
+            {
+                Entorno.Mensajes.Clear();
+                var forma = new frmConfiguracion(606, noExiste);
+                forma.Show();
+                Assert.Equal(new[] { Nomina }, Entorno.Campo<ComboBox>(forma, "cbBD").Items.Cast<DataRowView>().Select(r => r["NombreDB"].ToString()));
+                Assert.All(Entorno.Mensajes, m => Assert.StartsWith("No se pudo conectar a la base de datos.", m));
+            });
         }
     }
 }

@@ -31,7 +31,9 @@ namespace CancelarRecibosNominaMetro
         public int getSelectQueryInteger(string recibeTabla, string recibeCampos, string recibeWhere,String adminRuta)
         {
             clsFuncionesConexionFoxPro objConecta = new clsFuncionesConexionFoxPro();
-            OdbcConnection connLocal = objConecta.doConexionFoxPro(adminRuta);
+            using OdbcConnection connLocal = objConecta.doConexionFoxPro(adminRuta);
+            if (connLocal == null)
+                return 0;
             OdbcCommand selectLocal = new OdbcCommand("SELECT " + recibeCampos + "+1 FROM " + recibeTabla + " WHERE " + recibeWhere, connLocal);
             OdbcDataReader recordsLocal = selectLocal.ExecuteReader();
             int res = 0;
@@ -54,7 +56,9 @@ namespace CancelarRecibosNominaMetro
         public DataTable getSelectQueryTabla(string recibeTabla, string recibeCampos, string recibeWhere,String adminRuta)
         {
             clsFuncionesConexionFoxPro objConecta = new clsFuncionesConexionFoxPro();
-            OdbcConnection connLocal = objConecta.doConexionFoxPro(adminRuta);
+            using OdbcConnection connLocal = objConecta.doConexionFoxPro(adminRuta);
+            if (connLocal == null)
+                return null;
             DataTable res = new DataTable();
             String xSql = "SELECT " + recibeCampos + " FROM " + recibeTabla + (recibeWhere.Trim() == "" ? "" : " WHERE " + recibeWhere);
             OdbcCommand selectLocal = new OdbcCommand(xSql, connLocal);
@@ -81,7 +85,9 @@ namespace CancelarRecibosNominaMetro
         public string getSelectQueryString(string recibeTabla, string recibeCampos, string recibeWhere, String adminRuta)
         {
             clsFuncionesConexionFoxPro objConecta = new clsFuncionesConexionFoxPro();
-            OdbcConnection connLocal = objConecta.doConexionFoxPro(adminRuta);
+            using OdbcConnection connLocal = objConecta.doConexionFoxPro(adminRuta);
+            if (connLocal == null)
+                return "";
             string res = "";
             string xSql = "SELECT " + recibeCampos + " FROM " + recibeTabla + (recibeWhere.Trim() == "" ? "" : " WHERE " + recibeWhere);
             OdbcCommand selectLocal = new OdbcCommand(xSql, connLocal);

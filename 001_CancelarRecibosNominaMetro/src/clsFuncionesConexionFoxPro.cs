@@ -32,7 +32,9 @@ namespace CancelarRecibosNominaMetro
         public int getSelectQueryInteger(String recibeTabla, String recibeCampos, String recibeWhere, String adminRuta)
         {
             clsFuncionesConexionFoxPro cfconfoxpro = new clsFuncionesConexionFoxPro();
-            OdbcConnection conn = cfconfoxpro.doConexionFoxPro(adminRuta);
+            using OdbcConnection conn = cfconfoxpro.doConexionFoxPro(adminRuta);
+            if (conn == null)
+                return 0;
             OdbcCommand command = new OdbcCommand("Select " + recibeCampos + " from " + recibeTabla + " where " + recibeWhere, conn);
             OdbcDataReader myreader = command.ExecuteReader();
 
@@ -62,7 +64,9 @@ namespace CancelarRecibosNominaMetro
         public DataTable getSelectQueryTabla(String recibeTabla, String recibeCampos, String recibeWhere, String adminRuta)
         {
             clsFuncionesConexionFoxPro cfconfoxpro = new clsFuncionesConexionFoxPro();
-            OdbcConnection conn = cfconfoxpro.doConexionFoxPro(adminRuta);
+            using OdbcConnection conn = cfconfoxpro.doConexionFoxPro(adminRuta);
+            if (conn == null)
+                return null;
             DataTable dtValla = new DataTable();
             String querySelect = "Select " + recibeCampos + " from " + recibeTabla + (recibeWhere.Trim() == "" ? "" : " where " + recibeWhere);
             OdbcCommand command = new OdbcCommand(querySelect, conn);
