@@ -515,7 +515,7 @@ namespace CancelarRecibosNominaMetro
                     dato += (importe * descuento);
                 }
                 else
-                    dato = 0;
+                    continue;
             }
             registro.Close();
 

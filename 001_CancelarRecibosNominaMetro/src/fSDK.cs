@@ -76,11 +76,11 @@ namespace CancelarRecibosNominaMetro
 
             // 0x0001 requests query-value access only, which is enough for reading "Path".
             res = SDK.RegOpenKeyEx(key, aRutaRegistry, 0, 0x0001, out keyResult);
-            // A failure only warns; execution continues and the query below uses whatever
-            // keyResult holds.
+            // A failure warns and stops here, before the SDK is pointed at any folder.
             if (res != 0)
             {
                 MessageBox.Show("No se pudo Acceder al Registry.");
+                return;
             }
             // In/out byte count: RegQueryValueEx reads it as the buffer size and overwrites it
             // with the bytes written, so it must be reset before any repeat call.
@@ -92,12 +92,12 @@ namespace CancelarRecibosNominaMetro
             // Imported with CharSet.Unicode, so the string data arrives as UTF-16 into the
             // StringBuilder.
             res = SDK.RegQueryValueEx(keyResult, "Path", 0, out pType, path, ref tamPida);
+            SDK.RegCloseKey(keyResult);
+            // Without the value there is no folder to point the SDK at.
             if (res != 0)
             {
-                // The key is closed only on this failure branch; after a successful read the
-                // handle stays open.
-                SDK.RegCloseKey(keyResult);
-
+                MessageBox.Show("No se pudo Acceder al Registry.");
+                return;
             } 
 
 
