@@ -60,6 +60,45 @@ namespace Tests
         }
 
         [Fact]
+        public void ConLaCarpetaFoxProInexistenteOSinTablasElInicioAvisaYAbreFrmLicencia()
+        {
+            Configurar("MenuTimbrado");
+            string noExiste = Path.Combine(Entorno.CarpetaNueva("fox002"), "no-existe"), vacia = Entorno.CarpetaNueva("fox002");
+            foreach (string carpeta in new[] { noExiste, vacia })
+            {
+                File.WriteAllText(Path.Combine(Exe, "cfoFox.ini"), "[COM1]\r\nRFC=" + carpeta + "\r\n");
+                File.WriteAllText(Path.Combine(Exe, "MenuTimbradoUltimate.ini"), "[Ubicacion]\r\npathempresa=" + carpeta + "\r\n");
+                Entorno.Mensajes.Clear();
+                Entorno.Ui(() =>
+                {
+                    var splash = new FrmSplash();
+                    splash.Show();
+                    Entorno.Esperar(() => Application.OpenForms.OfType<FrmLicencia>().Any());
+                    Application.OpenForms.OfType<FrmLicencia>().Single().Close();
+                    Entorno.Esperar(() => splash.IsDisposed);
+                });
+
+                // One for the licence check's rfc, one for FrmLicencia's RFCEMISOR.
+                Assert.Equal(2, Entorno.Mensajes.Count);
+                if (carpeta == noExiste)
+                    Assert.All(Entorno.Mensajes, m => Assert.Equal("Ocurrio un error al establecer la conexión a base de datos", m));
+                else
+                {
+                    Assert.Contains("rfc", Entorno.Mensajes[0]);
+                    Assert.Contains("configuracion", Entorno.Mensajes[1]);
+                }
+            }
+        }
+
+        [Fact]
+        public void SinLaClaveDelSistemaEnElRegistroElDirectorioDeTrabajoAvisaSinFallar()
+        {
+            Entorno.Mensajes.Clear();
+            Entorno.Ui(() => new clsFuncionesSDK().setCurrentDirectory(2));
+            Assert.Equal(new[] { "No se encontró la ruta de instalación del sistema en el registro" }, Entorno.Mensajes);
+        }
+
+        [Fact]
         public void LaActivacionRechazaUnaClaveVaciaYUnTextoQueNoEsLicenciaSinGuardarNada()
         {
             Configurar("MenuTimbrado");

@@ -26,7 +26,7 @@ namespace MenuTimbradoUltimate
         [DllImport("MGW_SDK.DLL")]
         public static extern int fAltaMovimientoSeriesCapas(int aIdMovimiento, ref tSeriesCapas lSeries);
         [DllImport("MGW_SDK.DLL")]
-        public static extern int fLeeDatoDireccion(string aCampo, ref StringBuilder aValor, int aLen);
+        public static extern int fLeeDatoDireccion(string aCampo, StringBuilder aValor, int aLen);
         [DllImport("MGW_SDK.DLL")]
         public static extern int fBuscaDireccionCteProv(string aCodCteProv, string aTipoDireccion);
         [DllImport("MGW_SDK.DLL")]
@@ -70,7 +70,7 @@ namespace MenuTimbradoUltimate
         [DllImport("MGW_SDK.DLL")]
         public static extern int fSiguienteFolio(string aCodigoConcepto, string aSerie, ref Double aFolio);
         [DllImport("MGW_SDK.DLL")]
-        public static extern int fLeeDatoConceptoDocto(string aCampo, ref StringBuilder aValor, int aLen);
+        public static extern int fLeeDatoConceptoDocto(string aCampo, StringBuilder aValor, int aLen);
         [DllImport("MGW_SDK.DLL")]
         public static extern int fBuscaConceptoDocto(string aCodConcepto);
         /// <summary>

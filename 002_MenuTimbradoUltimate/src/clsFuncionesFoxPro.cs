@@ -31,11 +31,14 @@ namespace MenuTimbradoUltimate
         public int getSelectQueryInteger(string recibeTabla, string recibeCampos, string recibeWhere, string adminRuta)
         {
             OdbcConnection conex = doConexionFoxPro(adminRuta);
+            if (conex == null)
+                return 0;
             OdbcCommand query = new OdbcCommand("Select " + recibeCampos + " from " + recibeTabla + (recibeWhere.Equals("") ? "" : " where " + recibeWhere), conex);
-            OdbcDataReader reader = query.ExecuteReader();
+            OdbcDataReader reader = null;
             int resultado = 0;
             try
             {
+                reader = query.ExecuteReader();
                 if (reader.Read())
                 {
                     if (reader.HasRows)
@@ -46,7 +49,8 @@ namespace MenuTimbradoUltimate
             {
                 MessageBox.Show(ex.Message);
             }
-            reader.Close();
+            if (reader != null)
+                reader.Close();
             conex.Close();
             return resultado;
         }
@@ -55,12 +59,15 @@ namespace MenuTimbradoUltimate
         public double getSelectQueryDouble(string recibeTabla, string recibeCampos, string recibeWhere, string adminRuta)
         {
             OdbcConnection conex = doConexionFoxPro(adminRuta);
+            if (conex == null)
+                return 0;
             OdbcCommand query = new OdbcCommand(
                 "Select " + recibeCampos + " from " + recibeTabla + (recibeWhere.Equals("") ? "" : " where " + recibeWhere), conex);
-            OdbcDataReader reader = query.ExecuteReader();
+            OdbcDataReader reader = null;
             double resultado = 0;
             try
             {
+                reader = query.ExecuteReader();
                 if (reader.Read())
                 {
                     if (reader.HasRows)
@@ -72,7 +79,8 @@ namespace MenuTimbradoUltimate
             {
                 MessageBox.Show(ex.Message);
             }
-            reader.Close();
+            if (reader != null)
+                reader.Close();
             conex.Close();
             return resultado;
         }
@@ -82,12 +90,15 @@ namespace MenuTimbradoUltimate
         public string getSelectQueryString(string recibeTabla, string recibeCampos, string recibeWhere, string adminRuta)
         {
             OdbcConnection conex = doConexionFoxPro(adminRuta);
+            if (conex == null)
+                return "";
             OdbcCommand query = new OdbcCommand(
                 "Select " + recibeCampos + " from " + recibeTabla + (recibeWhere.Equals("") ? "" : " where " + recibeWhere), conex);
-            OdbcDataReader reader = query.ExecuteReader();
+            OdbcDataReader reader = null;
             string resultado = "";
             try
             {
+                reader = query.ExecuteReader();
                 if (reader.Read())
                 {
                     if (reader.HasRows)
@@ -99,7 +110,8 @@ namespace MenuTimbradoUltimate
             {
                 MessageBox.Show(ex.Message);
             }
-            reader.Close();
+            if (reader != null)
+                reader.Close();
             conex.Close();
             return resultado;
         }
@@ -108,14 +120,17 @@ namespace MenuTimbradoUltimate
         public DataTable getSelectQueryTabla(string recibeTabla, string recibeCampos, string recibeWhere, string adminRuta)
         {
             OdbcConnection conex = doConexionFoxPro(adminRuta);
+            if (conex == null)
+                return null;
             DataTable serviceInfo = new DataTable();
             string Query = "Select " + recibeCampos + " from " + recibeTabla + (recibeWhere.Equals("") ? "" : " where " + recibeWhere); ;
             OdbcCommand Command = new OdbcCommand(Query, conex);
-            OdbcDataReader Reader = Command.ExecuteReader();
+            OdbcDataReader Reader = null;
 
             //Tenemos que llenar la tabla cn los registros.
             try
             {
+                Reader = Command.ExecuteReader();
                 if (Reader.HasRows)
                     serviceInfo.Load(Reader);
                 else
@@ -127,7 +142,8 @@ namespace MenuTimbradoUltimate
             catch (Exception ex)
             {
                 MessageBox.Show(ex.Message);
-                Reader.Close();
+                if (Reader != null)
+                    Reader.Close();
                 conex.Close();
                 serviceInfo = null;
                 return serviceInfo;

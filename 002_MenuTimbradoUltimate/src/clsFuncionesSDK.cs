@@ -52,9 +52,14 @@ namespace MenuTimbradoUltimate
             RegistryKey Clavebackup;
             object backup;
             Clavebackup = rkhkLocalMachine.OpenSubKey(rutaRegistro);
+            if (Clavebackup == null)
+            {
+                MessageBox.Show("No se encontró la ruta de instalación del sistema en el registro", "Alerta", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
+            }
 
             backup = Clavebackup.GetValue("DIR_INSTALACION");
-            
+            Clavebackup.Close();
                
             long currentDir = SDK.SetCurrentDirectory(backup.ToString());
 
