@@ -76,7 +76,7 @@ namespace MenuTimbradoUltimate
             Cursor = Cursors.WaitCursor;
             try
             {
-                ExcelPackage excel = new ExcelPackage();
+                using ExcelPackage excel = new ExcelPackage();
                 excel.Workbook.Worksheets.Add("Reporte de Timbrado");
                 var hoja = excel.Workbook.Worksheets[1];
                 hoja.Cells["A1"].Value = "Reporte Timbrado generado " + DateTime.Now.Day.ToString() + "/" + DateTime.Now.Month.ToString() + "/" + DateTime.Now.Year.ToString();
@@ -130,7 +130,7 @@ namespace MenuTimbradoUltimate
                 SaveFileDialog dialogo = new SaveFileDialog();
                 dialogo.Title = "Guardar Reporte.";
                 dialogo.Filter = "Archivos Excel(.xlsx)|*.xlsx";
-                dialogo.FileName = "Menu-Timbrado " + DateTime.Now.ToString("dd-MM-yyyy-hh-mm-ss") + ".xlsx";
+                dialogo.FileName = "Menu-Timbrado " + DateTime.Now.ToString("dd-MM-yyyy-HH-mm-ss") + ".xlsx";
                 dialogo.InitialDirectory = ruta;
                 if (dialogo.ShowDialog() == DialogResult.OK)
                 {
@@ -138,9 +138,8 @@ namespace MenuTimbradoUltimate
                     excel.SaveAs(archivo);
                     // Opens the saved workbook with whatever program is associated with .xlsx.
                     System.Diagnostics.Process.Start(archivo.FullName);
+                    MessageBox.Show(Properties.Resources.ResourceManager.GetString("MsgInfoExportar"), Properties.Resources.ResourceManager.GetString("Mensaje"), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 }
-
-                MessageBox.Show(Properties.Resources.ResourceManager.GetString("MsgInfoExportar"), Properties.Resources.ResourceManager.GetString("Mensaje"), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             }
             catch (Exception ex)
             {

@@ -347,7 +347,7 @@ namespace MenuTimbradoUltimate
                     command.ExecuteNonQuery();
                 }
             }
-            catch (Exception) { }
+            catch (Exception Ex) { MessageBox.Show(Ex.Message); }
             finally
             {
                 if (conn != null)
