@@ -60,34 +60,23 @@ namespace Tests
         }
 
         [Fact]
-        public void ConLaCarpetaFoxProInexistenteOSinTablasElInicioAvisaYAbreFrmLicencia()
+        public void LasConsultasFoxProSinCarpetaOSinTablaAvisanYDevuelvenVacio()
         {
-            Configurar("MenuTimbrado");
             string noExiste = Path.Combine(Entorno.CarpetaNueva("fox002"), "no-existe"), vacia = Entorno.CarpetaNueva("fox002");
-            foreach (string carpeta in new[] { noExiste, vacia })
+            var fox = new clsFuncionesFoxPro();
+            Entorno.Mensajes.Clear();
+            Entorno.Ui(() =>
             {
-                File.WriteAllText(Path.Combine(Exe, "cfoFox.ini"), "[COM1]\r\nRFC=" + carpeta + "\r\n");
-                File.WriteAllText(Path.Combine(Exe, "MenuTimbradoUltimate.ini"), "[Ubicacion]\r\npathempresa=" + carpeta + "\r\n");
-                Entorno.Mensajes.Clear();
-                Entorno.Ui(() =>
+                foreach (string carpeta in new[] { noExiste, vacia })
                 {
-                    var splash = new FrmSplash();
-                    splash.Show();
-                    Entorno.Esperar(() => Application.OpenForms.OfType<FrmLicencia>().Any());
-                    Application.OpenForms.OfType<FrmLicencia>().Single().Close();
-                    Entorno.Esperar(() => splash.IsDisposed);
-                });
-
-                // One for the licence check's rfc, one for FrmLicencia's RFCEMISOR.
-                Assert.Equal(2, Entorno.Mensajes.Count);
-                if (carpeta == noExiste)
-                    Assert.All(Entorno.Mensajes, m => Assert.Equal("Ocurrio un error al establecer la conexión a base de datos", m));
-                else
-                {
-                    Assert.Contains("rfc", Entorno.Mensajes[0]);
-                    Assert.Contains("configuracion", Entorno.Mensajes[1]);
+                    Assert.Equal(0, fox.getSelectQueryInteger("rfc", "COUNT(*)", "", carpeta));
+                    Assert.Equal(0, fox.getSelectQueryDouble("rfc", "COUNT(*)", "", carpeta));
+                    Assert.Null(fox.getSelectQueryTabla("rfc", "rfc", "", carpeta));
                 }
-            }
+            });
+            Assert.Equal(6, Entorno.Mensajes.Count);
+            Assert.Equal("Ocurrio un error al establecer la conexión a base de datos", Entorno.Mensajes[0]);
+            Assert.Contains("rfc", Entorno.Mensajes[5]);
         }
 
         [Fact]

@@ -90,15 +90,12 @@ namespace MenuTimbradoUltimate
         public string getSelectQueryString(string recibeTabla, string recibeCampos, string recibeWhere, string adminRuta)
         {
             OdbcConnection conex = doConexionFoxPro(adminRuta);
-            if (conex == null)
-                return "";
             OdbcCommand query = new OdbcCommand(
                 "Select " + recibeCampos + " from " + recibeTabla + (recibeWhere.Equals("") ? "" : " where " + recibeWhere), conex);
-            OdbcDataReader reader = null;
+            OdbcDataReader reader = query.ExecuteReader();
             string resultado = "";
             try
             {
-                reader = query.ExecuteReader();
                 if (reader.Read())
                 {
                     if (reader.HasRows)
@@ -110,8 +107,7 @@ namespace MenuTimbradoUltimate
             {
                 MessageBox.Show(ex.Message);
             }
-            if (reader != null)
-                reader.Close();
+            reader.Close();
             conex.Close();
             return resultado;
         }
