@@ -60,6 +60,34 @@ namespace Tests
         }
 
         [Fact]
+        public void LasConsultasFoxProSinCarpetaOSinTablaAvisanYDevuelvenVacio()
+        {
+            string noExiste = Path.Combine(Entorno.CarpetaNueva("fox002"), "no-existe"), vacia = Entorno.CarpetaNueva("fox002");
+            var fox = new clsFuncionesFoxPro();
+            Entorno.Mensajes.Clear();
+            Entorno.Ui(() =>
+            {
+                foreach (string carpeta in new[] { noExiste, vacia })
+                {
+                    Assert.Equal(0, fox.getSelectQueryInteger("rfc", "COUNT(*)", "", carpeta));
+                    Assert.Equal(0, fox.getSelectQueryDouble("rfc", "COUNT(*)", "", carpeta));
+                    Assert.Null(fox.getSelectQueryTabla("rfc", "rfc", "", carpeta));
+                }
+            });
+            Assert.Equal(6, Entorno.Mensajes.Count);
+            Assert.Equal("Ocurrio un error al establecer la conexión a base de datos", Entorno.Mensajes[0]);
+            Assert.Contains("rfc", Entorno.Mensajes[5]);
+        }
+
+        [Fact]
+        public void SinLaClaveDelSistemaEnElRegistroElDirectorioDeTrabajoAvisaSinFallar()
+        {
+            Entorno.Mensajes.Clear();
+            Entorno.Ui(() => new clsFuncionesSDK().setCurrentDirectory(2));
+            Assert.Equal(new[] { "No se encontró la ruta de instalación del sistema en el registro" }, Entorno.Mensajes);
+        }
+
+        [Fact]
         public void LaActivacionRechazaUnaClaveVaciaYUnTextoQueNoEsLicenciaSinGuardarNada()
         {
             Configurar("MenuTimbrado");
