@@ -95,6 +95,28 @@ namespace Tests
         }
 
         [Fact]
+        public void Buscar_OtroCriterioTrasUnaBusquedaBuscaEnTodaLaCarpeta()
+        {
+            Entorno.Ui(() =>
+            {
+                Abrir();
+                Entorno.Campo<TextBox>(frm, "txtNombre").Text = "carla";
+                Clic("btnBuscar");
+                Entorno.Campo<TextBox>(frm, "txtNombre").Text = "ana";
+                Clic("btnBuscar");
+                Assert.Equal(new[] { "ANA LOPEZ RUIZ" }, Filas().Select(f => f.Split('|')[0]));
+                Clic("btnLimpiar");
+                Assert.Equal("3", Entorno.Campo<Label>(frm, "lblCantidad").Text);
+                Abrir();
+                Fechas(new DateTime(2024, 3, 16), new DateTime(2024, 3, 31));
+                Clic("btnBuscar");
+                Entorno.Campo<TextBox>(frm, "txtRFC").Text = "soca";
+                Clic("btnBuscar");
+                Assert.Equal(new[] { "CARLA SOTO" }, Filas().Select(f => f.Split('|')[0]));
+            });
+        }
+
+        [Fact]
         public void Buscar_FiltraLoCargado_SeleccionarTodoMarcaLoVisible_LimpiarQuitaElFiltro()
         {
             Entorno.Ui(() =>

@@ -96,9 +96,10 @@ namespace ConvertGARRELIN
 
                 return dt;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
                 reader.Close();
+                MessageBox.Show(ex.Message);
                 return dt;
             }
         }
@@ -126,9 +127,10 @@ namespace ConvertGARRELIN
 
                 return ds;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
                 reader.Close();
+                MessageBox.Show(ex.Message);
                 return ds;
             }
         }
@@ -189,12 +191,13 @@ namespace ConvertGARRELIN
                 da.Fill(ds);
                 conn.Close();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
                 if(conn.State == ConnectionState.Open)
                 {
                     conn.Close();
                 }
+                MessageBox.Show("Error: " + ex.Message, "Aviso", MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
             finally
             {
@@ -414,8 +417,8 @@ namespace ConvertGARRELIN
                 string startupPath = Path.GetDirectoryName(Application.ExecutablePath) + @"\imgs\pac.png";
                 string startupPath1 = Path.GetDirectoryName(Application.ExecutablePath) + @"\imgs\xmlexpress.png";
 
-                LinkedResource logo = new LinkedResource(startupPath, "img/png");
-                LinkedResource img1 = new LinkedResource(startupPath1, "img/png");
+                LinkedResource logo = new LinkedResource(startupPath, "image/png");
+                LinkedResource img1 = new LinkedResource(startupPath1, "image/png");
 
                 logo.ContentId = "MyImage";
                 img1.ContentId = "MyImageS";

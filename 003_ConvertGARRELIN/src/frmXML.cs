@@ -82,9 +82,10 @@ namespace ConvertGARRELIN
             dt2.Columns.Add("Indice");
 
             // Row 0 of this result holds the settings: column 0 is the XML folder and column 6 is
-            // the logo file. With no row, nothing is loaded and the grid stays as it was.
+            // the logo file. With no row, or no table when the query failed, nothing is loaded and
+            // the grid stays as it was.
             DataSet ds = ObjMetodos_Conexion.Query_SelectRutaXML("QueryData_XMLRuta", 1);
-            if (ds.Tables[0].Rows.Count != 0)
+            if (ds.Tables.Count != 0 && ds.Tables[0].Rows.Count != 0)
             {
                 // With no logo file on disk the option is turned off for good, so reports can't
                 // ask for it.
@@ -101,7 +102,8 @@ namespace ConvertGARRELIN
                 string t1;
 
                 t1 = ds.Tables[0].Rows[0][0].ToString();
-                Text = Text + " | Fecha: " + t1;
+                // The folder replaces the one a previous load put after the form's own title.
+                Text = Text.Split('|')[0].TrimEnd() + " | Ruta: " + t1;
                 try
                 {
                     DirectoryInfo di = new DirectoryInfo(t1);
@@ -238,9 +240,10 @@ namespace ConvertGARRELIN
             lblCantidad.Text = Convert.ToString(dgvDocumentoXML.Rows.Count);
         }
         /// <summary>
-        /// The first search reads the folder and keeps only matching files. Later searches only set
-        /// a RowFilter on the loaded table and never reread the disk. Only an empty grid forces a
-        /// reload, for example after formClosedEvent clears the table.
+        /// A search on an empty grid reads the whole folder, and every search with a criterion then
+        /// sets a RowFilter on the loaded table, so it looks at all the folder's records without
+        /// rereading the disk. Only an empty grid forces a reload, for example after
+        /// formClosedEvent clears the table.
         /// </summary>
         private void busqueda()
         {
@@ -251,40 +254,40 @@ namespace ConvertGARRELIN
             if (txtNombre.Text != "")
             {
                 if (dgvDocumentoXML.Rows.Count == 0)
-                    cargarxml(txtNombre.Text, 1, null);
-                else
                 {
-                    // Single quotes are doubled so the text stays inside the RowFilter string
-                    // literal. For example, O'Neil becomes O''Neil. The % on both sides gives a
-                    // contains match.
-                    dt2.DefaultView.RowFilter = string.Format("{0} LIKE '%{1}%'", dt2.Columns[1], txtNombre.Text.ToLower().Replace("'", "''"));
+                    cargarxml(txtNombre.Text, 4, null);
+                    dt2 = this.dt2;
                 }
+                // Single quotes are doubled so the text stays inside the RowFilter string
+                // literal. For example, O'Neil becomes O''Neil. The % on both sides gives a
+                // contains match.
+                dt2.DefaultView.RowFilter = string.Format("{0} LIKE '%{1}%'", dt2.Columns[1], txtNombre.Text.ToLower().Replace("'", "''"));
             }
             else
             {
                 if (txtRFC.Text != "")
                 {
                     if (dgvDocumentoXML.Rows.Count == 0)
-                        cargarxml(txtRFC.Text, 2, null);
-                    else
                     {
-                        dt2.DefaultView.RowFilter = string.Format("{0} LIKE '%{1}%'", dt2.Columns[2], txtRFC.Text.ToLower().Replace("'", "''"));
+                        cargarxml(txtRFC.Text, 4, null);
+                        dt2 = this.dt2;
                     }
+                    dt2.DefaultView.RowFilter = string.Format("{0} LIKE '%{1}%'", dt2.Columns[2], txtRFC.Text.ToLower().Replace("'", "''"));
                 }
                 else
                 {
                     if (dtpFechaInicio.Checked)
                     {
                         if (dgvDocumentoXML.Rows.Count == 0)
-                            cargarxml(dtpFechaInicio.Text, 3, dtpFechaFinal.Text);
-                        else
                         {
-                            // RowFilter date literals between # signs are read as month/day/year
-                            // whatever the culture, so the dates are reformatted rather than
-                            // passed as the picker text.
-                            string busqueda = "Fecha >= #" + Convert.ToDateTime(dtpFechaInicio.Text).ToString("MM/dd/yyyy") + "# AND Fecha <  #" + Convert.ToDateTime(dtpFechaFinal.Text).AddDays(1).ToString("MM/dd/yyyy") + "#";
-                            dt2.DefaultView.RowFilter = busqueda;
+                            cargarxml(dtpFechaInicio.Text, 4, null);
+                            dt2 = this.dt2;
                         }
+                        // RowFilter date literals between # signs are read as month/day/year
+                        // whatever the culture, so the dates are reformatted rather than
+                        // passed as the picker text.
+                        string busqueda = "Fecha >= #" + Convert.ToDateTime(dtpFechaInicio.Text).ToString("MM/dd/yyyy") + "# AND Fecha <  #" + Convert.ToDateTime(dtpFechaFinal.Text).AddDays(1).ToString("MM/dd/yyyy") + "#";
+                        dt2.DefaultView.RowFilter = busqueda;
                     }
                     else
                     {
@@ -501,7 +504,7 @@ namespace ConvertGARRELIN
             // Creates the Report folder next to the executable. If it already exists, nothing
             // happens.
             Directory.CreateDirectory(System.IO.Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + @"\Report");
-            string path = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + @"\Report\" + DateTime.Now.ToString("yyyyMMddhhmmss") + "ReporteXML.xlsx";
+            string path = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + @"\Report\" + DateTime.Now.ToString("yyyyMMddHHmmss") + "ReporteXML.xlsx";
 
             FileInfo excelFile = new FileInfo(path);
 
@@ -528,6 +531,7 @@ namespace ConvertGARRELIN
                 }
             }
             excelPackage.Save();
+            excelPackage.Dispose();
             try
             {
                 // Opens the saved file in whatever program Windows has set for .xlsx files. A
