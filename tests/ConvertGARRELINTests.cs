@@ -258,6 +258,44 @@ namespace Tests
             File.Delete(libro);
         }
 
+        [Fact]
+        public void LeerXMl_UnArchivoQueNoCargaNoTomaLosDatosDelAnterior()
+        {
+            string viejo = Path.Combine(carpeta, "viejo.xml"), roto = Path.Combine(carpeta, "roto.xml");
+            File.WriteAllText(viejo,
+                "<cfdi:Comprobante xmlns:cfdi=\"http://www.sat.gob.mx/cfd/3\" xmlns:nomina=\"http://www.sat.gob.mx/nomina\" version=\"3.2\" fecha=\"2016-05-15T10:00:00\" total=\"5000.00\">\n" +
+                " <cfdi:Emisor rfc=\"EPR010101AB1\" nombre=\"EMPRESA DE PRUEBA\"/>\n" +
+                " <cfdi:Receptor rfc=\"LORA800101AB1\" nombre=\"ANA LOPEZ RUIZ\"/>\n" +
+                " <cfdi:Conceptos><cfdi:Concepto cantidad=\"1\" descripcion=\"Pago de nómina\" importe=\"5000.00\"/></cfdi:Conceptos>\n" +
+                " <cfdi:Impuestos totalImpuestosRetenidos=\"500.00\"><cfdi:Retenciones><cfdi:Retencion impuesto=\"ISR\" importe=\"500.00\"/></cfdi:Retenciones></cfdi:Impuestos>\n" +
+                " <cfdi:Complemento><nomina:Nomina Version=\"1.1\" NumEmpleado=\"7\" Puesto=\"Contadora\" NumDiasPagados=\"15\"/></cfdi:Complemento>\n" +
+                "</cfdi:Comprobante>\n");
+            File.WriteAllText(roto, "<cfdi:Comprobante xmlns:cfdi=\"http://www.sat.gob.mx/cfd/3\" version=\"3.2\">\n <cfdi:Receptor rfc=\"DIAA900202CD2\"");
+            var ajustes = ConvertGARRELIN.Properties.Settings.Default;
+            ajustes.tipoXMLS = "NOMINA";
+            var lector = new CfdiXmlReader();
+            lector.LeerXMl(viejo);
+            Assert.Equal("ANA LOPEZ RUIZ|5000.00|Contadora", lector.nNombre + "|" + lector.total + "|" + lector.Puesto);
+            lector.LeerXMl(roto);
+            Assert.Equal("viejo.xml|LORA800101AB1", lector.fileNameShort + "|" + lector.nRFC);
+        }
+
+        [Fact]
+        public void ValidadorXML_LeeUnPagoSinMetodoNiFormaDePago()
+        {
+            string pago = Path.Combine(carpeta, "pago.xml");
+            File.WriteAllText(pago,
+                "<cfdi:Comprobante xmlns:cfdi=\"http://www.sat.gob.mx/cfd/3\" Version=\"3.3\" Fecha=\"2024-04-10T12:00:00\" Sello=\"c2VsbG8=\" NoCertificado=\"00001000000400000001\" Certificado=\"Y2VydA==\" " +
+                "SubTotal=\"0\" Moneda=\"XXX\" Total=\"0\" TipoDeComprobante=\"P\" LugarExpedicion=\"06600\">\n" +
+                " <cfdi:Emisor Rfc=\"EPR010101AB1\" Nombre=\"EMPRESA DE PRUEBA\" RegimenFiscal=\"601\"/>\n" +
+                " <cfdi:Receptor Rfc=\"LORA800101AB1\" UsoCFDI=\"P01\"/>\n" +
+                "</cfdi:Comprobante>\n");
+            var validador = new ValidadorXML();
+            validador.validar(pago, 1, "", "");
+            Assert.Equal("P|0|0|XXX|||2024-04-10T12:00:00|06600|3.3", string.Join("|", validador.tipoDeComprobante, validador.total, validador.subTotal, validador.moneda,
+                validador.metodoDePago, validador.formaDePago, validador.fecha, validador.LugarExpedicion, validador.version));
+        }
+
         void Abrir()
         {
             frm?.Dispose();

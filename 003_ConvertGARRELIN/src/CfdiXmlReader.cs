@@ -182,8 +182,8 @@ namespace ConvertGARRELIN
 		}
 		/// <summary>
 		/// Chooses which reader to run from the stored tipoXMLS setting together with the
-		/// isTimbrado flag. With any other setting value, or a flag that does not match the
-		/// setting, no fields are filled and none are reset.
+		/// isTimbrado flag. With any other setting value, a flag that does not match the setting,
+		/// or a file that fails to load, no fields are filled and none are reset.
 		/// </summary>
 		public void LeerXMl(string ruta)
 		{
@@ -209,7 +209,9 @@ namespace ConvertGARRELIN
                     }
                 }
             }catch(Exception){
-            	isTimbrado = false;
+            	// A file that does not load fills nothing, so no reader pairs its name with the
+            	// previous file's values.
+            	return;
             }
                         
 			// These three checks are independent ifs, not else-ifs. At most one can match, because

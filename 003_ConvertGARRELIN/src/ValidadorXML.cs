@@ -178,9 +178,10 @@ namespace ConvertGARRELIN
             using (XmlReader reader = XmlReader.Create(ruta))
             {
                 // ReadToFollowing matches the qualified name literally, so a root written with a
-                // prefix other than "cfdi" is not found. XNode.ReadFrom then starts from wherever
-                // the reader stopped, and nodoComprobante can be null.
-                reader.ReadToFollowing("cfdi:Comprobante");
+                // prefix other than "cfdi" is not found; then nothing is read and every field keeps
+                // its value.
+                if (!reader.ReadToFollowing("cfdi:Comprobante"))
+                    return;
                 // ReadFrom consumes the whole Comprobante element and moves the reader past it, so
                 // anything inside it must be read from this XElement, not from the reader.
                 XElement nodoComprobante = XNode.ReadFrom(reader) as XElement;
@@ -195,18 +196,18 @@ namespace ConvertGARRELIN
                     // Values are kept as the raw attribute text, with no number or date parsing,
                     // so totals and Fecha stay in the file's own format.
                     this.tipoDeComprobante = atributos.FirstOrDefault(x => x.Name.LocalName == "TipoDeComprobante").Value;
-                    this.metodoDePago = atributos.FirstOrDefault(x => x.Name.LocalName == "MetodoPago").Value;
+                    this.metodoDePago = atributos.FirstOrDefault(x => x.Name.LocalName == "MetodoPago")?.Value ?? "";
                     this.total = atributos.FirstOrDefault(x => x.Name.LocalName == "Total").Value;
                     this.moneda = atributos.FirstOrDefault(x => x.Name.LocalName == "Moneda").Value;
-                    // Descuento is the only attribute read with a null check, so a file without it
-                    // yields an empty string. Every other attribute read here throws
-                    // NullReferenceException when absent, leaving the fields set before it already
-                    // overwritten.
+                    // Descuento, MetodoPago and FormaPago are optional and read with a null check,
+                    // so a file without them yields an empty string. Every other attribute read here
+                    // is required and throws NullReferenceException when absent, leaving the fields
+                    // set before it already overwritten.
                     this.descuento = atributos.FirstOrDefault(x => x.Name.LocalName == "Descuento")?.Value ?? "";
                     this.subTotal = atributos.FirstOrDefault(x => x.Name.LocalName == "SubTotal").Value;
                     this.certificado = atributos.FirstOrDefault(x => x.Name.LocalName == "Certificado").Value;
                     this.noCertificado = atributos.FirstOrDefault(x => x.Name.LocalName == "NoCertificado").Value;
-                    this.formaDePago = atributos.FirstOrDefault(x => x.Name.LocalName == "FormaPago").Value;
+                    this.formaDePago = atributos.FirstOrDefault(x => x.Name.LocalName == "FormaPago")?.Value ?? "";
                     this.sello = atributos.FirstOrDefault(x => x.Name.LocalName == "Sello").Value;
                     this.fecha = atributos.FirstOrDefault(x => x.Name.LocalName == "Fecha").Value;
                     this.LugarExpedicion = atributos.FirstOrDefault(x => x.Name.LocalName == "LugarExpedicion").Value;
