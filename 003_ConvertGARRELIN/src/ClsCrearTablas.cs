@@ -72,7 +72,8 @@ namespace ConvertGARRELIN
                 // The single-procedure scripts below run after this bulk script, each in its own
                 // call. Any procedure they name ends up with their definition, not the one from
                 // the bulk script.
-                conexion.CREATE(servidor, baseDatosConexion, usuario, passw, CREATE_ProcedimientosAYA());
+                foreach (string lote in CREATE_ProcedimientosAYA().Split(new[] { Environment.NewLine + "GO" + Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries))
+                    conexion.CREATE(servidor, baseDatosConexion, usuario, passw, lote);
                 conexion.CREATE(servidor, baseDatosConexion, usuario, passw, ALTER_Procedimiento_ConsultarExisteModuloBDD());
                 conexion.CREATE(servidor, baseDatosConexion, usuario, passw, ALTER_Procedimiento_ConsultarRegimenFiscal());
                 conexion.CREATE(servidor, baseDatosConexion, usuario, passw, ALTER_Procedimiento_ConsultarTipoJornada());
@@ -117,13 +118,14 @@ namespace ConvertGARRELIN
         }
         /// <summary>
         /// Only one database master key can exist per database. The guard checks the fixed system
-        /// name so that running this again does nothing.
+        /// name so that running this again does nothing. The password is the PasswordLlaveMaestra
+        /// setting, so each installation can give its own.
         /// </summary>
         internal static string CREATE_MASTERKEYENCRYPTION_BaseDatos()
         {
             var sqlStrXpress = new System.Text.StringBuilder();
             sqlStrXpress.AppendLine(" if not exists (select * from sys.symmetric_keys where name = '##MS_DatabaseMasterKey##')   ");
-            sqlStrXpress.AppendLine(" create master key encryption by password = '<MASTER_KEY_PASSWORD>'      ");
+            sqlStrXpress.AppendLine(" create master key encryption by password = '" + Properties.Settings.Default.PasswordLlaveMaestra.Replace("'", "''") + "'      ");
             return sqlStrXpress.ToString();
         }
         internal static string CREATE_CERTIFICATE_BaseDatos()
@@ -302,9 +304,9 @@ namespace ConvertGARRELIN
             sqlStrXpress.AppendLine(" 		DocumentoNominaFechaFinalPago datetime NULL,   ");
             sqlStrXpress.AppendLine(" 		DocumentoNominaFechaPago datetime NULL,   ");
             sqlStrXpress.AppendLine(" 		DocumentoNominaNumDiasPagados numeric(16, 0) NULL,   ");
-            sqlStrXpress.AppendLine(" 		DocumentoNominaTotalPercepciones numeric(16, 0) NULL,   ");
-            sqlStrXpress.AppendLine(" 		DocumentoNominaTotalDeducciones numeric(16, 0) NULL,   ");
-            sqlStrXpress.AppendLine(" 		DocumentoNominaTotalOtrosPagos numeric(16, 0) NULL,   ");
+            sqlStrXpress.AppendLine(" 		DocumentoNominaTotalPercepciones numeric(16, 2) NULL,   ");
+            sqlStrXpress.AppendLine(" 		DocumentoNominaTotalDeducciones numeric(16, 2) NULL,   ");
+            sqlStrXpress.AppendLine(" 		DocumentoNominaTotalOtrosPagos numeric(16, 2) NULL,   ");
             sqlStrXpress.AppendLine(" 		DocumentoNominaMonedaId nvarchar(50) NULL,   ");
             sqlStrXpress.AppendLine(" 		DocumentoNominaEstatus int NULL,   ");
             sqlStrXpress.AppendLine(" 		DocumentoNominaEstatusCancelado int NULL,   ");
@@ -382,10 +384,10 @@ namespace ConvertGARRELIN
             sqlStrXpress.AppendLine(" 	CREATE TABLE XPC_XPress_Modulo(   ");
             sqlStrXpress.AppendLine(" 		ClaveModulo nvarchar(10) NOT NULL,   ");
             sqlStrXpress.AppendLine(" 		NombreModulo nvarchar(25) NULL,   ");
-            sqlStrXpress.AppendLine(" 		ProcFacturar nvarchar(30) NOT NULL,   ");
-            sqlStrXpress.AppendLine(" 		ProcEliminar nvarchar(30) NOT NULL,   ");
-            sqlStrXpress.AppendLine(" 		ProcGreenMsg nvarchar(30) NOT NULL,   ");
-            sqlStrXpress.AppendLine(" 		ProcRedMsg nvarchar(30) NOT NULL   ");
+            sqlStrXpress.AppendLine(" 		ProcFacturar nvarchar(128) NOT NULL,   ");
+            sqlStrXpress.AppendLine(" 		ProcEliminar nvarchar(128) NOT NULL,   ");
+            sqlStrXpress.AppendLine(" 		ProcGreenMsg nvarchar(128) NOT NULL,   ");
+            sqlStrXpress.AppendLine(" 		ProcRedMsg nvarchar(128) NOT NULL   ");
             sqlStrXpress.AppendLine(" 	)   ");
             sqlStrXpress.AppendLine(" end    ");
             sqlStrXpress.AppendLine(" ");
@@ -432,21 +434,21 @@ namespace ConvertGARRELIN
             sqlStrXpress.AppendLine(" 	Insert into XPC_ERP_Tercero(TerceroId,TerceroDesc,TerceroNombre1,TerceroNombre2,TerceroClave) values (1,'TerceroDesc','TerceroNombre1','TerceroNombre2','XoXWSNYY')   ");
             sqlStrXpress.AppendLine(" 	   ");
             sqlStrXpress.AppendLine(" if not exists ( select top 1 * from XPC_ERP_TerceroFiscal)   ");
-            sqlStrXpress.AppendLine(" 	Insert into XPC_ERP_TerceroFiscal(TerceroFiscalId, TerceroFiscalRazon, TerceroFiscalRFC,    ");
+            sqlStrXpress.AppendLine(" 	Insert into XPC_ERP_TerceroFiscal(TerceroFiscalId, TerceroFiscalRazon, TerceroFiscalRFC, TerceroFiscalRFCId,    ");
             sqlStrXpress.AppendLine(" 							TerceroFiscalRegimenFiscalId, TerceroFiscalTipoComprobanteId, TerceroFiscalTipoComprobanteNombre, TerceroFiscalRegimenFiscalNombre)   ");
-            sqlStrXpress.AppendLine(" 	values(1,'TerceroFiscalRazon', 'fdsafdsafdsa',   ");
-            sqlStrXpress.AppendLine(" 			'XEXX010101000', 1, 'FACTURA', 'Moral General de Ley Personas Morales')   ");
+            sqlStrXpress.AppendLine(" 	values(1,'TerceroFiscalRazon', 'XEXX010101000', newid(),   ");
+            sqlStrXpress.AppendLine(" 			'601', 1, 'FACTURA', 'Moral General de Ley Personas Morales')   ");
             sqlStrXpress.AppendLine(" 	   ");
             sqlStrXpress.AppendLine(" if not exists ( select top 1 * from XPC_ERP_TerceroEmail)   ");
-            sqlStrXpress.AppendLine(" 	Insert into XPC_ERP_TerceroEmail(TerceroFiscalId, TerceroEmail)   ");
-            sqlStrXpress.AppendLine(" 	values(1, 'pendiente_de_asignar@mail.example')   ");
+            sqlStrXpress.AppendLine(" 	Insert into XPC_ERP_TerceroEmail(TerceroFiscalId, TerceroEmailId, TerceroEmail)   ");
+            sqlStrXpress.AppendLine(" 	values(1, newid(), 'pendiente_de_asignar@mail.example')   ");
             sqlStrXpress.AppendLine(" 	   ");
             sqlStrXpress.AppendLine(" if not exists ( select top 1 * from XPC_ERP_TerceroFiscalPais)   ");
             sqlStrXpress.AppendLine(" 	Insert into XPC_ERP_TerceroFiscalPais(TerceroFiscalId, TerceroFiscalPaisCalle, TerceroFiscalPaisEntreCalle, TerceroFiscalPaisEntreCalle2   ");
             sqlStrXpress.AppendLine(" 		,TerceroFiscalPaisYCalle, TerceroFiscalPaisYCalle2, TerceroFiscalPaisNoExt, TerceroFiscalPaisNoInt   ");
             sqlStrXpress.AppendLine(" 		,TerceroFiscalPaisColonia, TerceroFiscalPaisColniaId, TerceroFiscalPaisLocalidad, TerceroFiscalPaisMunicipio   ");
             sqlStrXpress.AppendLine(" 		,TerceroFiscalPaisEstado, TerceroFiscalPaisEstadoId, TerceroFiscalPaisPais, TerceroFiscalPaisCP, TerceroFiscalPaisReferencia)   ");
-            sqlStrXpress.AppendLine(" 	values(1, '', '', '', '', '', '', '', '', '', 1, '', '', '', 1, '', '', '28997', 'REFERENCIA')   ");
+            sqlStrXpress.AppendLine(" 	values(1, '', '', '', '', '', '', '', '', 1, '', '', '', 1, '', '28997', 'REFERENCIA')   ");
             sqlStrXpress.AppendLine("  ");
             // These deletes run on every call. Every document row, real or sample, is removed, so
             // the guarded inserts below always add their sample rows again.
@@ -483,8 +485,8 @@ namespace ConvertGARRELIN
             sqlStrXpress.AppendLine(" 		, DocumentoNominaTotalPercepciones, DocumentoNominaTotalDeducciones, DocumentoNominaTotalOtrosPagos, DocumentoNominaMonedaId   ");
             sqlStrXpress.AppendLine(" 		, DocumentoNominaEstatus, DocumentoNominaEstatusCancelado, DocumentoNominaProcesar, Numero, TerceroNombre, TerceroRFC, UUID   ");
             sqlStrXpress.AppendLine(" 		, NumCertificadoSAT, SelloCFD, SelloSAT, FechaTimbrado, CadenaOriginalSAT, RutaXMLFactura)   ");
-            sqlStrXpress.AppendLine(" 	Values(1, 1, getdate(), 4, getdate(), getdate(), getdate(), getdate(), 0, 0, 0, '000', 1, 1, 0, '123456', 'NOMBRE EMPLEADO', 'XEXX010101000'   ");
-            sqlStrXpress.AppendLine(" 		, 'ADC-2009', 'PruebaxD', 'PruebaxD', getdate(), 'PruebaxD', 'C:/prueba.xml')   ");
+            sqlStrXpress.AppendLine(" 	Values(1, 1, getdate(), 4, getdate(), getdate(), getdate(), 0, 0, 0, 0, '000', 1, 1, 0, '123456', 'NOMBRE EMPLEADO', 'XEXX010101000'   ");
+            sqlStrXpress.AppendLine(" 		, newid(), 'ADC-2009', 'PruebaxD', 'PruebaxD', getdate(), 'PruebaxD', 'C:/prueba.xml')   ");
             sqlStrXpress.AppendLine(" 	   ");
             sqlStrXpress.AppendLine(" if not exists ( select top 1 * from XPC_ERP_DocumentoNominaEmpleado)   ");
             sqlStrXpress.AppendLine(" 	Insert into XPC_ERP_DocumentoNominaEmpleado(DocumentoNominaId, DocumentoNominaTipoContrato, DocumentoNominaTipoJornada   ");
@@ -582,12 +584,14 @@ namespace ConvertGARRELIN
             sqlStrXpress.AppendLine(" 	");
             sqlStrXpress.AppendLine(" 	   ");
             sqlStrXpress.AppendLine(" if not exists ( select top 1* from XPC_CM_Usuario)   ");
-            sqlStrXpress.AppendLine(" 	insert into XPC_CM_Usuario (Id,Nombre,Email,NombreUsuario,Password,Rol,Activo) values (newid() ,'TEMP','soporte@mail.example','admin','<ADMIN_PASSWORD>','3',1)   ");
+            sqlStrXpress.AppendLine(" 	insert into XPC_CM_Usuario (Id,Nombre,Email,NombreUsuario,Password,Rol,Activo) values (newid() ,'TEMP','soporte@mail.example','admin','" + Properties.Settings.Default.PasswordAdmin.Replace("'", "''") + "','3',1)   ");
             return sqlStrXpress.ToString();
         }
         /// <summary>
         /// Every procedure uses "create or alter", which needs SQL Server 2016 SP1 or later.
-        /// Running the script again replaces the definitions instead of failing.
+        /// Running the script again replaces the definitions instead of failing. A procedure has to
+        /// start its own batch, so GO lines separate them and CREATE_BASEDATOS runs each batch on
+        /// its own.
         /// </summary>
         internal static string CREATE_ProcedimientosAYA()
         {
@@ -595,67 +599,67 @@ namespace ConvertGARRELIN
             sqlStrXpress.AppendLine(" create or alter Procedure [dbo].[spGetConvertXEC_SELECT_Tercero]    ");
             sqlStrXpress.AppendLine(" as   ");
             sqlStrXpress.AppendLine(" select * from XPC_ERP_Tercero;    ");
-            sqlStrXpress.AppendLine("    ");
+            sqlStrXpress.AppendLine("GO");
             sqlStrXpress.AppendLine(" create or alter procedure [dbo].[spGetConvertXEC_SELECT_TerceroFiscal]    ");
             sqlStrXpress.AppendLine(" as     ");
             sqlStrXpress.AppendLine(" select * from XPC_ERP_TerceroFiscal;    ");
-            sqlStrXpress.AppendLine("    ");
+            sqlStrXpress.AppendLine("GO");
             sqlStrXpress.AppendLine(" create or alter procedure [dbo].[spGetConvertXEC_SELECT_TerceroFiscalEmail]    ");
             sqlStrXpress.AppendLine(" as   ");
             sqlStrXpress.AppendLine(" select * from XPC_ERP_TerceroEmail;    ");
-            sqlStrXpress.AppendLine(" ");
+            sqlStrXpress.AppendLine("GO");
             sqlStrXpress.AppendLine(" create or alter procedure [dbo].[spGetConvertXEC_SELECT_TerceroFiscalPais]    ");
             sqlStrXpress.AppendLine(" as   ");
             sqlStrXpress.AppendLine(" select * from XPC_ERP_TerceroFiscalPais;    ");
-            sqlStrXpress.AppendLine(" ");
+            sqlStrXpress.AppendLine("GO");
             sqlStrXpress.AppendLine(" create or alter procedure [dbo].[spGetConvertXEC_SELECT_DocumentoG_Factura]    ");
             sqlStrXpress.AppendLine(" as   ");
             sqlStrXpress.AppendLine(" select * from XPC_ERP_DocumentoGFactura   ");
-            sqlStrXpress.AppendLine(" ");
+            sqlStrXpress.AppendLine("GO");
             sqlStrXpress.AppendLine(" create or alter procedure [dbo].[spGetConvertXEC_SELECT_DocumentoG_FacturaDet]    ");
             sqlStrXpress.AppendLine(" as   ");
             sqlStrXpress.AppendLine(" select * from XPC_ERP_DocumentoGFacturaDet   ");
-            sqlStrXpress.AppendLine(" ");
+            sqlStrXpress.AppendLine("GO");
             sqlStrXpress.AppendLine(" create or alter procedure [dbo].[spGetConvertXEC_SELECT_DocumentoG_FacturaDetImpuesto]    ");
             sqlStrXpress.AppendLine(" as   ");
             sqlStrXpress.AppendLine(" select * from XPC_ERP_DocumentoGFacturaDetImpuesto   ");
-            sqlStrXpress.AppendLine("    ");
+            sqlStrXpress.AppendLine("GO");
             sqlStrXpress.AppendLine(" create or alter procedure [dbo].[spGetConvertXEC_SELECT_DocumentoNomina]    ");
             sqlStrXpress.AppendLine(" as   ");
             sqlStrXpress.AppendLine(" select * from XPC_ERP_DocumentoNomina;    ");
-            sqlStrXpress.AppendLine("    ");
+            sqlStrXpress.AppendLine("GO");
             sqlStrXpress.AppendLine(" create or alter procedure [dbo].[spGetConvertXEC_SELECT_DocumentoNomina_UUID]    ");
             sqlStrXpress.AppendLine(" as   ");
             sqlStrXpress.AppendLine(" select * from XPC_ERP_DocumentoNomina_UUID;    ");
-            sqlStrXpress.AppendLine("    ");
+            sqlStrXpress.AppendLine("GO");
             sqlStrXpress.AppendLine(" create or alter procedure [dbo].[spGetConvertXEC_SELECT_DocumentoNominaEmpleado]    ");
             sqlStrXpress.AppendLine(" as   ");
             sqlStrXpress.AppendLine(" select * from XPC_ERP_DocumentoNominaEmpleado;    ");
-            sqlStrXpress.AppendLine("    ");
+            sqlStrXpress.AppendLine("GO");
             sqlStrXpress.AppendLine(" create or alter procedure [dbo].[spGetConvertXEC_SELECT_FacturaRegimenFiscal]    ");
             sqlStrXpress.AppendLine(" as   ");
             sqlStrXpress.AppendLine(" select * from XPC_ERP_FacturaRegimenFiscal    ");
-            sqlStrXpress.AppendLine(" ");
+            sqlStrXpress.AppendLine("GO");
             sqlStrXpress.AppendLine(" create or alter procedure [dbo].[spGetConvertXEC_SELECT_FacturaTipoContrato]    ");
             sqlStrXpress.AppendLine(" as   ");
             sqlStrXpress.AppendLine(" select * from XPC_ERP_FacturaTipoContrato   ");
-            sqlStrXpress.AppendLine(" ");
+            sqlStrXpress.AppendLine("GO");
             sqlStrXpress.AppendLine(" create or alter procedure [dbo].[spGetConvertXEC_SELECT_FacturaTipoJornada]    ");
             sqlStrXpress.AppendLine(" as    ");
             sqlStrXpress.AppendLine(" select * from XPC_ERP_FacturaTipoJornada    ");
-            sqlStrXpress.AppendLine(" ");
+            sqlStrXpress.AppendLine("GO");
             sqlStrXpress.AppendLine(" create or alter procedure [dbo].[spGetConvertXEC_SELECT_FacturaTipoPeriodo]    ");
             sqlStrXpress.AppendLine(" as   ");
             sqlStrXpress.AppendLine(" select * from XPC_ERP_FacturaTipoPeriodo    ");
-            sqlStrXpress.AppendLine(" ");
+            sqlStrXpress.AppendLine("GO");
             sqlStrXpress.AppendLine(" create or alter procedure [dbo].[spGetConvertXEC_SELECT_Modulo]    ");
             sqlStrXpress.AppendLine(" as   ");
             sqlStrXpress.AppendLine(" select * from XPC_XPress_Modulo;    ");
-            sqlStrXpress.AppendLine("    ");
+            sqlStrXpress.AppendLine("GO");
             sqlStrXpress.AppendLine(" create or alter procedure [dbo].[spGetConvertXEC_SELECT_ReferenciasEmpresa]    ");
             sqlStrXpress.AppendLine(" as   ");
             sqlStrXpress.AppendLine(" select * from XPC_XPress_RefEmpresa    ");
-            sqlStrXpress.AppendLine(" ");
+            sqlStrXpress.AppendLine("GO");
             // Keeps at most one log row per Id, because it deletes the old row before inserting
             // the new one. Tipo is always 0 and UserId is always 1.
             sqlStrXpress.AppendLine(" create or alter procedure dbo.spGetConvertXEC_UpdErrolog   ");
@@ -765,7 +769,7 @@ namespace ConvertGARRELIN
             sqlStrXpress.AppendLine(" if exists (select TerceroFiscalId from XPC_ERP_TerceroEmail where TerceroFiscalId=@TerceroFiscalId)	 ");
             sqlStrXpress.AppendLine(" UPDATE XPC_ERP_TerceroEmail set TerceroEmail=@TerceroEmail where TerceroFiscalId= @TerceroFiscalId ");
             sqlStrXpress.AppendLine(" else  ");
-            sqlStrXpress.AppendLine(" INSERT INTO XPC_ERP_TerceroEmail (TerceroFiscalId,TerceroEmail) VALUES (@TerceroFiscalId,@TerceroEmail) ");
+            sqlStrXpress.AppendLine(" INSERT INTO XPC_ERP_TerceroEmail (TerceroFiscalId,TerceroEmailId,TerceroEmail) VALUES (@TerceroFiscalId,newid(),@TerceroEmail) ");
             return sqlStrXpress.ToString();
         }
         /// <summary>
@@ -798,9 +802,9 @@ namespace ConvertGARRELIN
             sqlStrXpress.AppendLine(" @DocumentoNominaFechaFinalPago datetime, 	 ");
             sqlStrXpress.AppendLine(" @DocumentoNominaFechaPago datetime, 	 ");
             sqlStrXpress.AppendLine(" @DocumentoNominaNumDiasPagados numeric(16,0), 	 ");
-            sqlStrXpress.AppendLine(" @DocumentoNominaTotalPercepciones numeric(16,0), 	 ");
-            sqlStrXpress.AppendLine(" @DocumentoNominaTotalDeducciones numeric(16,0),   ");
-            sqlStrXpress.AppendLine(" @DocumentoNominaTotalOtrosPagos numeric(16,0), 	 ");
+            sqlStrXpress.AppendLine(" @DocumentoNominaTotalPercepciones numeric(16,2), 	 ");
+            sqlStrXpress.AppendLine(" @DocumentoNominaTotalDeducciones numeric(16,2),   ");
+            sqlStrXpress.AppendLine(" @DocumentoNominaTotalOtrosPagos numeric(16,2), 	 ");
             sqlStrXpress.AppendLine(" @DocumentoNominaMonedaId nvarchar(50),    ");
             sqlStrXpress.AppendLine(" @DocumentoNominaEstatus int,   ");
             sqlStrXpress.AppendLine(" @DocumentoNominaEstatusCancelado int,    ");

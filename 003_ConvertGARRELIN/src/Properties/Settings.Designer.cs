@@ -120,5 +120,29 @@ namespace ConvertGARRELIN.Properties {
                 this["rutaOrigenXMLSeparar"] = value;
             }
         }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("<MASTER_KEY_PASSWORD>")]
+        public string PasswordLlaveMaestra {
+            get {
+                return ((string)(this["PasswordLlaveMaestra"]));
+            }
+            set {
+                this["PasswordLlaveMaestra"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("<ADMIN_PASSWORD>")]
+        public string PasswordAdmin {
+            get {
+                return ((string)(this["PasswordAdmin"]));
+            }
+            set {
+                this["PasswordAdmin"] = value;
+            }
+        }
     }
 }
