@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.Data;
 using System.Data.SqlClient;
 using System.IO;
@@ -44,15 +45,16 @@ namespace Tests
             Sql(BaseDatos, "INSERT INTO frmConfiguracion (idRuta, Nombre, Origen, Destino, Sellos, idConcepto, Concepto, idSistema) VALUES (@p0, 'Empresa', @p1, @p2, 'clave', 7, 'Nómina', 2)", id, origen, destino);
         }
 
-        /// <summary>A stamped CFDI 3.3; without nomina it is an invoice, no payroll receipt.</summary>
-        static void Recibo(string carpeta, string archivo, string uuid, string nombre = "Ana López", string rfc = "LOAA800101AB1", bool nomina = true)
+        /// <summary>A stamped CFDI 3.3; without nomina it is an invoice, no payroll receipt; without
+        /// timbre its Complemento has no TimbreFiscalDigital.</summary>
+        static void Recibo(string carpeta, string archivo, string uuid, string nombre = "Ana López", string rfc = "LOAA800101AB1", bool nomina = true, bool timbre = true)
         {
             File.WriteAllText(Path.Combine(carpeta, archivo),
                 "<?xml version=\"1.0\" encoding=\"UTF-8\"?>" +
                 "<cfdi:Comprobante xmlns:cfdi=\"http://www.sat.gob.mx/cfd/3\" xmlns:nomina12=\"http://www.sat.gob.mx/nomina12\" xmlns:tfd=\"http://www.sat.gob.mx/TimbreFiscalDigital\" Version=\"3.3\" Serie=\"N\" Folio=\"1\" Total=\"1500.50\" Sello=\"abc\">" +
                 "<cfdi:Emisor Rfc=\"EKU9003173C9\" Nombre=\"Empresa\"/><cfdi:Receptor Rfc=\"" + rfc + "\" Nombre=\"" + nombre + "\" UsoCFDI=\"CN01\"/><cfdi:Complemento>" +
                 (nomina ? "<nomina12:Nomina Version=\"1.2\"><nomina12:Receptor Curp=\"LOAA800101MDFPNN09\" NumEmpleado=\"1\"/></nomina12:Nomina>" : "") +
-                "<tfd:TimbreFiscalDigital Version=\"1.1\" UUID=\"" + uuid + "\"/></cfdi:Complemento></cfdi:Comprobante>");
+                (timbre ? "<tfd:TimbreFiscalDigital Version=\"1.1\" UUID=\"" + uuid + "\"/>" : "") + "</cfdi:Complemento></cfdi:Comprobante>");
         }
 
         static string Uuid()
@@ -78,6 +80,21 @@ namespace Tests
             Entorno.Esperar(() => grid.Rows.Count == filas);
             Entorno.Campo<ComboBox>(cancelar, "cbMotivoCancelacion").SelectedValue = "02";
             return grid;
+        }
+
+        /// <summary>Play, then waits for the run's thread to end (its messages answered).</summary>
+        static void Correr(frmCancelar cancelar)
+        {
+            Clic(cancelar, "btnPlay");
+            Entorno.Esperar(() => !Entorno.Campo<Thread>(cancelar, "thread").IsAlive);
+        }
+
+        /// <summary>After a run the screen is usable again and no run is marked as going on.</summary>
+        static void Terminado(frmCancelar cancelar)
+        {
+            Assert.Equal(new[] { true, true, true, false, false },
+                new[] { "btnPlay", "btnCerrar", "btnCargarXML", "btnPausa", "btnStop" }.Select(b => Entorno.Campo<Button>(cancelar, b).Enabled));
+            Assert.False(CancelarRecibosNominaMetro.Properties.Settings.Default.ProcesoCorriendo);
         }
 
         static void Pausar(double segundos)
@@ -239,6 +256,97 @@ namespace Tests
             });
             Assert.Empty(Directory.GetFiles(origen));
             Assert.Equal(3, Directory.GetFiles(Path.Combine(destino, DateTime.Now.Year.ToString(), DateTime.Now.Month.ToString())).Length);
+        }
+
+        [Fact]
+        public void Cargar_ReciboSinTimbre_NoTomaElUUIDDeOtroArchivo()
+        {
+            Conectar();
+            string empresa = Entorno.CarpetaNueva("empresa"), origen = Entorno.CarpetaNueva("xml"), destino = Entorno.CarpetaNueva("cancelados");
+            Empresa(504, origen, destino);
+            // In whatever order the folder lists them, an unstamped receipt follows a stamped one
+            // unless all three unstamped ones come first.
+            foreach (string archivo in new[] { "SIN1.XML", "SIN2.XML", "SIN3.XML" })
+                Recibo(origen, archivo, "", timbre: false);
+            var uuids = new[] { "T1.XML", "T2.XML", "T3.XML" }.ToDictionary(a => a, a => Uuid());
+            foreach (var recibo in uuids)
+                Recibo(origen, recibo.Key, recibo.Value);
+            Entorno.Ui(() =>
+            {
+                var cancelar = new frmCancelar(empresa, 504);
+                cancelar.Show();
+                DataGridView grid = Cargar(cancelar, 6);
+                foreach (DataGridViewRow fila in grid.Rows)
+                {
+                    string archivo = (string)fila.Cells["cArchivo"].Value;
+                    Assert.Equal(archivo.StartsWith("SIN") ? "" : uuids[archivo], fila.Cells["cUUID"].Value);
+                }
+            });
+        }
+
+        [Fact]
+        public void Cargar_XmlIlegible_LoAvisaDesdeElHiloDeLaPantalla()
+        {
+            Conectar();
+            string empresa = Entorno.CarpetaNueva("empresa"), origen = Entorno.CarpetaNueva("xml"), destino = Entorno.CarpetaNueva("cancelados");
+            Empresa(505, origen, destino);
+            File.WriteAllText(Path.Combine(origen, "ROTO.XML"), "<cfdi:Comprobante");
+            Entorno.Mensajes.Clear();
+            bool revisar = Control.CheckForIllegalCrossThreadCalls;
+            Entorno.Ui(() =>
+            {
+                // As on Windows under a debugger: a control used from another thread throws.
+                Control.CheckForIllegalCrossThreadCalls = true;
+                try
+                {
+                    // Closes the wait dialog should the load never hide it.
+                    Entorno.AlMostrar<FrmProcesarA>(f => { });
+                    var cancelar = new frmCancelar(empresa, 505);
+                    cancelar.Show();
+                    Clic(cancelar, "btnCargarXML");
+                    Entorno.Esperar(() => Entorno.Mensajes.Contains("No se cargo informacion, verifique que exista un XML para cancelar"));
+                }
+                finally
+                {
+                    Control.CheckForIllegalCrossThreadCalls = revisar;
+                }
+            });
+            Assert.Contains(Entorno.Mensajes, m => m.StartsWith("Ocurrió lo siguiente: "));
+        }
+
+        [Fact]
+        public void Cancelar_EmpresaQueNoAbreOArchivoQueNoSeMueve_DevuelveLaPantallaYCierraElSDK()
+        {
+            Conectar();
+            string empresa = Entorno.CarpetaNueva("empresa"), origen = Entorno.CarpetaNueva("xml"), destino = Entorno.CarpetaNueva("cancelados");
+            Empresa(506, origen, destino);
+            Recibo(origen, "R1.XML", Uuid());
+            string mes = Path.Combine(destino, DateTime.Now.Year.ToString(), DateTime.Now.Month.ToString());
+            Entorno.Mensajes.Clear();
+            Entorno.Ui(() =>
+            {
+                // The company folder does not exist, so the SDK does not open the company.
+                var cancelar = new frmCancelar(empresa + "-no-existe", 506);
+                cancelar.Show();
+                Cargar(cancelar, 1);
+                Correr(cancelar);
+                Terminado(cancelar);
+
+                // A receipt of that name was already cancelled this month: the SDK cancels it,
+                // then moving the file fails.
+                Directory.CreateDirectory(mes);
+                File.WriteAllText(Path.Combine(mes, "R1.XML"), "");
+                cancelar = new frmCancelar(empresa, 506);
+                cancelar.Show();
+                Cargar(cancelar, 1);
+                Correr(cancelar);
+                Terminado(cancelar);
+                int estatus = 0;
+                Assert.NotEqual(0, SDK.fCancelaUUID40(Uuid(), "02", "", "LOAA800101AB1", 1, "7", "clave", ref estatus));
+            });
+            Assert.Equal("No existe la carpeta de la empresa indicada.", Entorno.Mensajes[0]);
+            Assert.StartsWith("Ocurrio lo siguiente: ", Entorno.Mensajes[1]);
+            Assert.True(File.Exists(Path.Combine(origen, "R1.XML")));
         }
 
         [Fact]

@@ -301,6 +301,7 @@ namespace CancelarRecibosNominaMetro
                         if (XmlComplemento[0] != null)
                         {
                             XmlNodeList XmlTFD = ((XmlElement)XmlComplemento[0]).GetElementsByTagName("tfd:TimbreFiscalDigital");
+                            uuid = "";
 
                             foreach (XmlElement item in XmlTFD)
                             {
@@ -318,7 +319,7 @@ namespace CancelarRecibosNominaMetro
 
                         // Variables persist across files, so a field missing from this file keeps its
                         // value from the previous file unless the else branch reset it. The UUID is
-                        // reset only when a TimbreFiscalDigital node exists.
+                        // reset for every Complemento, so a file without TimbreFiscalDigital gets none.
                         if (XmlNomina[0] != null && XmlComprobante[0] != null && XmlComplemento[0] != null)
                         {
                             DataRow dr = dtRecibosNomina.NewRow();
@@ -340,8 +341,8 @@ namespace CancelarRecibosNominaMetro
             }
             catch (Exception ex)
             {
-
-                MetroFramework.MetroMessageBox.Show(this, "Ocurrió lo siguiente: " + ex.Message, "Cancelado Recibos de Nomina", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                // The scan also runs on m_oWorkerA's thread, so the box is shown on the form's thread.
+                this.Invoke((MethodInvoker)delegate { MetroFramework.MetroMessageBox.Show(this, "Ocurrió lo siguiente: " + ex.Message, "Cancelado Recibos de Nomina", MessageBoxButtons.OK, MessageBoxIcon.Exclamation); });
             }
         }
 
@@ -403,9 +404,10 @@ namespace CancelarRecibosNominaMetro
                     {
                         // The UUID here is derived from the node's InnerText with its last three
                         // characters removed, not from the UUID attribute. If there are several
-                        // nodes, the last one wins.
+                        // nodes, the last one wins. Shorter or no text gives no UUID, so the file
+                        // stays.
                         uuid = item.InnerText;
-                        uuid = uuid.Substring(0, uuid.Length - 3);
+                        uuid = uuid.Length > 3 ? uuid.Substring(0, uuid.Length - 3) : "";
                         sw = true;
                     }
 
@@ -923,48 +925,6 @@ namespace CancelarRecibosNominaMetro
                             break;
                         }
                     }
-                    hora = DateTime.Now.ToString("h:mm:ss tt");
-                    btnPlay.Invoke((MethodInvoker)delegate { btnPlay.Enabled = true; });
-                    btnCerrar.Invoke((MethodInvoker)delegate { btnCerrar.Enabled = true; });
-                    btnCargarXML.Invoke((MethodInvoker)delegate { btnCargarXML.Enabled = true; });
-                    btnLimpiarXML.Invoke((MethodInvoker)delegate { btnLimpiarXML.Enabled = true; });
-                    btnBitacoraCancelacion.Invoke((MethodInvoker)delegate { btnBitacoraCancelacion.Enabled = true; });
-                    cbMotivoCancelacion.Invoke((MethodInvoker)delegate { cbMotivoCancelacion.Enabled = true; });
-                    btnPausa.Invoke((MethodInvoker)delegate { btnPausa.Enabled = false; });
-                    btnStop.Invoke((MethodInvoker)delegate { btnStop.Enabled = false; });
-                    lblTermina.Invoke((MethodInvoker)delegate { lblTermina.Text = hora; });
-                    pbProcesoCancelado.Invoke((MethodInvoker)delegate { pbProcesoCancelado.Value = 0; });
-                    // The SDK is closed only on this success path. If the company or licence
-                    // failed to open, no close call is made here.
-                    SDK.fCierraEmpresa();
-                    SDK.fTerminaSDK();
-                    try
-                    {
-                        // aviso is only shown when Stop was pressed. Closing it when it was never
-                        // shown may throw, and the empty catch absorbs that.
-                        aviso.Invoke((MethodInvoker)delegate { aviso.Close(); });
-                    }
-                    catch (Exception ex)
-                    {
-
-                    }
-
-                    // The flag is persisted so other parts of the program can read whether a
-                    // cancellation run is active. btnPlay_Click sets it to true, and
-                    // btnPausa_Click also clears it.
-                    Properties.Settings.Default.ProcesoCorriendo = false;
-                    Properties.Settings.Default.Save();
-                    lblProcesados.Invoke((MethodInvoker)delegate { lblProcesados.Text = ""; });
-                    lblNumero.Invoke((MethodInvoker)delegate { lblNumero.Text = ""; });
-
-                    // dtErroresSDK is recreated on every Play by FormarTablaErroresSDK, so this
-                    // shows only the errors from the current run.
-                    if (dtErroresSDK.Rows.Count > 0)
-                    {
-                        mensajeErrorSDK = new FrmMensaje();
-                        mensajeErrorSDK.dgvErrores.DataSource = dtErroresSDK;
-                        mensajeErrorSDK.ShowDialog();
-                    }
                 }
 
 
@@ -975,6 +935,51 @@ namespace CancelarRecibosNominaMetro
                 tituloMensajeError = "Error";
                 mensajeError = "Ocurrio lo siguiente: " + ex.Message;
 
+            }
+            finally
+            {
+                hora = DateTime.Now.ToString("h:mm:ss tt");
+                btnPlay.Invoke((MethodInvoker)delegate { btnPlay.Enabled = true; });
+                btnCerrar.Invoke((MethodInvoker)delegate { btnCerrar.Enabled = true; });
+                btnCargarXML.Invoke((MethodInvoker)delegate { btnCargarXML.Enabled = true; });
+                btnLimpiarXML.Invoke((MethodInvoker)delegate { btnLimpiarXML.Enabled = true; });
+                btnBitacoraCancelacion.Invoke((MethodInvoker)delegate { btnBitacoraCancelacion.Enabled = true; });
+                cbMotivoCancelacion.Invoke((MethodInvoker)delegate { cbMotivoCancelacion.Enabled = true; });
+                btnPausa.Invoke((MethodInvoker)delegate { btnPausa.Enabled = false; });
+                btnStop.Invoke((MethodInvoker)delegate { btnStop.Enabled = false; });
+                lblTermina.Invoke((MethodInvoker)delegate { lblTermina.Text = hora; });
+                pbProcesoCancelado.Invoke((MethodInvoker)delegate { pbProcesoCancelado.Value = 0; });
+                // This runs on every path, so the SDK is closed and the controls come back also
+                // when the company or licence failed to open or a receipt threw.
+                SDK.fCierraEmpresa();
+                SDK.fTerminaSDK();
+                try
+                {
+                    // aviso is only shown when Stop was pressed. Closing it when it was never
+                    // shown may throw, and the empty catch absorbs that.
+                    aviso.Invoke((MethodInvoker)delegate { aviso.Close(); });
+                }
+                catch (Exception ex)
+                {
+
+                }
+
+                // The flag is persisted so other parts of the program can read whether a
+                // cancellation run is active. btnPlay_Click sets it to true, and
+                // btnPausa_Click also clears it.
+                Properties.Settings.Default.ProcesoCorriendo = false;
+                Properties.Settings.Default.Save();
+                lblProcesados.Invoke((MethodInvoker)delegate { lblProcesados.Text = ""; });
+                lblNumero.Invoke((MethodInvoker)delegate { lblNumero.Text = ""; });
+
+                // dtErroresSDK is recreated on every Play by FormarTablaErroresSDK, so this
+                // shows only the errors from the current run.
+                if (dtErroresSDK.Rows.Count > 0)
+                {
+                    mensajeErrorSDK = new FrmMensaje();
+                    mensajeErrorSDK.dgvErrores.DataSource = dtErroresSDK;
+                    mensajeErrorSDK.ShowDialog();
+                }
             }
         }
 
