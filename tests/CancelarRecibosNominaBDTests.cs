@@ -100,6 +100,22 @@ namespace Tests
             return grid.Rows.Cast<DataGridViewRow>().Select(r => Convert.ToString(r.Cells["UUID"].Value)).ToArray();
         }
 
+        /// <summary>Client connections of this process to the SQL stand-in that are open.</summary>
+        static int ConexionesAbiertas()
+        {
+            string puerto = ":" + int.Parse(Entorno.ServidorSql.Split(',')[1]).ToString("X4");
+            return File.ReadLines("/proc/self/net/tcp").Skip(1).Select(l => l.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries))
+                .Count(c => c[2].EndsWith(puerto) && c[3] == "01");
+        }
+
+        /// <summary>After a run the screen is usable again and no run is marked as going on.</summary>
+        static void Terminado(frmCancelarBD forma)
+        {
+            Assert.Equal(new[] { true, true, true, false, false },
+                new[] { "btnPlay", "btnCerrar", "btnBuscar", "btnPausa", "btnStop" }.Select(b => Entorno.Campo<Button>(forma, b).Enabled));
+            Assert.False(Ajustes.Default.ProcesoCorriendo);
+        }
+
         static string[] Buscar(frmCancelarBD forma, string opcion, string texto)
         {
             Entorno.Campo<RadioButton>(forma, opcion).PerformClick();
@@ -183,6 +199,78 @@ namespace Tests
         }
 
         [Fact]
+        public void Configuracion_SinBaseDeNominaDelEjercicio_GuardaYVuelveAGuardar()
+        {
+            const int id = 607;
+            string carpeta = Entorno.CarpetaNueva("fox-empresa"), origen = Entorno.CarpetaNueva("origen"), destino = Entorno.CarpetaNueva("destino");
+            Fox(carpeta, "CREATE TABLE tblRutas (idRuta INTEGER, rutaBD TEXT, Nombre TEXT)", "INSERT INTO tblRutas VALUES (" + id + ", '" + carpeta + "', 'EMPRESA DEMO')",
+                "CREATE TABLE Nom04 (codigo INTEGER, Descrip TEXT)", "INSERT INTO Nom04 VALUES (9, 'CANCELACION NOMINA')");
+            // the only payroll database is of a past year, so none is listed or selected
+            Sql(Principal, "DELETE FROM frmConfiguracion WHERE idRuta = @p0; DELETE FROM sisNomina01; INSERT INTO sisNomina01 (NombreDB, Ejercicio) VALUES (@p1, '2019')", id, Nomina);
+            Entorno.Mensajes.Clear();
+            Entorno.Ui(() =>
+            {
+                var forma = new frmConfiguracion(id, carpeta);
+                forma.Show();
+                Entorno.Campo<RadioButton>(forma, "rbXML").Checked = true;
+                Entorno.Campo<TextBox>(forma, "txtOrigen").Text = origen;
+                Entorno.Campo<TextBox>(forma, "txtDestino").Text = destino;
+                Entorno.Campo<TextBox>(forma, "txtSellos").Text = "clave-sellos";
+                Entorno.Campo<Button>(forma, "btnAceptar").PerformClick();
+
+                forma = new frmConfiguracion(id, carpeta);
+                forma.Show();
+                Entorno.Campo<TextBox>(forma, "txtSellos").Text = "otra-clave";
+                Entorno.Campo<Button>(forma, "btnAceptar").PerformClick();
+            });
+            Assert.Equal(new[] { "Información guardada correctamente...", "Información guardada correctamente..." }, Entorno.Mensajes);
+            Assert.Equal(new[] { "EMPRESA DEMO|" + origen + "|" + destino + "|otra-clave|9||False|True" },
+                Columna(Principal, "SELECT Nombre, Origen, Destino, Sellos, idConcepto, BaseDatosSQL, FiltarPorBD, FiltarPorXML FROM frmConfiguracion WHERE idRuta = @p0", id));
+        }
+
+        [Fact]
+        public void CancelarBD_EmpresaQueNoAbreOArchivoQueNoSeMueve_DevuelveLaPantallaYCierraElSDK()
+        {
+            string carpeta = Empresa(606, out string cancelados);
+            Timbrado("r1.xml", U1, "2026-01");
+            Entorno.Mensajes.Clear();
+            Entorno.Ui(() =>
+            {
+                // The company folder does not exist, so the SDK does not open the company.
+                var forma = new frmCancelarBD(carpeta + "no-existe" + Path.DirectorySeparatorChar, 606);
+                forma.Show();
+                Buscar(forma, "rbUUID", "");
+                Entorno.Campo<ComboBox>(forma, "cbMotivoCancelacion").SelectedValue = "02";
+                Entorno.Campo<Button>(forma, "btnPlay").PerformClick();
+                Entorno.Esperar(() => !Entorno.Campo<System.Threading.Thread>(forma, "thread").IsAlive);
+                Terminado(forma);
+            });
+            Assert.Equal(new[] { "No existe la carpeta de la empresa indicada." }, Entorno.Mensajes);
+            Assert.Equal(new[] { U1 }, Columna(Nomina, "SELECT UUID FROM CFDi_Timbrado"));
+
+            // The receipt's XML was already moved under that name this month: the SDK cancels it,
+            // then moving the file fails.
+            File.WriteAllText(Path.Combine(carpeta, "Archivos", "Xml", "r1.xml"), "<Recibo><ConceptoD>REC001abc</ConceptoD></Recibo>");
+            string mes = Path.Combine(cancelados, DateTime.Now.Year.ToString(), DateTime.Now.Month.ToString(), "Cancelados");
+            Directory.CreateDirectory(mes);
+            File.WriteAllText(Path.Combine(mes, "REC001.xml"), "");
+            Entorno.Mensajes.Clear();
+            Entorno.Ui(() =>
+            {
+                var forma = new frmCancelarBD(carpeta, 606);
+                forma.Show();
+                Buscar(forma, "rbUUID", "");
+                Entorno.Campo<ComboBox>(forma, "cbMotivoCancelacion").SelectedValue = "02";
+                Entorno.Campo<Button>(forma, "btnPlay").PerformClick();
+                Entorno.Esperar(() => !Entorno.Campo<System.Threading.Thread>(forma, "thread").IsAlive);
+                Terminado(forma);
+                int estatus = 0;
+                Assert.NotEqual(0, SDK.fCancelaUUID40(U2, "02", "", "", 0, "9", "clave-sellos", ref estatus));
+            });
+            Assert.StartsWith("Se obtuvo el siguiente error: ", Assert.Single(Entorno.Mensajes));
+        }
+
+        [Fact]
         public void CancelarBD_Buscar_PorUUIDPorParteDeUUIDYPorCatorcena()
         {
             string carpeta = Empresa(602, out _);
@@ -218,10 +306,14 @@ namespace Tests
                 forma.Show();
                 Assert.Equal(3, Buscar(forma, "rbUUID", "").Length);
                 Entorno.Campo<ComboBox>(forma, "cbMotivoCancelacion").SelectedValue = "02";
+                int conexiones = ConexionesAbiertas();
                 Entorno.Campo<Button>(forma, "btnPlay").PerformClick();
                 Entorno.Esperar(() => errores != null);
                 var grid = Entorno.Campo<DataGridView>(forma, "dgvUUID");
                 Assert.Equal(new[] { "1", "0", "1" }, grid.Rows.Cast<DataGridViewRow>().Select(r => Convert.ToString(r.Cells["Cancelado"].Value)));
+                // each cancellation's payroll connection went back to the pool
+                Entorno.Esperar(() => !Entorno.Campo<System.Threading.Thread>(forma, "thread").IsAlive);
+                Assert.InRange(ConexionesAbiertas(), 0, conexiones);
             });
             Assert.Equal(new[] { "malo.xml - " + Malo }, errores.Rows.Cast<DataRow>().Select(r => r["Archivo"].ToString()));
             Assert.Equal(new[] { Malo }, Columna(Nomina, "SELECT UUID FROM CFDi_Timbrado"));

@@ -356,8 +356,8 @@ namespace CancelarRecibosNominaMetro
         void LeerArchivoExcel()
         {
             var ruta = Properties.Settings.Default.rutaArchivoE;
-            // A path ending in 's' is treated as an .xlsx workbook. An empty setting throws here,
-            // outside the try block.
+            // A path ending in 's' (.xls) is converted first and the converted copy is opened. An
+            // empty setting throws here, outside the try block.
             var ultimacaracter = ruta[ruta.Length - 1];
 
             try
@@ -371,7 +371,7 @@ namespace CancelarRecibosNominaMetro
                     ruta = Properties.Settings.Default.rutaArchivoE;
                 }
 
-                var excel = new ExcelPackage(new FileInfo(Properties.Settings.Default.rutaArchivoE));
+                var excel = new ExcelPackage(new FileInfo(ruta));
                 var ws = excel.Workbook.Worksheets.First();
                 // The first cell of the used range must read exactly "UUID". UUIDs are read from
                 // column 1, starting at row 2.
@@ -551,7 +551,7 @@ namespace CancelarRecibosNominaMetro
             thread.Start();
 
             // This flag records that a batch is running. It is cleared again when the batch
-            // completes normally.
+            // ends.
             Properties.Settings.Default.ProcesoCorriendo = true;
             Properties.Settings.Default.Save();
         }
@@ -779,11 +779,14 @@ namespace CancelarRecibosNominaMetro
                             // inserted, on the same connection.
                             objFunciones.setDeleteQuery("CFDi_Timbrado", string.Format("([UUID] = '{0}')", EscaparSql(renglon.Cells["UUID"].Value)), conexion);
 
+                            // cambiarNombre opens its own connection in the same field, so the
+                            // payroll database's connection is closed before it runs.
+                            objConexionSQL.doCerrarConexionSQL(conexion);
+
                             // cambiarNombre moves every XML in the company folder whose ConceptoD
                             // is non-empty, not only the file for this UUID.
                             cambiarNombre("", "[IDEmpresa] = " + idEmpresa);
 
-                            objConexionSQL.doCerrarConexionSQL(conexion);
                             lblExitosos.Invoke(new MethodInvoker(delegate { lblExitosos.Text = exitososXML.ToString(); }));
                         }
                         XMLProcesados++;
@@ -814,61 +817,64 @@ namespace CancelarRecibosNominaMetro
                             lblNumero.Text = dgvUUID.Rows.Count.ToString();
                         }));
                     }
-
-                    hora = DateTime.Now.ToString("dd/MM/yyyy hh:mm:ss tt");
-
-                    btnPlay.Invoke(new MethodInvoker(delegate { btnPlay.Enabled = true; }));
-                    btnCerrar.Invoke(new MethodInvoker(delegate { btnCerrar.Enabled = true; }));
-
-                    rbUUID.Invoke(new MethodInvoker(delegate { rbUUID.Enabled = true; }));
-                    rbArchivo.Invoke(new MethodInvoker(delegate { rbArchivo.Enabled = true; }));
-                    rbCatorcena.Invoke(new MethodInvoker(delegate { rbCatorcena.Enabled = true; }));
-
-                    txtBuscar.Invoke(new MethodInvoker(delegate { txtBuscar.Enabled = true; }));
-                    btnBuscar.Invoke(new MethodInvoker(delegate { btnBuscar.Enabled = true; }));
-                    btnBitacoraCancelacion.Invoke(new MethodInvoker(delegate { btnBitacoraCancelacion.Enabled = true; }));
-                    cbMotivoCancelacion.Invoke(new MethodInvoker(delegate { cbMotivoCancelacion.Enabled = true; }));
-
-                    btnPausa.Invoke(new MethodInvoker(delegate { btnPausa.Enabled = false; }));
-                    btnStop.Invoke(new MethodInvoker(delegate { btnStop.Enabled = false; }));
-                    lblTermina.Invoke(new MethodInvoker(delegate { lblTermina.Text = hora; }));
-
-                    pbProcesoCancelado.Invoke(new MethodInvoker(delegate { pbProcesoCancelado.Value = 0; }));
-
-                    // The SDK is closed here only on the path where it was opened successfully.
-                    SDK.fCierraEmpresa();
-                    SDK.fTerminaSDK();
-
-                    // The notice is open only if Stop was pressed. Closing it when it was never
-                    // shown may throw, and that exception is ignored.
-                    try
-                    {
-                        aviso.Invoke(new MethodInvoker(delegate { aviso.Close(); }));
-                    }
-                    catch (Exception)
-                    {
-                    }
-
-                    Properties.Settings.Default.ProcesoCorriendo = false;
-                    Properties.Settings.Default.Save();
-
-                    lblProcesados.Invoke(new MethodInvoker(delegate { lblProcesados.Text = ""; }));
-                    lblNumero.Invoke(new MethodInvoker(delegate { lblNumero.Text = ""; }));
-
-                    // Errors are collected through the whole run and shown together once the batch
-                    // ends.
-                    if (dtErroresSDK.Rows.Count > 0)
-                    {
-                        mensajeErrorSDK = new FrmMensaje();
-                        mensajeErrorSDK.dgvErrores.DataSource = dtErroresSDK;
-                        mensajeErrorSDK.ShowDialog();
-                    }
                 }
             }
             catch (Exception ex)
             {
                 tituloMensajeError = "Error del Sistema";
                 mensajeError = "Se obtuvo el siguiente error: " + ex.Message;
+            }
+            finally
+            {
+                hora = DateTime.Now.ToString("dd/MM/yyyy hh:mm:ss tt");
+
+                btnPlay.Invoke(new MethodInvoker(delegate { btnPlay.Enabled = true; }));
+                btnCerrar.Invoke(new MethodInvoker(delegate { btnCerrar.Enabled = true; }));
+
+                rbUUID.Invoke(new MethodInvoker(delegate { rbUUID.Enabled = true; }));
+                rbArchivo.Invoke(new MethodInvoker(delegate { rbArchivo.Enabled = true; }));
+                rbCatorcena.Invoke(new MethodInvoker(delegate { rbCatorcena.Enabled = true; }));
+
+                txtBuscar.Invoke(new MethodInvoker(delegate { txtBuscar.Enabled = true; }));
+                btnBuscar.Invoke(new MethodInvoker(delegate { btnBuscar.Enabled = true; }));
+                btnBitacoraCancelacion.Invoke(new MethodInvoker(delegate { btnBitacoraCancelacion.Enabled = true; }));
+                cbMotivoCancelacion.Invoke(new MethodInvoker(delegate { cbMotivoCancelacion.Enabled = true; }));
+
+                btnPausa.Invoke(new MethodInvoker(delegate { btnPausa.Enabled = false; }));
+                btnStop.Invoke(new MethodInvoker(delegate { btnStop.Enabled = false; }));
+                lblTermina.Invoke(new MethodInvoker(delegate { lblTermina.Text = hora; }));
+
+                pbProcesoCancelado.Invoke(new MethodInvoker(delegate { pbProcesoCancelado.Value = 0; }));
+
+                // This runs on every path, so the SDK is closed and the controls come back also
+                // when the company failed to open or a receipt threw.
+                SDK.fCierraEmpresa();
+                SDK.fTerminaSDK();
+
+                // The notice is open only if Stop was pressed. Closing it when it was never
+                // shown may throw, and that exception is ignored.
+                try
+                {
+                    aviso.Invoke(new MethodInvoker(delegate { aviso.Close(); }));
+                }
+                catch (Exception)
+                {
+                }
+
+                Properties.Settings.Default.ProcesoCorriendo = false;
+                Properties.Settings.Default.Save();
+
+                lblProcesados.Invoke(new MethodInvoker(delegate { lblProcesados.Text = ""; }));
+                lblNumero.Invoke(new MethodInvoker(delegate { lblNumero.Text = ""; }));
+
+                // Errors are collected through the whole run and shown together once the batch
+                // ends.
+                if (dtErroresSDK.Rows.Count > 0)
+                {
+                    mensajeErrorSDK = new FrmMensaje();
+                    mensajeErrorSDK.dgvErrores.DataSource = dtErroresSDK;
+                    mensajeErrorSDK.ShowDialog();
+                }
             }
         }
 
