@@ -234,18 +234,20 @@ namespace Tests
         {
             string carpeta = Empresa(606, out string cancelados);
             Timbrado("r1.xml", U1, "2026-01");
-            Entorno.Mensajes.Clear();
-            Entorno.Ui(() =>
+            // Lists the receipts, plays with motivo 02 and waits for the run to end.
+            void Correr(string empresa)
             {
-                // The company folder does not exist, so the SDK does not open the company.
-                var forma = new frmCancelarBD(carpeta + "no-existe" + Path.DirectorySeparatorChar, 606);
+                var forma = new frmCancelarBD(empresa, 606);
                 forma.Show();
                 Buscar(forma, "rbUUID", "");
                 Entorno.Campo<ComboBox>(forma, "cbMotivoCancelacion").SelectedValue = "02";
                 Entorno.Campo<Button>(forma, "btnPlay").PerformClick();
                 Entorno.Esperar(() => !Entorno.Campo<System.Threading.Thread>(forma, "thread").IsAlive);
                 Terminado(forma);
-            });
+            }
+            Entorno.Mensajes.Clear();
+            // The company folder does not exist, so the SDK does not open the company.
+            Entorno.Ui(() => Correr(carpeta + "no-existe" + Path.DirectorySeparatorChar));
             Assert.Equal(new[] { "No existe la carpeta de la empresa indicada." }, Entorno.Mensajes);
             Assert.Equal(new[] { U1 }, Columna(Nomina, "SELECT UUID FROM CFDi_Timbrado"));
 
@@ -258,13 +260,7 @@ namespace Tests
             Entorno.Mensajes.Clear();
             Entorno.Ui(() =>
             {
-                var forma = new frmCancelarBD(carpeta, 606);
-                forma.Show();
-                Buscar(forma, "rbUUID", "");
-                Entorno.Campo<ComboBox>(forma, "cbMotivoCancelacion").SelectedValue = "02";
-                Entorno.Campo<Button>(forma, "btnPlay").PerformClick();
-                Entorno.Esperar(() => !Entorno.Campo<System.Threading.Thread>(forma, "thread").IsAlive);
-                Terminado(forma);
+                Correr(carpeta);
                 int estatus = 0;
                 Assert.NotEqual(0, SDK.fCancelaUUID40(U2, "02", "", "", 0, "9", "clave-sellos", ref estatus));
             });
