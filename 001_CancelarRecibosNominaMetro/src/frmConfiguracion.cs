@@ -141,7 +141,7 @@ namespace CancelarRecibosNominaMetro
                     {
                         // Runs after either branch, so the connection opened above is always
                         // handed back for closing.
-                        objConexionSQL.doCerrarConexionSQL((SqlConnection)conexion);
+                        objConexionSQL.doCerrarConexionSQL(conexion);
                     }
                     // The form closes after the attempt whether the save succeeded or showed an
                     // error.
@@ -549,7 +549,7 @@ namespace CancelarRecibosNominaMetro
                     }
                     finally
                     {
-                        objConexionSQL.doCerrarConexionSQL((SqlConnection)conexion);
+                        objConexionSQL.doCerrarConexionSQL(conexion);
                     }
                     // Closes after the attempt, success or not.
                     this.Close();
