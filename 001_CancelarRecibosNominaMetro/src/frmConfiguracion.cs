@@ -190,11 +190,11 @@ namespace CancelarRecibosNominaMetro
             string sellos = "";
             int idConcepto = 0;
             int idSistema = 0;
-            string sistemaBD = "";
+            string concepto = "";
             string origen = "";
             string destino = "";
             string empresa = "";
-            string rutaSistememaNominas = "";
+            string filtroEmpresa = "";
             bool existe = true;
             DataTable dtEmpresa = new DataTable();
             DataTable dtSistemas = new DataTable();
@@ -215,10 +215,10 @@ namespace CancelarRecibosNominaMetro
                 {
                     // The same idRuta filter is reused for every read of this company's
                     // configuration row.
-                    rutaSistememaNominas = "idRuta=" + idEmpresa.ToString();
-                    rutaEmpresa = objFunciones.getSelectQueryString("frmConfiguracion", "RutaBDNomina", rutaSistememaNominas, this.conexion);
-                    rbXML.Checked = objFunciones.getSelectQueryBoolean("frmConfiguracion", "FiltarPorXML", rutaSistememaNominas, this.conexion);
-                    rbBD.Checked = objFunciones.getSelectQueryBoolean("frmConfiguracion", "FiltarPorBD", rutaSistememaNominas, this.conexion);
+                    filtroEmpresa = "idRuta=" + idEmpresa.ToString();
+                    rutaEmpresa = objFunciones.getSelectQueryString("frmConfiguracion", "RutaBDNomina", filtroEmpresa, this.conexion);
+                    rbXML.Checked = objFunciones.getSelectQueryBoolean("frmConfiguracion", "FiltarPorXML", filtroEmpresa, this.conexion);
+                    rbBD.Checked = objFunciones.getSelectQueryBoolean("frmConfiguracion", "FiltarPorBD", filtroEmpresa, this.conexion);
                     // Only databases whose Ejercicio equals the current year are listed. For
                     // example, a saved database from a past year will not reappear.
                     dCon = objFunciones.getSelectQueryBusquedaGrid("sisNomina01", "NombreDB", "UPPER(Ejercicio) = '" + DateTime.Now.Year + "'", this.conexion);
@@ -230,7 +230,7 @@ namespace CancelarRecibosNominaMetro
                         // Set after DataSource and ValueMember so the saved database name can be
                         // matched against the bound rows. If the name is not in this year's list,
                         // nothing is selected.
-                        cbBD.SelectedValue = objFunciones.getSelectQueryString("frmConfiguracion", "BaseDatosSQL", rutaSistememaNominas, this.conexion);
+                        cbBD.SelectedValue = objFunciones.getSelectQueryString("frmConfiguracion", "BaseDatosSQL", filtroEmpresa, this.conexion);
                     }
                     dtEmpresa = objFox.getSelectQueryTabla("Nom04", "codigo, Descrip", "", this.rutaEmpresa);
                     if (dtEmpresa != null)
@@ -238,14 +238,14 @@ namespace CancelarRecibosNominaMetro
                         cbConcepto.DataSource = dtEmpresa;
                         cbConcepto.DisplayMember = "Descrip";
                         cbConcepto.ValueMember = "codigo";
-                        idConcepto = objFunciones.getSelectQueryId("frmConfiguracion", "idConcepto", rutaSistememaNominas, this.conexion);
-                        sistemaBD = objFunciones.getSelectQueryString("frmConfiguracion", "Concepto", rutaSistememaNominas, this.conexion);
+                        idConcepto = objFunciones.getSelectQueryId("frmConfiguracion", "idConcepto", filtroEmpresa, this.conexion);
+                        concepto = objFunciones.getSelectQueryString("frmConfiguracion", "Concepto", filtroEmpresa, this.conexion);
                     }
-                    origen = objFunciones.getSelectQueryString("frmConfiguracion", "Origen", rutaSistememaNominas, this.conexion);
-                    destino = objFunciones.getSelectQueryString("frmConfiguracion", "Destino", rutaSistememaNominas, this.conexion);
-                    empresa = objFunciones.getSelectQueryString("frmConfiguracion", "Nombre", rutaSistememaNominas, this.conexion);
-                    sellos = objFunciones.getSelectQueryString("frmConfiguracion", "Sellos", rutaSistememaNominas, this.conexion);
-                    idSistema = objFunciones.getSelectQueryId("frmConfiguracion", "idSistema", rutaSistememaNominas, this.conexion);
+                    origen = objFunciones.getSelectQueryString("frmConfiguracion", "Origen", filtroEmpresa, this.conexion);
+                    destino = objFunciones.getSelectQueryString("frmConfiguracion", "Destino", filtroEmpresa, this.conexion);
+                    empresa = objFunciones.getSelectQueryString("frmConfiguracion", "Nombre", filtroEmpresa, this.conexion);
+                    sellos = objFunciones.getSelectQueryString("frmConfiguracion", "Sellos", filtroEmpresa, this.conexion);
+                    idSistema = objFunciones.getSelectQueryId("frmConfiguracion", "idSistema", filtroEmpresa, this.conexion);
                 }
                 else
                 {
@@ -284,7 +284,7 @@ namespace CancelarRecibosNominaMetro
                 txtSellos.Text = sellos;
                 // This selects the concept by its saved description, not by its code. It only
                 // takes effect if the concept list was bound above.
-                cbConcepto.Text = sistemaBD;
+                cbConcepto.Text = concepto;
                 txtOrigen.Text = origen;
                 txtDestino.Text = destino;
                 txtEmpresa.Text = empresa;
