@@ -285,14 +285,14 @@ namespace CancelarRecibosNominaMetro
         /// </summary>
         public void cambiarNombre(string carpeta, string where)
         {
-            var aux1 = "";
-            var aux2 = "";
+            var carpetaCancelados = "";
+            var carpetaXml = "";
             var nuevaRuta = "";
             var hoy = DateTime.Now;
 
             var dt = new DataTable();
             DataColumn dtc;
-            var verdadero = true;
+            var hayConceptoD = true;
 
             dtc = new DataColumn();
             dtc.DataType = Type.GetType("System.String");
@@ -305,19 +305,19 @@ namespace CancelarRecibosNominaMetro
             dt.Columns.Add(dtc);
 
             conexion = objConexionSQL.doConexionSQL();
-            aux1 = objFunciones.getSelectQueryString("CFDi_Parametros", "[Archivo]", where, conexion);
+            carpetaCancelados = objFunciones.getSelectQueryString("CFDi_Parametros", "[Archivo]", where, conexion);
             objConexionSQL.doCerrarConexionSQL(conexion);
 
             // The year and month are not zero-padded. Month 3 gives
             // "<Archivo>\<year>\3\Cancelados\", and the folder is created when it is missing.
-            aux1 = aux1 + "\\" + hoy.Year + "\\" + hoy.Month + "\\Cancelados\\";
-            if (!Directory.Exists(aux1))
+            carpetaCancelados = carpetaCancelados + "\\" + hoy.Year + "\\" + hoy.Month + "\\Cancelados\\";
+            if (!Directory.Exists(carpetaCancelados))
             {
-                Directory.CreateDirectory(aux1);
+                Directory.CreateDirectory(carpetaCancelados);
             }
 
-            aux2 = rutaEmpresa + "Archivos\\Xml";
-            var di = new DirectoryInfo(aux2);
+            carpetaXml = rutaEmpresa + "Archivos\\Xml";
+            var di = new DirectoryInfo(carpetaXml);
             // Every *.xml file in "<rutaEmpresa>Archivos\Xml" is examined. A file with no
             // ConceptoD element stays where it is.
             foreach (var file in di.GetFiles("*.xml"))
@@ -336,19 +336,19 @@ namespace CancelarRecibosNominaMetro
                         // new file name, e.g. "ABC123" becomes "ABC.xml". Text shorter than three
                         // characters throws.
                         identificador = identificador.Substring(0, identificador.Length - 3);
-                        verdadero = true;
+                        hayConceptoD = true;
                     }
                 }
                 else
                 {
-                    verdadero = false;
+                    hayConceptoD = false;
                 }
-                if (verdadero && identificador != string.Empty)
+                if (hayConceptoD && identificador != string.Empty)
                 {
                     nuevaRuta = file.FullName;
                     // File.Move throws if a file with the target name already exists in the
                     // Cancelados folder.
-                    File.Move(nuevaRuta, aux1 + "\\" + identificador + ".xml");
+                    File.Move(nuevaRuta, carpetaCancelados + "\\" + identificador + ".xml");
                 }
             }
         }
