@@ -471,11 +471,10 @@ namespace CancelarRecibosNominaMetro
             }
             // Full path of the file
 
-            string sPath = Path.Combine(rutaArchivos, archivo);
-            string sDestPath = Path.Combine(rutaCarpeta, archivo);
+            string sDestPath = Path.Combine(rutaArchivos, archivo);
+            string sPath = Path.Combine(rutaCarpeta, archivo);
 
-            // sDestPath is the source and sPath the target, despite their names.
-            File.Move(sDestPath, sPath);
+            File.Move(sPath, sDestPath);
 
         }
 
