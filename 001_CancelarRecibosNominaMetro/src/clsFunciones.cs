@@ -194,8 +194,8 @@ namespace CancelarRecibosNominaMetro
             string informacion = "SELECT ID FROM administracionUsuarios WHERE usuario = @usuario AND password = @password";
             int id = 0;
             SqlCommand consulta = new SqlCommand(informacion, conexion);
-            consulta.Parameters.AddWithValue("@usuario", (object)usuario ?? "");
-            consulta.Parameters.AddWithValue("@password", (object)password ?? "");
+            consulta.Parameters.AddWithValue("@usuario", usuario ?? "");
+            consulta.Parameters.AddWithValue("@password", password ?? "");
             SqlDataReader registro = consulta.ExecuteReader();
             if (registro.Read())
                 id = registro.GetInt32(0);
@@ -241,7 +241,7 @@ namespace CancelarRecibosNominaMetro
 
             string sql = "SELECT usuario FROM administracionUsuarios WHERE ID = @idUsuario";
             SqlCommand consulta = new SqlCommand(sql, conexion);
-            consulta.Parameters.AddWithValue("@idUsuario", (object)idUsuario ?? "");
+            consulta.Parameters.AddWithValue("@idUsuario", idUsuario ?? "");
             SqlDataReader registro = consulta.ExecuteReader();
             if (registro.Read())
             {
