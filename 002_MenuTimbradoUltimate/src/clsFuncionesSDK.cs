@@ -1,7 +1,6 @@
 using Microsoft.Win32;
 using System;
 using System.IO;
-using System.Text;
 using System.Windows.Forms;
 
 namespace MenuTimbradoUltimate
@@ -22,7 +21,6 @@ namespace MenuTimbradoUltimate
         /// <param name="iSistema">Recibe la Exe del PC</param>
         public void setCurrentDirectory(int iSistema)
         {
-            StringBuilder comercial = new StringBuilder(512);
             string rutaRegistro = "";
             string nombrepaq = "";
             switch (iSistema)
@@ -49,19 +47,19 @@ namespace MenuTimbradoUltimate
                     break;
             }
             RegistryKey rkhkLocalMachine = Registry.LocalMachine;
-            RegistryKey Clavebackup;
-            object backup;
-            Clavebackup = rkhkLocalMachine.OpenSubKey(rutaRegistro);
-            if (Clavebackup == null)
+            RegistryKey claveInstalacion;
+            object dirInstalacion;
+            claveInstalacion = rkhkLocalMachine.OpenSubKey(rutaRegistro);
+            if (claveInstalacion == null)
             {
                 MessageBox.Show("No se encontró la ruta de instalación del sistema en el registro", "Alerta", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
             }
 
-            backup = Clavebackup.GetValue("DIR_INSTALACION");
-            Clavebackup.Close();
+            dirInstalacion = claveInstalacion.GetValue("DIR_INSTALACION");
+            claveInstalacion.Close();
                
-            long currentDir = SDK.SetCurrentDirectory(backup.ToString());
+            SDK.SetCurrentDirectory(dirInstalacion.ToString());
 
             setNombrePaq(nombrepaq);
         }
@@ -72,11 +70,11 @@ namespace MenuTimbradoUltimate
         /// <param name="rutaEmpresa">Recibe la Ruta de la Empresa a Abrir</param>
         public void setAbreEmpresa(string rutaEmpresa, int iSistema)
         {
-            int z = 0;
-            z = SDK.fAbreEmpresa(rutaEmpresa);
-            if (z != 0)
+            int error = 0;
+            error = SDK.fAbreEmpresa(rutaEmpresa);
+            if (error != 0)
             {
-                SDK.rError(z);
+                SDK.rError(error);
             }
         }
 
@@ -86,11 +84,11 @@ namespace MenuTimbradoUltimate
         /// <param name="recibeSNombrePAQ">Recibe la Nueva Cadena para Actualizar el Titulo del Paquete</param>
         public void setNombrePaq(string recibeSNombrePAQ)
         {
-            int z = 0;
-            z = SDK.fSetNombrePAQ(recibeSNombrePAQ);
-            if (z != 0)
+            int error = 0;
+            error = SDK.fSetNombrePAQ(recibeSNombrePAQ);
+            if (error != 0)
             {
-                SDK.rError(z);
+                SDK.rError(error);
             }
         }
 
