@@ -118,8 +118,8 @@ namespace MenuTimbradoUltimate
             OdbcConnection conex = doConexionFoxPro(adminRuta);
             if (conex == null)
                 return null;
-            DataTable serviceInfo = new DataTable();
-            string Query = "Select " + recibeCampos + " from " + recibeTabla + (recibeWhere.Equals("") ? "" : " where " + recibeWhere); ;
+            DataTable tabla = new DataTable();
+            string Query = "Select " + recibeCampos + " from " + recibeTabla + (recibeWhere.Equals("") ? "" : " where " + recibeWhere);
             OdbcCommand Command = new OdbcCommand(Query, conex);
             OdbcDataReader Reader = null;
 
@@ -128,12 +128,12 @@ namespace MenuTimbradoUltimate
             {
                 Reader = Command.ExecuteReader();
                 if (Reader.HasRows)
-                    serviceInfo.Load(Reader);
+                    tabla.Load(Reader);
                 else
-                    serviceInfo = null;
+                    tabla = null;
                 Reader.Close();
                 conex.Close();
-                return serviceInfo;
+                return tabla;
             }
             catch (Exception ex)
             {
@@ -141,8 +141,7 @@ namespace MenuTimbradoUltimate
                 if (Reader != null)
                     Reader.Close();
                 conex.Close();
-                serviceInfo = null;
-                return serviceInfo;
+                return null;
             }
         }
 
