@@ -487,7 +487,7 @@ namespace ConvertGARRELIN
             }
         }
 
-        private void dgvDocumentoXML_CellContentDoubleClick(object sender, DataGridViewCellEventArgs e)
+        private void dgvDocumentoXML_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
         {
 
             // The grid selects whole rows, so double-clicking any cell toggles the tick of the
@@ -499,7 +499,7 @@ namespace ConvertGARRELIN
 
         }
 
-        private void testClick(object sender, EventArgs e)
+        private void btnExcel_Click(object sender, EventArgs e)
         {
             // Creates the Report folder next to the executable. If it already exists, nothing
             // happens.
@@ -694,7 +694,7 @@ namespace ConvertGARRELIN
             this.dgvDocumentoXML.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
             this.dgvDocumentoXML.Size = new Size(973, 214);
             this.dgvDocumentoXML.TabIndex = 0;
-            this.dgvDocumentoXML.CellDoubleClick += new DataGridViewCellEventHandler(this.dgvDocumentoXML_CellContentDoubleClick);
+            this.dgvDocumentoXML.CellDoubleClick += new DataGridViewCellEventHandler(this.dgvDocumentoXML_CellDoubleClick);
             // 
             // Check
             // 
@@ -1068,7 +1068,7 @@ namespace ConvertGARRELIN
             this.btnExcel.Text = "Exportar Excel";
             this.btnExcel.TextAlign = ContentAlignment.MiddleRight;
             this.btnExcel.UseVisualStyleBackColor = true;
-            this.btnExcel.Click += new EventHandler(this.testClick);
+            this.btnExcel.Click += new EventHandler(this.btnExcel_Click);
             // 
             // btnBuscar
             // 
