@@ -98,15 +98,15 @@ namespace ConvertGARRELIN
                     cbConLogo.Checked = true;
                 }
 
-                DataSet ds2;
-                string t1;
+                DataSet dsCorreo;
+                string rutaXML;
 
-                t1 = ds.Tables[0].Rows[0][0].ToString();
+                rutaXML = ds.Tables[0].Rows[0][0].ToString();
                 // The folder replaces the one a previous load put after the form's own title.
-                Text = Text.Split('|')[0].TrimEnd() + " | Ruta: " + t1;
+                Text = Text.Split('|')[0].TrimEnd() + " | Ruta: " + rutaXML;
                 try
                 {
-                    DirectoryInfo di = new DirectoryInfo(t1);
+                    DirectoryInfo di = new DirectoryInfo(rutaXML);
                     files = di.GetFiles("*.xml");
                     // xml is emptied here, just as dt2 is rebuilt above, so old Indice values
                     // never point into a stale list.
@@ -133,11 +133,11 @@ namespace ConvertGARRELIN
                                 // The e-mail is looked up by RFC for each file. When no row comes
                                 // back, "Sin Correo" is stored instead, and tsbCorreo_Click checks
                                 // for that exact text.
-                                ds2 = ObjMetodos_Conexion.Query_getCorreo("getDataSelectedField", Xmldet.nRFC);
-                                if (ds2.Tables[0].Rows.Count != 0)
+                                dsCorreo = ObjMetodos_Conexion.Query_getCorreo("getDataSelectedField", Xmldet.nRFC);
+                                if (dsCorreo.Tables[0].Rows.Count != 0)
                                 {
-                                    dt2.Rows.Add(false, Xmldet.nNombre, Xmldet.nRFC, Xmldet.Puesto, DateTime.Parse(Xmldet.fecha), ds2.Tables[0].Rows[0][0].ToString(), i);
-                                    Xmldet.correo = ds2.Tables[0].Rows[0][0].ToString();
+                                    dt2.Rows.Add(false, Xmldet.nNombre, Xmldet.nRFC, Xmldet.Puesto, DateTime.Parse(Xmldet.fecha), dsCorreo.Tables[0].Rows[0][0].ToString(), i);
+                                    Xmldet.correo = dsCorreo.Tables[0].Rows[0][0].ToString();
                                     xml.Add(Xmldet);
                                     i++;
                                 }
@@ -153,11 +153,11 @@ namespace ConvertGARRELIN
                             {
                                 if (campo == 2 && Xmldet.nRFC.IndexOf(busqueda, StringComparison.OrdinalIgnoreCase) >= 0)//RFC
                                 {
-                                    ds2 = ObjMetodos_Conexion.Query_getCorreo("getDataSelectedField", Xmldet.nRFC);
-                                    if (ds2.Tables[0].Rows.Count != 0)
+                                    dsCorreo = ObjMetodos_Conexion.Query_getCorreo("getDataSelectedField", Xmldet.nRFC);
+                                    if (dsCorreo.Tables[0].Rows.Count != 0)
                                     {
-                                        dt2.Rows.Add(false, Xmldet.nNombre, Xmldet.nRFC, Xmldet.Puesto, DateTime.Parse(Xmldet.fecha), ds2.Tables[0].Rows[0][0].ToString(), i);
-                                        Xmldet.correo = ds2.Tables[0].Rows[0][0].ToString();
+                                        dt2.Rows.Add(false, Xmldet.nNombre, Xmldet.nRFC, Xmldet.Puesto, DateTime.Parse(Xmldet.fecha), dsCorreo.Tables[0].Rows[0][0].ToString(), i);
+                                        Xmldet.correo = dsCorreo.Tables[0].Rows[0][0].ToString();
                                         xml.Add(Xmldet);
                                         i++;
                                     }
@@ -177,11 +177,11 @@ namespace ConvertGARRELIN
                                     // The upper bound is the midnight after the last day.
                                     if (campo == 3 && DateTime.Parse(Xmldet.fecha) >= DateTime.Parse(busqueda) && DateTime.Parse(Xmldet.fecha) < DateTime.Parse(busqueda2).AddDays(1))//fecha
                                     {
-                                        ds2 = ObjMetodos_Conexion.Query_getCorreo("getDataSelectedField", Xmldet.nRFC);
-                                        if (ds2.Tables[0].Rows.Count != 0)
+                                        dsCorreo = ObjMetodos_Conexion.Query_getCorreo("getDataSelectedField", Xmldet.nRFC);
+                                        if (dsCorreo.Tables[0].Rows.Count != 0)
                                         {
-                                            dt2.Rows.Add(false, Xmldet.nNombre, Xmldet.nRFC, Xmldet.Puesto, DateTime.Parse(Xmldet.fecha), ds2.Tables[0].Rows[0][0].ToString(), i);
-                                            Xmldet.correo = ds2.Tables[0].Rows[0][0].ToString();
+                                            dt2.Rows.Add(false, Xmldet.nNombre, Xmldet.nRFC, Xmldet.Puesto, DateTime.Parse(Xmldet.fecha), dsCorreo.Tables[0].Rows[0][0].ToString(), i);
+                                            Xmldet.correo = dsCorreo.Tables[0].Rows[0][0].ToString();
                                             xml.Add(Xmldet);
                                             i++;
                                         }
@@ -198,11 +198,11 @@ namespace ConvertGARRELIN
 
                                         if (campo == 4)
                                         {
-                                            ds2 = ObjMetodos_Conexion.Query_getCorreo("getDataSelectedField", Xmldet.nRFC);
-                                            if (ds2.Tables[0].Rows.Count != 0)
+                                            dsCorreo = ObjMetodos_Conexion.Query_getCorreo("getDataSelectedField", Xmldet.nRFC);
+                                            if (dsCorreo.Tables[0].Rows.Count != 0)
                                             {
-                                                dt2.Rows.Add(false, Xmldet.nNombre, Xmldet.nRFC, Xmldet.Puesto, DateTime.Parse(Xmldet.fecha), ds2.Tables[0].Rows[0][0].ToString(), i);
-                                                Xmldet.correo = ds2.Tables[0].Rows[0][0].ToString();
+                                                dt2.Rows.Add(false, Xmldet.nNombre, Xmldet.nRFC, Xmldet.Puesto, DateTime.Parse(Xmldet.fecha), dsCorreo.Tables[0].Rows[0][0].ToString(), i);
+                                                Xmldet.correo = dsCorreo.Tables[0].Rows[0][0].ToString();
                                                 xml.Add(Xmldet);
                                                 i++;
                                             }
