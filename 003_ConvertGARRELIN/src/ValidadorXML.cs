@@ -188,8 +188,8 @@ namespace ConvertGARRELIN
                 IEnumerable<XAttribute> atributos = nodoComprobante.Attributes();
                 // Only a root carrying a Version attribute is read; if it has none, every field
                 // keeps the empty string set in the constructor and no error is raised.
-                XAttribute xseTotal = atributos.FirstOrDefault(x => x.Name.LocalName == "Version");
-                if (xseTotal != null)
+                XAttribute atributoVersion = atributos.FirstOrDefault(x => x.Name.LocalName == "Version");
+                if (atributoVersion != null)
                 {
                     //Attribtuos del xml
                     IEnumerable<XNode> nodos = nodoComprobante.Nodes();
