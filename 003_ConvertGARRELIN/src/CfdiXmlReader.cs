@@ -145,10 +145,10 @@ namespace ConvertGARRELIN
 			foreach (XmlElement NodoComprobante in xml_comprobante) {
 				if (NodoComprobante.HasAttribute("version")) {
 					if (tipo == 1) { 
-						XmlNodeList xml_Emisor = ((XmlElement)xml_comprobante[0]).GetElementsByTagName("cfdi:Receptor");
-						foreach (XmlElement NodoEmisor in xml_Emisor) {
-							nNombre = NodoEmisor.GetAttribute("nombre");
-							nRFC = NodoEmisor.GetAttribute("rfc");
+						XmlNodeList xml_Receptor = ((XmlElement)xml_comprobante[0]).GetElementsByTagName("cfdi:Receptor");
+						foreach (XmlElement NodoReceptor in xml_Receptor) {
+							nNombre = NodoReceptor.GetAttribute("nombre");
+							nRFC = NodoReceptor.GetAttribute("rfc");
 						}
 					}
 				}
@@ -276,10 +276,10 @@ namespace ConvertGARRELIN
 			}
 			
 			XmlNodeList xml_Receptor = ((XmlElement)comprobante[0]).GetElementsByTagName("cfdi:Receptor");
-			foreach (XmlElement NodoEmisor in xml_Receptor)
+			foreach (XmlElement NodoReceptor in xml_Receptor)
 			{
-				nNombre = NodoEmisor.GetAttribute("nombre");
-				nRFC = NodoEmisor.GetAttribute("rfc");
+				nNombre = NodoReceptor.GetAttribute("nombre");
+				nRFC = NodoReceptor.GetAttribute("rfc");
 			}
 			
 			XmlNodeList xml_Conceptos = ((XmlElement)comprobante[0]).GetElementsByTagName("cfdi:Conceptos");
@@ -287,25 +287,25 @@ namespace ConvertGARRELIN
 			// Concepto wins for the n-prefixed fields.
 			XmlNodeList xml_Concepto = ((XmlElement)xml_Conceptos[0]).GetElementsByTagName("cfdi:Concepto");
 			
-			foreach (XmlElement NodoEmisor in xml_Concepto)
+			foreach (XmlElement NodoConcepto in xml_Concepto)
 			{
-				nImporte = NodoEmisor.GetAttribute("importe");
-				nValorUnitario = NodoEmisor.GetAttribute("valorUnitario");
-				nDescripcion = NodoEmisor.GetAttribute("descripcion");
-				nUnidad = NodoEmisor.GetAttribute("unidad");
-				nCantidad = NodoEmisor.GetAttribute("cantidad");
+				nImporte = NodoConcepto.GetAttribute("importe");
+				nValorUnitario = NodoConcepto.GetAttribute("valorUnitario");
+				nDescripcion = NodoConcepto.GetAttribute("descripcion");
+				nUnidad = NodoConcepto.GetAttribute("unidad");
+				nCantidad = NodoConcepto.GetAttribute("cantidad");
 			}
 			XmlNodeList xml_Complemento = ((XmlElement)comprobante[0]).GetElementsByTagName("cfdi:Complemento");
 			XmlNodeList xml_TimbreFiscalDigital = ((XmlElement)comprobante[0]).GetElementsByTagName("tfd:TimbreFiscalDigital");
 			
-			foreach (XmlElement NodoEmisor in xml_TimbreFiscalDigital)
+			foreach (XmlElement NodoTimbre in xml_TimbreFiscalDigital)
 			{
-				selloSat = NodoEmisor.GetAttribute("selloSAT");
-				noCertificadoSAT = NodoEmisor.GetAttribute("noCertificadoSAT");
-				selloCFD = NodoEmisor.GetAttribute("selloCFD");
-				FechaTimbrado = NodoEmisor.GetAttribute("FechaTimbrado");
-				UUID = NodoEmisor.GetAttribute("UUID");
-				timbreVersion = NodoEmisor.GetAttribute("version");
+				selloSat = NodoTimbre.GetAttribute("selloSAT");
+				noCertificadoSAT = NodoTimbre.GetAttribute("noCertificadoSAT");
+				selloCFD = NodoTimbre.GetAttribute("selloCFD");
+				FechaTimbrado = NodoTimbre.GetAttribute("FechaTimbrado");
+				UUID = NodoTimbre.GetAttribute("UUID");
+				timbreVersion = NodoTimbre.GetAttribute("version");
 			}
 			
 			// This searches the whole Comprobante for the nomina12 prefix. NOMINA12_Ver3 searches
@@ -472,34 +472,34 @@ namespace ConvertGARRELIN
 			}
 			
 			XmlNodeList xml_Receptor = ((XmlElement)xml_comprobante[0]).GetElementsByTagName("cfdi:Receptor");
-			foreach (XmlElement NodoEmisor in xml_Receptor)
+			foreach (XmlElement NodoReceptor in xml_Receptor)
 			{
-				nNombre = NodoEmisor.GetAttribute("Nombre");
-				nRFC = NodoEmisor.GetAttribute("Rfc");
+				nNombre = NodoReceptor.GetAttribute("Nombre");
+				nRFC = NodoReceptor.GetAttribute("Rfc");
 			}
 			
 			XmlNodeList xml_Conceptos = ((XmlElement)xml_comprobante[0]).GetElementsByTagName("cfdi:Conceptos");
 			XmlNodeList xml_Concepto = ((XmlElement)xml_Conceptos[0]).GetElementsByTagName("cfdi:Concepto");
 			
-			foreach (XmlElement NodoEmisor in xml_Concepto)
+			foreach (XmlElement NodoConcepto in xml_Concepto)
 			{
-				nImporte = NodoEmisor.GetAttribute("Importe");
-				nValorUnitario = NodoEmisor.GetAttribute("ValorUnitario");
-				nDescripcion = NodoEmisor.GetAttribute("Descripcion");
-				nUnidad = NodoEmisor.GetAttribute("Unidad");
-				nCantidad = NodoEmisor.GetAttribute("Cantidad");
+				nImporte = NodoConcepto.GetAttribute("Importe");
+				nValorUnitario = NodoConcepto.GetAttribute("ValorUnitario");
+				nDescripcion = NodoConcepto.GetAttribute("Descripcion");
+				nUnidad = NodoConcepto.GetAttribute("Unidad");
+				nCantidad = NodoConcepto.GetAttribute("Cantidad");
 			}
 			XmlNodeList xml_Complemento = ((XmlElement)xml_comprobante[0]).GetElementsByTagName("cfdi:Complemento");
 			XmlNodeList xml_TimbreFiscalDigital = ((XmlElement)xml_comprobante[0]).GetElementsByTagName("tfd:TimbreFiscalDigital");
 			
-			foreach (XmlElement NodoEmisor in xml_TimbreFiscalDigital)
+			foreach (XmlElement NodoTimbre in xml_TimbreFiscalDigital)
 			{
-				selloSat = NodoEmisor.GetAttribute("SelloSAT");
-				noCertificadoSAT = NodoEmisor.GetAttribute("NoCertificadoSAT");
-				selloCFD = NodoEmisor.GetAttribute("SelloCFD");
-				FechaTimbrado = NodoEmisor.GetAttribute("FechaTimbrado");
-				UUID = NodoEmisor.GetAttribute("UUID");
-				timbreVersion = NodoEmisor.GetAttribute("Version");
+				selloSat = NodoTimbre.GetAttribute("SelloSAT");
+				noCertificadoSAT = NodoTimbre.GetAttribute("NoCertificadoSAT");
+				selloCFD = NodoTimbre.GetAttribute("SelloCFD");
+				FechaTimbrado = NodoTimbre.GetAttribute("FechaTimbrado");
+				UUID = NodoTimbre.GetAttribute("UUID");
+				timbreVersion = NodoTimbre.GetAttribute("Version");
 			}
 			
 			// Nomina is looked up only inside the first Complemento, so a nomina12 Nomina placed
@@ -665,15 +665,15 @@ namespace ConvertGARRELIN
                 }
 
                 XmlNodeList xml_DomicilioFiscal = ((XmlElement)xml_Emisor[0]).GetElementsByTagName("cfdi:DomicilioFiscal");
-                foreach (XmlElement NodoEmisor in xml_DomicilioFiscal)
+                foreach (XmlElement NodoDomicilio in xml_DomicilioFiscal)
                 {
-                    codigoPostal = NodoEmisor.GetAttribute("codigoPostal");
-                    pais = NodoEmisor.GetAttribute("pais");
-                    estado = NodoEmisor.GetAttribute("estado");
-                    municipio = NodoEmisor.GetAttribute("municipio");
-                    colonia = NodoEmisor.GetAttribute("colonia");
-                    noExterior = NodoEmisor.GetAttribute("noExterior");
-                    calle = NodoEmisor.GetAttribute("calle");
+                    codigoPostal = NodoDomicilio.GetAttribute("codigoPostal");
+                    pais = NodoDomicilio.GetAttribute("pais");
+                    estado = NodoDomicilio.GetAttribute("estado");
+                    municipio = NodoDomicilio.GetAttribute("municipio");
+                    colonia = NodoDomicilio.GetAttribute("colonia");
+                    noExterior = NodoDomicilio.GetAttribute("noExterior");
+                    calle = NodoDomicilio.GetAttribute("calle");
                 }
 
                 XmlNodeList xml_RegimenFiscal = ((XmlElement)xml_Emisor[0]).GetElementsByTagName("cfdi:RegimenFiscal");
@@ -683,23 +683,23 @@ namespace ConvertGARRELIN
                 }
 
                 XmlNodeList xml_Receptor = ((XmlElement)xml_comprobante[0]).GetElementsByTagName("cfdi:Receptor");
-                foreach (XmlElement NodoEmisor in xml_Receptor)
+                foreach (XmlElement NodoReceptor in xml_Receptor)
                 {
-                    nNombre = NodoEmisor.GetAttribute("nombre");
-                    nRFC = NodoEmisor.GetAttribute("rfc");
+                    nNombre = NodoReceptor.GetAttribute("nombre");
+                    nRFC = NodoReceptor.GetAttribute("rfc");
                 }
 
                 XmlNodeList xml_Conceptos = ((XmlElement)xml_comprobante[0]).GetElementsByTagName("cfdi:Conceptos");
                 XmlNodeList xml_Concepto = ((XmlElement)xml_Conceptos[0]).GetElementsByTagName("cfdi:Concepto");
 
-                foreach (XmlElement NodoEmisor in xml_Concepto)
+                foreach (XmlElement NodoConcepto in xml_Concepto)
                 {
-                    nImporte = NodoEmisor.GetAttribute("importe");
-                    nValorUnitario = NodoEmisor.GetAttribute("valorUnitario");
-                    nDescripcion = NodoEmisor.GetAttribute("descripcion");
-                    noIdentificacion = NodoEmisor.GetAttribute("noIdentificacion");
-                    nUnidad = NodoEmisor.GetAttribute("unidad");
-                    nCantidad = NodoEmisor.GetAttribute("cantidad");
+                    nImporte = NodoConcepto.GetAttribute("importe");
+                    nValorUnitario = NodoConcepto.GetAttribute("valorUnitario");
+                    nDescripcion = NodoConcepto.GetAttribute("descripcion");
+                    noIdentificacion = NodoConcepto.GetAttribute("noIdentificacion");
+                    nUnidad = NodoConcepto.GetAttribute("unidad");
+                    nCantidad = NodoConcepto.GetAttribute("cantidad");
                 }
 
                 // Impuestos is searched by descendant, so it picks up every cfdi:Impuestos
@@ -707,61 +707,61 @@ namespace ConvertGARRELIN
                 // the last match, but the retentions are read from the first match.
                 XmlNodeList xml_impuestos = ((XmlElement)xml_comprobante[0]).GetElementsByTagName("cfdi:Impuestos");
 
-                foreach (XmlElement NodoEmisor in xml_impuestos)
+                foreach (XmlElement NodoImpuestos in xml_impuestos)
                 {
                     // In this path TotalImpuestosRetenidos comes from the invoice-level Impuestos
                     // element, not from the payroll deductions, and it gets no "0" default.
-                    TotalImpuestosRetenidos = NodoEmisor.GetAttribute("totalImpuestosRetenidos");
+                    TotalImpuestosRetenidos = NodoImpuestos.GetAttribute("totalImpuestosRetenidos");
                 }
 
                 XmlNodeList xml_Retenciones = ((XmlElement)xml_impuestos[0]).GetElementsByTagName("cfdi:Retenciones");
                 XmlNodeList xml_Retencion = ((XmlElement)xml_Retenciones[0]).GetElementsByTagName("cfdi:Retencion");
 
-                foreach (XmlElement NodoEmisor in xml_Retencion)
+                foreach (XmlElement NodoRetencion in xml_Retencion)
                 {
-                    importeRetencion = NodoEmisor.GetAttribute("importe");
-                    impuestoRetencion = NodoEmisor.GetAttribute("impuesto");
+                    importeRetencion = NodoRetencion.GetAttribute("importe");
+                    impuestoRetencion = NodoRetencion.GetAttribute("impuesto");
                 }
 
                 XmlNodeList xml_Complemento = ((XmlElement)xml_comprobante[0]).GetElementsByTagName("cfdi:Complemento");
                 XmlNodeList xml_Nomina = ((XmlElement)xml_comprobante[0]).GetElementsByTagName("nomina:Nomina");
 
-                foreach (XmlElement NodoEmisor in xml_Nomina)
+                foreach (XmlElement NodoNomina in xml_Nomina)
                 {
-                    TotalOtrosPagos = NodoEmisor.GetAttribute("TotalOtrosPagos");
+                    TotalOtrosPagos = NodoNomina.GetAttribute("TotalOtrosPagos");
                     if (TotalOtrosPagos == "") TotalOtrosPagos = "0";
-                    TotalDeducciones = NodoEmisor.GetAttribute("TotalDeducciones");
+                    TotalDeducciones = NodoNomina.GetAttribute("TotalDeducciones");
                     if (TotalDeducciones == "") TotalDeducciones = "0";
-                    TotalPercepciones = NodoEmisor.GetAttribute("TotalPercepciones");
+                    TotalPercepciones = NodoNomina.GetAttribute("TotalPercepciones");
                     if (TotalPercepciones == "") TotalPercepciones = "0";
-                    SalarioDiarioIntegrado = NodoEmisor.GetAttribute("SalarioDiarioIntegrado");
-                    RiesgoPuesto = NodoEmisor.GetAttribute("RiesgoPuesto");
-                    SalarioBaseCotApor = NodoEmisor.GetAttribute("SalarioBaseCotApor");
-                    PeriodicidadPago = NodoEmisor.GetAttribute("PeriodicidadPago");
-                    TipoJornada = NodoEmisor.GetAttribute("TipoJornada");
-                    TipoContrato = NodoEmisor.GetAttribute("TipoContrato");
-                    Puesto = NodoEmisor.GetAttribute("Puesto");
-                    Antiguedad = NodoEmisor.GetAttribute("Antiguedad");
-                    FechaInicioRelLaboral = NodoEmisor.GetAttribute("FechaInicioRelLaboral");
-                    Departamento = NodoEmisor.GetAttribute("Departamento");
-                    NumDiasPagados = NodoEmisor.GetAttribute("NumDiasPagados");
-                    FechaFinalPago = NodoEmisor.GetAttribute("FechaFinalPago");
-                    FechaInicialPago = NodoEmisor.GetAttribute("FechaInicialPago");
-                    FechaPago = NodoEmisor.GetAttribute("FechaPago");
-                    NumSeguridadSocial = NodoEmisor.GetAttribute("NumSeguridadSocial");
+                    SalarioDiarioIntegrado = NodoNomina.GetAttribute("SalarioDiarioIntegrado");
+                    RiesgoPuesto = NodoNomina.GetAttribute("RiesgoPuesto");
+                    SalarioBaseCotApor = NodoNomina.GetAttribute("SalarioBaseCotApor");
+                    PeriodicidadPago = NodoNomina.GetAttribute("PeriodicidadPago");
+                    TipoJornada = NodoNomina.GetAttribute("TipoJornada");
+                    TipoContrato = NodoNomina.GetAttribute("TipoContrato");
+                    Puesto = NodoNomina.GetAttribute("Puesto");
+                    Antiguedad = NodoNomina.GetAttribute("Antiguedad");
+                    FechaInicioRelLaboral = NodoNomina.GetAttribute("FechaInicioRelLaboral");
+                    Departamento = NodoNomina.GetAttribute("Departamento");
+                    NumDiasPagados = NodoNomina.GetAttribute("NumDiasPagados");
+                    FechaFinalPago = NodoNomina.GetAttribute("FechaFinalPago");
+                    FechaInicialPago = NodoNomina.GetAttribute("FechaInicialPago");
+                    FechaPago = NodoNomina.GetAttribute("FechaPago");
+                    NumSeguridadSocial = NodoNomina.GetAttribute("NumSeguridadSocial");
                     // Any blank or whitespace-only value becomes the literal text "NO DECLARADO".
                     // Only this older path applies that substitution.
                     if (NumSeguridadSocial.Trim().Length < 1)
                     {
                         NumSeguridadSocial = "NO DECLARADO";
                     }
-                    TipoRegimen = NodoEmisor.GetAttribute("TipoRegimen");
-                    Curp = NodoEmisor.GetAttribute("Curp");
-                    NumEmpleado = NodoEmisor.GetAttribute("NumEmpleado");
-                    nominaVersion = NodoEmisor.GetAttribute("Version");
-                    TipoNomina = NodoEmisor.GetAttribute("TipoNomina");
-                    ClaveEntFed = NodoEmisor.GetAttribute("ClaveEntFed");
-                    Sindicalizado = NodoEmisor.GetAttribute("Sindicalizado");
+                    TipoRegimen = NodoNomina.GetAttribute("TipoRegimen");
+                    Curp = NodoNomina.GetAttribute("Curp");
+                    NumEmpleado = NodoNomina.GetAttribute("NumEmpleado");
+                    nominaVersion = NodoNomina.GetAttribute("Version");
+                    TipoNomina = NodoNomina.GetAttribute("TipoNomina");
+                    ClaveEntFed = NodoNomina.GetAttribute("ClaveEntFed");
+                    Sindicalizado = NodoNomina.GetAttribute("Sindicalizado");
                 }
 
                 // In the older complement the earnings totals and their Percepcion rows sit under
@@ -827,15 +827,15 @@ namespace ConvertGARRELIN
                 
                 // This path leaves arrOtroPagos and nominaEmisorRegPat untouched.
                 XmlNodeList xml_TimbreFiscalDigital = ((XmlElement)xml_comprobante[0]).GetElementsByTagName("tfd:TimbreFiscalDigital");
-                foreach (XmlElement NodoComplemento in xml_TimbreFiscalDigital)
+                foreach (XmlElement NodoTimbre in xml_TimbreFiscalDigital)
                 {
-                    timbreVersion = NodoComplemento.GetAttribute("version");
-                    xsischemaLocation = NodoComplemento.GetAttribute("xsi:schemaLocation");
-                    selloSat = NodoComplemento.GetAttribute("selloSAT");
-                    noCertificadoSAT = NodoComplemento.GetAttribute("noCertificadoSAT");
-                    UUID = NodoComplemento.GetAttribute("UUID");
-                    FechaTimbrado = NodoComplemento.GetAttribute("FechaTimbrado");
-                    selloCFD = NodoComplemento.GetAttribute("selloCFD");
+                    timbreVersion = NodoTimbre.GetAttribute("version");
+                    xsischemaLocation = NodoTimbre.GetAttribute("xsi:schemaLocation");
+                    selloSat = NodoTimbre.GetAttribute("selloSAT");
+                    noCertificadoSAT = NodoTimbre.GetAttribute("noCertificadoSAT");
+                    UUID = NodoTimbre.GetAttribute("UUID");
+                    FechaTimbrado = NodoTimbre.GetAttribute("FechaTimbrado");
+                    selloCFD = NodoTimbre.GetAttribute("selloCFD");
                 }                                
             }			
 		}
